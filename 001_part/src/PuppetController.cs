@@ -1,0 +1,54 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Base for fighter controllers; it holds the controlled puppet and its opponent and passes
+/// commands on.
+/// </summary>
+public class PuppetController : UpdateableObject
+{
+	protected Puppet mPuppet;
+	protected Puppet mOpponent;
+	
+	protected int LAST_COMMANDLENGTH;
+
+	protected PuppetState mOpponentCurrentState;
+	
+	/// <summary>
+	/// The initial value only needs to differ from every real command so that the first SendCommand
+	/// always reaches the puppet.
+	/// </summary>
+	protected string LAST_COMMAND = "LastCommand";
+
+	protected int mOpponentCurrentStateType;
+
+	public override void Constructor(Hashtable aObject){
+		base.Constructor(aObject);
+		
+		mPuppet = (Puppet)aObject["puppet"];
+		mOpponent = (Puppet)aObject["opponent"];
+	}
+
+	public override void Execute (int aStep){
+
+	}
+	
+	/// <summary>
+	/// Repeating the same command only increments LAST_COMMANDLENGTH; the puppet receives each
+	/// command once until a different one is sent.
+	/// </summary>
+	protected void SendCommand( string aCommand )
+	{
+		if ( LAST_COMMAND != aCommand )
+		{
+			LAST_COMMANDLENGTH = 0;
+			LAST_COMMAND = aCommand;
+				
+			mPuppet.Command( aCommand );
+		}
+		else 
+		{
+			LAST_COMMANDLENGTH++;
+		}
+	}
+}

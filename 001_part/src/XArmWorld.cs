@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// Game-specific world layer over StandardWorld.
+/// </summary>
+public class XArmWorld : StandardWorld 
+{
+
+	public XArmWorld ()
+	{
+
+	}
+
+
+}
