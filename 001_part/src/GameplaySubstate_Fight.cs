@@ -225,7 +225,7 @@ public class GameplaySubstate_Fight : GameplaySubstate
 
         switch (aAttack.attackType)
         {
-            case XArmEnum_AttackType.SINGLE:
+            case XArmFrameData.FRAMETYPE_ATTACK_ATTACKING:
                 {
                     mRound.AddAttack(aAttackingPuppet.fighterInformation);
 
@@ -345,7 +345,7 @@ public class GameplaySubstate_Fight : GameplaySubstate
                 }
             break;
 
-            case XArmEnum_AttackType.HOLD:
+            case XArmFrameData.FRAMETYPE_ATTACK_HOLD:
             {
                 XArmFrame_AttackHold attack = (XArmFrame_AttackHold)aAttack;
 
@@ -532,75 +532,75 @@ public class GameplaySubstate_Fight : GameplaySubstate
     protected virtual void CompareCharacters(XArmPuppet aPuppet, XArmPuppet bPuppet)
     {
         // Both Attacking
-        if( aPuppet.currentState.stateType == XArmEnum_State.ATTACK &&
-            bPuppet.currentState.stateType == XArmEnum_State.ATTACK)
+        if( aPuppet.currentState.stateType == XArmPuppetState.STATE_ATTACKING &&
+            bPuppet.currentState.stateType == XArmPuppetState.STATE_ATTACKING)
         {
             CompareTwoAttackingPuppets( aPuppet, bPuppet );
         }
         // One Attacking and other Idle
-        else if ( aPuppet.currentState.stateType == XArmEnum_State.ATTACK &&
-            bPuppet.currentState.stateType == XArmEnum_State.IDLE)
+        else if ( aPuppet.currentState.stateType == XArmPuppetState.STATE_ATTACKING &&
+            bPuppet.currentState.stateType == XArmPuppetState.STATE_IDLE)
         {
             CompareAttackingToIdlePuppet( aPuppet, bPuppet );
         }
-        else if ( aPuppet.currentState.stateType == XArmEnum_State.IDLE &&
-            bPuppet.currentState.stateType == XArmEnum_State.ATTACK)
+        else if ( aPuppet.currentState.stateType == XArmPuppetState.STATE_IDLE &&
+            bPuppet.currentState.stateType == XArmPuppetState.STATE_ATTACKING)
         {
             CompareAttackingToIdlePuppet( bPuppet, aPuppet );
         }
         // One Attacking and other Blocking
-        else if ( aPuppet.currentState.stateType == XArmEnum_State.ATTACK &&
-            bPuppet.currentState.stateType == XArmEnum_State.BLOCK)
+        else if ( aPuppet.currentState.stateType == XArmPuppetState.STATE_ATTACKING &&
+            bPuppet.currentState.stateType == XArmPuppetState.STATE_BLOCKING)
         {
             CompareAttackingToBlockingPuppet( aPuppet, bPuppet );
         }
-        else if ( aPuppet.currentState.stateType == XArmEnum_State.BLOCK &&
-            bPuppet.currentState.stateType == XArmEnum_State.ATTACK)
+        else if ( aPuppet.currentState.stateType == XArmPuppetState.STATE_BLOCKING &&
+            bPuppet.currentState.stateType == XArmPuppetState.STATE_ATTACKING)
         {
             CompareAttackingToBlockingPuppet( bPuppet, aPuppet );
         }
         // One Attacking and other Dodging
-        else if ( aPuppet.currentState.stateType == XArmEnum_State.ATTACK &&
-            bPuppet.currentState.stateType == XArmEnum_State.DODGE)
+        else if ( aPuppet.currentState.stateType == XArmPuppetState.STATE_ATTACKING &&
+            bPuppet.currentState.stateType == XArmPuppetState.STATE_DODGING)
         {
             CompareAttackingToDodgingPuppet( aPuppet, bPuppet );
         }
-        else if ( aPuppet.currentState.stateType == XArmEnum_State.DODGE &&
-            bPuppet.currentState.stateType == XArmEnum_State.ATTACK)
+        else if ( aPuppet.currentState.stateType == XArmPuppetState.STATE_DODGING &&
+            bPuppet.currentState.stateType == XArmPuppetState.STATE_ATTACKING)
         {
             CompareAttackingToDodgingPuppet( bPuppet, aPuppet );
         }
         // Both Idle
-        else if ( aPuppet.currentState.stateType == XArmEnum_State.IDLE &&
-            bPuppet.currentState.stateType == XArmEnum_State.IDLE )
+        else if ( aPuppet.currentState.stateType == XArmPuppetState.STATE_IDLE &&
+            bPuppet.currentState.stateType == XArmPuppetState.STATE_IDLE )
         {
             CompareTwoIdlePuppets( bPuppet, aPuppet );
         }
-        else if ( aPuppet.currentState.stateType == XArmEnum_State.ATTACK &&
-            bPuppet.currentState.stateType == XArmEnum_State.PIN)
+        else if ( aPuppet.currentState.stateType == XArmPuppetState.STATE_ATTACKING &&
+            bPuppet.currentState.stateType == XArmPuppetState.STATE_PINATTEMPT)
         {
             CompareAttackingToIdlePuppet( aPuppet, bPuppet );
         }
-        else if ( aPuppet.currentState.stateType == XArmEnum_State.PIN &&
-            bPuppet.currentState.stateType == XArmEnum_State.ATTACK)
+        else if ( aPuppet.currentState.stateType == XArmPuppetState.STATE_PINATTEMPT &&
+            bPuppet.currentState.stateType == XArmPuppetState.STATE_ATTACKING)
         {
             CompareAttackingToIdlePuppet( bPuppet, aPuppet );
         }
-        else if ( aPuppet.currentState.stateType == XArmEnum_State.ATTACK &&
-            bPuppet.currentState.stateType == XArmEnum_State.HIT)
+        else if ( aPuppet.currentState.stateType == XArmPuppetState.STATE_ATTACKING &&
+            bPuppet.currentState.stateType == XArmPuppetState.STATE_STUNNED)
         {
             CompareAttackingToStunnedPuppet( aPuppet, bPuppet );
         }
-        else if ( aPuppet.currentState.stateType == XArmEnum_State.HIT &&
-            bPuppet.currentState.stateType == XArmEnum_State.ATTACK)
+        else if ( aPuppet.currentState.stateType == XArmPuppetState.STATE_STUNNED &&
+            bPuppet.currentState.stateType == XArmPuppetState.STATE_ATTACKING)
         {
             CompareAttackingToStunnedPuppet( bPuppet, aPuppet );
         }
         // one pinning, one idle, ONLY ATTEMPT ON FIRST FRAME
-        else if ( aPuppet.currentState.stateType == XArmEnum_State.PIN )
+        else if ( aPuppet.currentState.stateType == XArmPuppetState.STATE_PINATTEMPT )
         {
-            if ( bPuppet.currentState.stateType == XArmEnum_State.IDLE ||
-                bPuppet.currentState.stateType == XArmEnum_State.BLOCK )
+            if ( bPuppet.currentState.stateType == XArmPuppetState.STATE_IDLE ||
+                bPuppet.currentState.stateType == XArmPuppetState.STATE_BLOCKING )
             {
                 // Integers 21–99 pass this check, so the pin sound plays 79 times in 100.
                 if ( Random.Range(0, 100) > 20 )
@@ -611,10 +611,10 @@ public class GameplaySubstate_Fight : GameplaySubstate
                 onPinAttempt( aPuppet, bPuppet );
             } 
         }
-        else if (bPuppet.currentState.stateType == XArmEnum_State.PIN )
+        else if (bPuppet.currentState.stateType == XArmPuppetState.STATE_PINATTEMPT )
         {
-            if ( aPuppet.currentState.stateType == XArmEnum_State.IDLE ||
-                aPuppet.currentState.stateType == XArmEnum_State.BLOCK )
+            if ( aPuppet.currentState.stateType == XArmPuppetState.STATE_IDLE ||
+                aPuppet.currentState.stateType == XArmPuppetState.STATE_BLOCKING )
             {
                 if ( Random.Range(0, 100) > 20 )
                 {
@@ -625,13 +625,13 @@ public class GameplaySubstate_Fight : GameplaySubstate
             } 
         }
         //Check attack states against puppets stuck in a TRAP
-        else if ( aPuppet.currentState.stateType == XArmEnum_State.TRAP &&
-            bPuppet.currentState.stateType == XArmEnum_State.ATTACK)
+        else if ( aPuppet.currentState.stateType == XArmPuppetState.STATE_TRAP &&
+            bPuppet.currentState.stateType == XArmPuppetState.STATE_ATTACKING)
         {
             CompareTrappingPuppetToOtherPuppet( aPuppet, bPuppet );
         }
-        else if ( bPuppet.currentState.stateType == XArmEnum_State.TRAP &&
-            aPuppet.currentState.stateType == XArmEnum_State.ATTACK)
+        else if ( bPuppet.currentState.stateType == XArmPuppetState.STATE_TRAP &&
+            aPuppet.currentState.stateType == XArmPuppetState.STATE_ATTACKING)
         {
             CompareTrappingPuppetToOtherPuppet( bPuppet, aPuppet );
         }

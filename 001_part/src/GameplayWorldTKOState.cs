@@ -76,25 +76,25 @@ public class GameplayWorldTKOState : GameplayStateBaseState
 		{
 			switch (mAttack.attackDirection)
 			{
-			case XArmAttackDirection.FOREHAND:
+			case XArmFrame_Attack.DIRECTION_FOREHAND:
 				Debug.Log("FOREHAND");
 				// Sideways pushes take their sign from livePuppet.direction, so the knocked-out
 				// fighter flies away from the winner on either side.
 				force = new Vector3(100f, 20f, -500 * livePuppet.direction);
 				break;			
-			case XArmAttackDirection.STRAIGHT:
+			case XArmFrame_Attack.DIRECTION_STRAIGHT:
 				Debug.Log("STRAIGHT");
 				force = new Vector3(-500 * livePuppet.direction, 20f, 50f);
 				break;			
-			case XArmAttackDirection.BACKHAND:
+			case XArmFrame_Attack.DIRECTION_BACKHAND:
 				Debug.Log("Backhand");
 				force = new Vector3(100f, 20f, 500 * livePuppet.direction);
 				break;
-			case XArmAttackDirection.TOP:
+			case XArmFrame_Attack.DIRECTION_TOP:
 				Debug.Log("Top");
 				force = new Vector3(10, -500, 50f);
 				break;		
-			case XArmAttackDirection.NECK:
+			case XArmFrame_Attack.DIRECTION_NECK:
 				Debug.Log("Top");
 				force = new Vector3(10, -500, 50f);
 				break;					

@@ -30,12 +30,12 @@ public class StoreScreen_Equip : StoreScreen
 	/// Reads the node at the current category index. It assumes Constructor has already set
 	/// mCategoryNameList.
 	/// </summary>
-	public XMLNode currentCategory { get { return (XMLNode) mCategoryNameList.Item(mCurrentCategoryNumber); } }
+	public XMLNode currentCategory { get { return (XMLNode) mCategoryNameList[mCurrentCategoryNumber]; } }
 	/// <summary>
 	/// Reads from the list of the current category. It is only valid once UpdateCategory has filled
 	/// mCurrentClothingList.
 	/// </summary>
-	public XMLNode currentItem { get { return (XMLNode) mCurrentClothingList.Item(mCurrentClothingItemNumber); } }
+	public XMLNode currentItem { get { return (XMLNode) mCurrentClothingList[mCurrentClothingItemNumber]; } }
 
 	/// <summary>
 	/// Destroys every sprite and text block this screen created, then clears the events so no
@@ -164,7 +164,7 @@ public class StoreScreen_Equip : StoreScreen
 	/// </summary>
 	public void UpdateCategory()
 	{
-		XMLNode currentCategory = (XMLNode) mCategoryNameList.Item(mCurrentCategoryNumber);
+		XMLNode currentCategory = (XMLNode) mCategoryNameList[mCurrentCategoryNumber];
 		string currentCategoryName = currentCategory.GetUnescapedValue("@category_name");
 		mCurrentCategoryNameUIObject.client.GetComponent<TextMesh>().text = currentCategoryName;
 		
@@ -216,7 +216,7 @@ public class StoreScreen_Equip : StoreScreen
 
 	public void UpdateItem(bool announce)
 	{
-		XMLNode currentItemXMLNode = (XMLNode) mCurrentClothingList.Item(mCurrentClothingItemNumber);
+		XMLNode currentItemXMLNode = (XMLNode) mCurrentClothingList[mCurrentClothingItemNumber];
 		string clothingName = "Default";
 		string clothingDescription = "---";
 		
@@ -238,7 +238,7 @@ public class StoreScreen_Equip : StoreScreen
 	{
 		for (int i = 0; i < mCurrentClothingList.Count; i++)
 		{
-			XMLNode currentItemXMLNode = (XMLNode) mCurrentClothingList.Item(i);
+			XMLNode currentItemXMLNode = (XMLNode) mCurrentClothingList[i];
 			if ( currentItemXMLNode.GetValue("@clothing_id") != null)
 			{
 				int num = int.Parse(currentItemXMLNode.GetValue("@clothing_id"));

@@ -11,7 +11,7 @@ public class XArmAI_AlmeRo : XArmAI_ControllerBase
 	/// </summary>
 	protected override void OpponentAttacking ()
 	{
-		if (mPuppet.currentState.stateType == PuppetState.TYPE_BLOCK)
+		if (mPuppet.currentState.stateType == XArmPuppetState.STATE_BLOCKING)
 		{
 			SendCommand ("block");
 			return;
@@ -23,7 +23,7 @@ public class XArmAI_AlmeRo : XArmAI_ControllerBase
 	/// </summary>
 	protected override void OpponentAttackRecovering ()
 	{
-		if(mPuppet.currentState.stateType == PuppetState.TYPE_BLOCK)
+		if(mPuppet.currentState.stateType == XArmPuppetState.STATE_BLOCKING)
 		{
 			SendCommand ("blank");
 		}
@@ -193,7 +193,7 @@ public class XArmAI_AlmeRo : XArmAI_ControllerBase
 			
 		}
 		
-		if (mPuppet.currentState.stateType == PuppetState.TYPE_BLOCK)
+		if (mPuppet.currentState.stateType == XArmPuppetState.STATE_BLOCKING)
 		{
 			SendCommand ("block");
 			return;
@@ -215,14 +215,14 @@ public class XArmAI_AlmeRo : XArmAI_ControllerBase
 				// Safe to cast here because Execute only calls this for TYPE_ATTACK states.
 				XArmAttackState lXArmAttack = (XArmAttackState)mOpponent.currentState;
 				
-				if (lXArmAttack.direction == XArmAttackState.DIRECTION_LEFT)
+				if (lXArmAttack.direction == XArmFrame_Attack.DIRECTION_BACKHAND)
 				{
 					SendCommand ("dodgeLeft");
 					SendCommand ("blank");
 					return;
 				}
 				
-				if (lXArmAttack.direction == XArmAttackState.DIRECTION_RIGHT)
+				if (lXArmAttack.direction == XArmFrame_Attack.DIRECTION_FOREHAND)
 				{
 					SendCommand ("dodgeRiht");
 					SendCommand ("blank");
@@ -243,7 +243,7 @@ public class XArmAI_AlmeRo : XArmAI_ControllerBase
 	/// </summary>
 	protected override void OpponentStunned ()
 	{
-		if (mPuppet.currentState.stateType != PuppetState.TYPE_IDLE)
+		if (mPuppet.currentState.stateType != XArmPuppetState.STATE_IDLE)
 		{
 			SendCommand ("blank");
 		}

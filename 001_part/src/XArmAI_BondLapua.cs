@@ -11,14 +11,14 @@ public class XArmAI_BondLapua : XArmAI_ControllerBase {
     /// While already attacking, switches to a block as the rival's strike lands.
     /// </summary>
     protected override void OpponentAttacking() {
-        if (mPuppet.currentState.stateType == XArmState.TYPE_ATTACK) {
+        if (mPuppet.currentState.stateType == XArmPuppetState.STATE_ATTACKING) {
             SendCommand(XArmCommands.COMMAND_BLOCK);
             return;
         }
     }
 
     protected override void OpponentAttackRecovering() {
-        if (mPuppet.currentState.stateType == XArmState.TYPE_ATTACK) {
+        if (mPuppet.currentState.stateType == XArmPuppetState.STATE_ATTACKING) {
             SendCommand(XArmCommands.COMMAND_BLANK);
         }
         // Range(0, 100) returns 0 to 99, so "> 98" hits only on 99, a 1% chance per call.
@@ -103,12 +103,12 @@ public class XArmAI_BondLapua : XArmAI_ControllerBase {
 
         // A 2% triceps trap roll, tried before the attack-state check below, so it can happen even
         // when the puppet is attacking.
-        if (mMode == MODE_FIGHT && UnityEngine.Random.Range(0, 100) > 97) {
+        if (mMode == NORMAL_MODE && UnityEngine.Random.Range(0, 100) > 97) {
             SendCommand(XArmCommands.COMMAND_TRICEPSTRAP_ATTEMPT);
             SendCommand(XArmCommands.COMMAND_BLOCK);
         }
 
-        if (mPuppet.currentState.stateType == XArmState.TYPE_ATTACK) {
+        if (mPuppet.currentState.stateType == XArmPuppetState.STATE_ATTACKING) {
             SendCommand(XArmCommands.COMMAND_BLOCK);
             return;
         }
@@ -123,12 +123,12 @@ public class XArmAI_BondLapua : XArmAI_ControllerBase {
                 XArmAttackState state = (XArmAttackState)mOpponent.currentState;
                 // Dodges toward the side named by the attack's direction; any other direction uses
                 // a plain dodge.
-                if (state.direction == XArmAttackState.DIRECTION_LEFT) {
+                if (state.direction == XArmFrame_Attack.DIRECTION_BACKHAND) {
                     SendCommand(XArmCommands.COMMAND_DODGELEFT);
                     SendCommand(XArmCommands.COMMAND_BLANK);
                     return;
                 }
-                else if (state.direction == XArmAttackState.DIRECTION_RIGHT) {
+                else if (state.direction == XArmFrame_Attack.DIRECTION_FOREHAND) {
                     SendCommand(XArmCommands.COMMAND_DODGERIGHT);
                     SendCommand(XArmCommands.COMMAND_BLANK);
                     return;
@@ -144,7 +144,7 @@ public class XArmAI_BondLapua : XArmAI_ControllerBase {
 
     protected override void OpponentStunned() {
         // Clears any pending action so the puppet drops back toward idle.
-        if (mPuppet.currentState.stateType != XArmState.TYPE_IDLE) {
+        if (mPuppet.currentState.stateType != XArmPuppetState.STATE_IDLE) {
             SendCommand(XArmCommands.COMMAND_BLANK);
         }
     }

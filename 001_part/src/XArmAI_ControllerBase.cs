@@ -133,7 +133,7 @@ public class XArmAI_ControllerBase : XArmController
 		}
 		
 		// PuppetIdling returning true means it already sent a command this step.
-		if (mPuppet.currentState.stateType == PuppetState.TYPE_IDLE && PuppetIdling()) { return; }
+		if (mPuppet.currentState.stateType == XArmPuppetState.STATE_IDLE && PuppetIdling()) { return; }
 		
 		
 		if (mOpponent.currentState)
@@ -142,9 +142,9 @@ public class XArmAI_ControllerBase : XArmController
 			
 			switch (mOpponent.currentState.stateType)
 			{
-				case XArmAttackState.TYPE_TAUNT: 
+				case XArmPuppetState.STATE_TAUNT: 
 					break;
-				case XArmAttackState.TYPE_ATTACK: 
+				case XArmPuppetState.STATE_ATTACKING: 
 					
 					XArmAttackState lXArmAttack = (XArmAttackState)mOpponent.currentState;
 					
@@ -159,7 +159,7 @@ public class XArmAI_ControllerBase : XArmController
 					{	
 						// Not yet hitting: a normal frame counts as wind-up, any other type as
 						// recovery.
-						if (lXArmAttack.currentAttackFrameData.attackType == Puppet.ATTACK_TYPE_NORMAL)
+						if (lXArmAttack.currentAttackFrameData.attackType == XArmFrameData.FRAMETYPE_ATTACK_ATTACKING)
 						{
 							OpponentAttackStartup (); return;
 						}
@@ -170,7 +170,7 @@ public class XArmAI_ControllerBase : XArmController
 					}
 					break;
 					
-				case PuppetState.TYPE_IDLE:
+				case XArmPuppetState.STATE_IDLE:
 					
 					// The rival went idle, so the run of consecutive guarding ends.
 					mBlockCount = 0;
@@ -178,21 +178,21 @@ public class XArmAI_ControllerBase : XArmController
 					OpponentIdling();
 					break;
 					
-				case PuppetState.TYPE_BLOCK:
+				case XArmPuppetState.STATE_BLOCKING:
 					
 					mBlockCount ++;
 					
 					OpponentBlocking();
 					break;
 					
-				case PuppetState.TYPE_DODGE:
+				case XArmPuppetState.STATE_DODGING:
 					
 					mBlockCount ++;
 					
 					OpponentDodging();
 					break;
 					
-				case PuppetState.TYPE_STUN:
+				case XArmPuppetState.STATE_STUNNED:
 					
 					OpponentStunned();
 					break;		

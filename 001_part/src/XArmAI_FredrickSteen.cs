@@ -10,12 +10,12 @@ public class XArmAI_FredrickSteen : XArmAI_ControllerBase {
     protected override void OpponentAttackStartup() {
 
         // No roll here: every attack startup in fight mode tries a triceps trap first.
-        if (mMode == MODE_FIGHT) {
+        if (mMode == NORMAL_MODE) {
             SendCommand(XArmCommands.COMMAND_TRICEPSTRAP_ATTEMPT);
             SendCommand(XArmCommands.COMMAND_BLOCK);
         }
 
-        if (mPuppet.currentState.stateType == XArmState.TYPE_ATTACK) {
+        if (mPuppet.currentState.stateType == XArmPuppetState.STATE_ATTACKING) {
             SendCommand(XArmCommands.COMMAND_BLOCK);
             return;
         }
@@ -27,12 +27,12 @@ public class XArmAI_FredrickSteen : XArmAI_ControllerBase {
             else {
                 // The cast throws if the opponent's state is not an attack state.
                 XArmAttackState state = (XArmAttackState)mOpponent.currentState;
-                if (state.direction == XArmAttackState.DIRECTION_LEFT) {
+                if (state.direction == XArmFrame_Attack.DIRECTION_BACKHAND) {
                     SendCommand(XArmCommands.COMMAND_DODGELEFT);
                     SendCommand(XArmCommands.COMMAND_BLANK);
                     return;
                 }
-                else if (state.direction == XArmAttackState.DIRECTION_RIGHT) {
+                else if (state.direction == XArmFrame_Attack.DIRECTION_FOREHAND) {
                     SendCommand(XArmCommands.COMMAND_DODGERIGHT);
                     SendCommand(XArmCommands.COMMAND_BLANK);
                     return;
@@ -47,14 +47,14 @@ public class XArmAI_FredrickSteen : XArmAI_ControllerBase {
     }
 
     protected override void OpponentAttacking() {
-        if (mPuppet.currentState.stateType == XArmState.TYPE_ATTACK) {
+        if (mPuppet.currentState.stateType == XArmPuppetState.STATE_ATTACKING) {
             SendCommand(XArmCommands.COMMAND_BLOCK);
             return;
         }
     }
 
     protected override void OpponentAttackRecovering() {
-        if (mPuppet.currentState.stateType == XArmState.TYPE_ATTACK) {
+        if (mPuppet.currentState.stateType == XArmPuppetState.STATE_ATTACKING) {
             SendCommand(XArmCommands.COMMAND_BLANK);
         }
         // "> 97" gives 2% jab, the most likely counter here.
@@ -137,7 +137,7 @@ public class XArmAI_FredrickSteen : XArmAI_ControllerBase {
     }
 
     protected override void OpponentStunned() {
-        if (mPuppet.currentState.stateType != XArmState.TYPE_IDLE) {
+        if (mPuppet.currentState.stateType != XArmPuppetState.STATE_IDLE) {
             SendCommand(XArmCommands.COMMAND_BLANK);
         }
     }

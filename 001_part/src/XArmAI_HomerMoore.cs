@@ -7,14 +7,14 @@ using UnityEngine;
 public class XArmAI_HomerMoore : XArmAI_ControllerBase {
 
     protected override void OpponentAttacking() {
-        if (mPuppet.currentState.stateType == XArmState.TYPE_ATTACK) {
+        if (mPuppet.currentState.stateType == XArmPuppetState.STATE_ATTACKING) {
             SendCommand(XArmCommands.COMMAND_BLOCK);
             return;
         }
     }
 
     protected override void OpponentAttackRecovering() {
-        if (mPuppet.currentState.stateType == XArmState.TYPE_ATTACK) {
+        if (mPuppet.currentState.stateType == XArmPuppetState.STATE_ATTACKING) {
             SendCommand(XArmCommands.COMMAND_BLANK);
         }
         if (UnityEngine.Random.Range(0, 100) > 98) {
@@ -100,12 +100,12 @@ public class XArmAI_HomerMoore : XArmAI_ControllerBase {
     protected override void OpponentAttackStartup() {
 
         // 4% triceps trap attempt in fight mode, checked before the attack-state return.
-        if (mMode == MODE_FIGHT && UnityEngine.Random.Range(0, 100) > 95) {
+        if (mMode == NORMAL_MODE && UnityEngine.Random.Range(0, 100) > 95) {
             SendCommand(XArmCommands.COMMAND_TRICEPSTRAP_ATTEMPT);
             SendCommand(XArmCommands.COMMAND_BLOCK);
         }
 
-        if (mPuppet.currentState.stateType == XArmState.TYPE_ATTACK) {
+        if (mPuppet.currentState.stateType == XArmPuppetState.STATE_ATTACKING) {
             SendCommand(XArmCommands.COMMAND_BLOCK);
             return;
         }
@@ -119,12 +119,12 @@ public class XArmAI_HomerMoore : XArmAI_ControllerBase {
             else {
                 // The cast throws if the opponent's state is not an attack state.
                 XArmAttackState state = (XArmAttackState)mOpponent.currentState;
-                if (state.direction == XArmAttackState.DIRECTION_LEFT) {
+                if (state.direction == XArmFrame_Attack.DIRECTION_BACKHAND) {
                     SendCommand(XArmCommands.COMMAND_DODGELEFT);
                     SendCommand(XArmCommands.COMMAND_BLANK);
                     return;
                 }
-                else if (state.direction == XArmAttackState.DIRECTION_RIGHT) {
+                else if (state.direction == XArmFrame_Attack.DIRECTION_FOREHAND) {
                     SendCommand(XArmCommands.COMMAND_DODGERIGHT);
                     SendCommand(XArmCommands.COMMAND_BLANK);
                     return;
@@ -140,7 +140,7 @@ public class XArmAI_HomerMoore : XArmAI_ControllerBase {
     }
 
     protected override void OpponentStunned() {
-        if (mPuppet.currentState.stateType != XArmState.TYPE_IDLE) {
+        if (mPuppet.currentState.stateType != XArmPuppetState.STATE_IDLE) {
             SendCommand(XArmCommands.COMMAND_BLANK);
         }
     }

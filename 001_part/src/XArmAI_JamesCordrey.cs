@@ -8,14 +8,14 @@ using UnityEngine;
 public class XArmAI_JamesCordrey : XArmAI_ControllerBase {
 
     protected override void OpponentAttacking() {
-        if (mPuppet.currentState.stateType == XArmState.TYPE_ATTACK) {
+        if (mPuppet.currentState.stateType == XArmPuppetState.STATE_ATTACKING) {
             SendCommand(XArmCommands.COMMAND_BLOCK);
             return;
         }
     }
 
     protected override void OpponentAttackRecovering() {
-        if (mPuppet.currentState.stateType == XArmState.TYPE_ATTACK) {
+        if (mPuppet.currentState.stateType == XArmPuppetState.STATE_ATTACKING) {
             SendCommand(XArmCommands.COMMAND_BLANK);
         }
         // Once mStateLength passes 40, a 3% uppercut roll comes first, ahead of the normal
@@ -107,12 +107,12 @@ public class XArmAI_JamesCordrey : XArmAI_ControllerBase {
     protected override void OpponentAttackStartup() {
 
         // No roll: every attack startup in fight mode tries a triceps trap before blocking.
-        if (mMode == MODE_FIGHT) {
+        if (mMode == NORMAL_MODE) {
             SendCommand(XArmCommands.COMMAND_TRICEPSTRAP_ATTEMPT);
             SendCommand(XArmCommands.COMMAND_BLOCK);
         }
 
-        if (mPuppet.currentState.stateType == XArmState.TYPE_ATTACK) {
+        if (mPuppet.currentState.stateType == XArmPuppetState.STATE_ATTACKING) {
             SendCommand(XArmCommands.COMMAND_BLOCK);
             return;
         }
@@ -124,12 +124,12 @@ public class XArmAI_JamesCordrey : XArmAI_ControllerBase {
             else {
                 // The cast throws if the opponent's state is not an attack state.
                 XArmAttackState state = (XArmAttackState)mOpponent.currentState;
-                if (state.direction == XArmAttackState.DIRECTION_LEFT) {
+                if (state.direction == XArmFrame_Attack.DIRECTION_BACKHAND) {
                     SendCommand(XArmCommands.COMMAND_DODGELEFT);
                     SendCommand(XArmCommands.COMMAND_BLANK);
                     return;
                 }
-                else if (state.direction == XArmAttackState.DIRECTION_RIGHT) {
+                else if (state.direction == XArmFrame_Attack.DIRECTION_FOREHAND) {
                     SendCommand(XArmCommands.COMMAND_DODGERIGHT);
                     SendCommand(XArmCommands.COMMAND_BLANK);
                     return;
@@ -145,7 +145,7 @@ public class XArmAI_JamesCordrey : XArmAI_ControllerBase {
 
     protected override void OpponentStunned() {
         // Clears any pending action while the rival is stunned, unless the puppet is already idle.
-        if (mPuppet.currentState.stateType != XArmState.TYPE_IDLE) {
+        if (mPuppet.currentState.stateType != XArmPuppetState.STATE_IDLE) {
             SendCommand(XArmCommands.COMMAND_BLANK);
         }
     }

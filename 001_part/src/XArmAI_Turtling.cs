@@ -11,7 +11,7 @@ public class XArmAI_Turtling : XArmAI_ControllerBase
 	
 	protected override void OpponentAttacking ()
 	{
-		if (mPuppet.currentState.stateType == PuppetState.TYPE_BLOCK)
+		if (mPuppet.currentState.stateType == XArmPuppetState.STATE_BLOCKING)
 		{
 			mPuppet.Command("block");
 			return;
@@ -20,7 +20,7 @@ public class XArmAI_Turtling : XArmAI_ControllerBase
 	
 	protected override void OpponentAttackRecovering ()
 	{
-		if(mPuppet.currentState.stateType == PuppetState.TYPE_BLOCK)
+		if(mPuppet.currentState.stateType == XArmPuppetState.STATE_BLOCKING)
 		{
 			mPuppet.Command("blank");
 		}
@@ -144,7 +144,7 @@ public class XArmAI_Turtling : XArmAI_ControllerBase
 	
 	protected override void OpponentAttackStartup ()
 	{
-		if (mPuppet.currentState.stateType == PuppetState.TYPE_BLOCK)
+		if (mPuppet.currentState.stateType == XArmPuppetState.STATE_BLOCKING)
 		{
 			mPuppet.Command ("block");
 			return;
@@ -160,7 +160,7 @@ public class XArmAI_Turtling : XArmAI_ControllerBase
 	
 	protected override void OpponentStunned ()
 	{
-		if (mPuppet.currentState.stateType != PuppetState.TYPE_IDLE)
+		if (mPuppet.currentState.stateType != XArmPuppetState.STATE_IDLE)
 		{
 			mPuppet.Command ("blank");
 		}

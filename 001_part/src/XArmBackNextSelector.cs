@@ -51,7 +51,7 @@ public class XArmBackNextSelector : XArmUIObject
 		mNextButton = UIButton.create(mToolkit, mNextUpOverride, mNextDownOverride, 0, 0, 1);
 		mNextButton.centerize();
 		mNextButton.parentUIObject = mParent;
-		mNextButton.BUTTON_SETTOUCHANIMATIONSANDANIMATE("arrow_btn_down");
+		Globals.BUTTON_SETTOUCHANIMATIONSANDANIMATE(mNextButton, "arrow_btn_down");
 		
 		if (aObject.ContainsKey("backButtonUp"))
 		{
@@ -68,7 +68,7 @@ public class XArmBackNextSelector : XArmUIObject
 		mBackButton = UIButton.create(mToolkit, mBackUpOverride, mBackDownOverride, 0, 0, 1);
 		mBackButton.centerize();
 		mBackButton.parentUIObject = mParent;
-		mBackButton.BUTTON_SETTOUCHANIMATIONSANDANIMATE("arrow_btn_down");
+		Globals.BUTTON_SETTOUCHANIMATIONSANDANIMATE(mBackButton, "arrow_btn_down");
 		
 		
 		mNextButton.onTouchUpInside += OnNextTouchUp;

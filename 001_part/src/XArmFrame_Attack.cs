@@ -34,6 +34,10 @@ public class XArmFrame_Attack : FrameData
 	public const int DIRECTION_COLLARTIE = 11;
 	public const int DIRECTION_KNEE = 9;
 	public const int DIRECTION_SKYSCRAPER = 10;
+	/// <summary>
+	/// Only the knockout ragdoll reads it; no attack in the table sends it yet.
+	/// </summary>
+	public const int DIRECTION_NECK = 4;
 	#endregion
 	
 	public event AttackDelegate onProcessHit;	

@@ -242,14 +242,14 @@ public class XArmPlayer_SwipeController : XArmController
 		
 		switch (s.finalAction)
 		{
-		case SwipeTouch.ACTION_SWIPE_UP: OnSendCommand("skyScraper", true); break;
-		case SwipeTouch.ACTION_SWIPE_DOWN: OnSendCommand ("hammerFist", true); break;
-		case SwipeTouch.ACTION_SWIPE_LEFT: OnSendCommand ("hook", true); break;
-		case SwipeTouch.ACTION_SWIPE_RIGHT: OnSendCommand ("reverseElbowSmash", true); break;
+		case SwipeTouch.ACTION_SWIPEUP: OnSendCommand("skyScraper", true); break;
+		case SwipeTouch.ACTION_SWIPEDOWN: OnSendCommand ("hammerFist", true); break;
+		case SwipeTouch.ACTION_SWIPELEFT: OnSendCommand ("hook", true); break;
+		case SwipeTouch.ACTION_SWIPERIGHT: OnSendCommand ("reverseElbowSmash", true); break;
 		case SwipeTouch.ACTION_TAP: OnSendCommand ("upperCut", true); break;
 		// Dragging from upper-left into a lower quarter starts a choke; ending in an upper quarter
 		// does nothing.
-		case SwipeTouch.ACTION_RELEASE_OUTSIDE:
+		case SwipeTouch.ACTION_SWIPERELEASEOUTSIDE:
 			
 			SwipeDetection lSwipeDetection = GetDetectorFromSwipeTouch (s);
 			if (lSwipeDetection == mUpperLeftSwipeDetector) {return; }
@@ -265,12 +265,12 @@ public class XArmPlayer_SwipeController : XArmController
 	{
 		switch (s.finalAction)
 		{
-		case SwipeTouch.ACTION_SWIPE_UP: OnSendCommand("palmStrike", true); break;
-		case SwipeTouch.ACTION_SWIPE_DOWN: OnSendCommand ("forearmSmash", true); break;
-		case SwipeTouch.ACTION_SWIPE_LEFT: OnSendCommand ("knifeHand", true); break;
-		case SwipeTouch.ACTION_SWIPE_RIGHT: OnSendCommand ("cross", true); break;
+		case SwipeTouch.ACTION_SWIPEUP: OnSendCommand("palmStrike", true); break;
+		case SwipeTouch.ACTION_SWIPEDOWN: OnSendCommand ("forearmSmash", true); break;
+		case SwipeTouch.ACTION_SWIPELEFT: OnSendCommand ("knifeHand", true); break;
+		case SwipeTouch.ACTION_SWIPERIGHT: OnSendCommand ("cross", true); break;
 		case SwipeTouch.ACTION_TAP: OnSendCommand ("jab", true); break;
-		case SwipeTouch.ACTION_RELEASE_OUTSIDE: 
+		case SwipeTouch.ACTION_SWIPERELEASEOUTSIDE: 
 			
 			
 			SwipeDetection lSwipeDetection = GetDetectorFromSwipeTouch (s);
@@ -289,12 +289,12 @@ public class XArmPlayer_SwipeController : XArmController
 	{
 		switch (s.finalAction)
 		{
-		case SwipeTouch.ACTION_SWIPE_UP: OnSendCommand("kneeStrike", true); break;
-		case SwipeTouch.ACTION_SWIPE_DOWN: OnSendCommand ("backFist", true); break;
-		case SwipeTouch.ACTION_SWIPE_LEFT: OnSendCommand ("collarTie", true); break;
-		case SwipeTouch.ACTION_SWIPE_RIGHT: OnSendCommand ("footThrustKick", true); break;
+		case SwipeTouch.ACTION_SWIPEUP: OnSendCommand("kneeStrike", true); break;
+		case SwipeTouch.ACTION_SWIPEDOWN: OnSendCommand ("backFist", true); break;
+		case SwipeTouch.ACTION_SWIPELEFT: OnSendCommand ("collarTie", true); break;
+		case SwipeTouch.ACTION_SWIPERIGHT: OnSendCommand ("footThrustKick", true); break;
 		case SwipeTouch.ACTION_TAP: OnSendCommand ("shinStrike", true); break;
-		case SwipeTouch.ACTION_RELEASE_OUTSIDE: 
+		case SwipeTouch.ACTION_SWIPERELEASEOUTSIDE: 
 			
 			SwipeDetection lSwipeDetection = GetDetectorFromSwipeTouch (s);
 			
@@ -327,22 +327,22 @@ public class XArmPlayer_SwipeController : XArmController
 		// single dodge.
 		float lYAxis = Input.acceleration.y;
 		
-		if (!mTilted && mPuppet.currentState.stateType == PuppetState.TYPE_IDLE &&
+		if (!mTilted && mPuppet.currentState.stateType == XArmPuppetState.STATE_IDLE &&
 			Mathf.Abs(lYAxis) > 0.4f)
 		{
 			mTilted = true;
 			
 			// Casting is only valid because the attack type is checked first.
-			if (mOpponent.stateStep< mWhatFrameToDoDodge && mOpponent.currentState.stateType == PuppetState.TYPE_ATTACK )
+			if (mOpponent.stateStep< mWhatFrameToDoDodge && mOpponent.currentState.stateType == XArmPuppetState.STATE_ATTACKING )
 			{
 				XArmAttackState lXArmAttack = (XArmAttackState)mOpponent.currentState;
 				
-				if ( lXArmAttack.direction == XArmAttackState.DIRECTION_LEFT)
+				if ( lXArmAttack.direction == XArmFrame_Attack.DIRECTION_BACKHAND)
 				{
 					OnSendCommand ("dodgeLeft", true);
 				}
 				else
-				if ( lXArmAttack.direction == XArmAttackState.DIRECTION_RIGHT)
+				if ( lXArmAttack.direction == XArmFrame_Attack.DIRECTION_FOREHAND)
 				{
 					OnSendCommand ("dodgeRiht", true);
 				}

@@ -7,6 +7,16 @@ public class XArmPuppet : Puppet
 {
 	public const string MODE_ANIMATED = "ModeAnimated";
 	public const string MODE_IK = "ModeIK";
+	
+	/// <summary>
+	/// Attack heights used in the state table, as the hit directions that XArmHitState,
+	/// the dodges and the knockout read: high and mid strikes land straight and forehand,
+	/// the skyscraper and hammer fist from above, the knee strike as a knee.
+	/// </summary>
+	public const int ATTACK_DIRECTION_HIGH = XArmFrame_Attack.DIRECTION_STRAIGHT;
+	public const int ATTACK_DIRECTION_MID = XArmFrame_Attack.DIRECTION_FOREHAND;
+	public const int ATTACK_DIRECTION_SUPERHIGH = XArmFrame_Attack.DIRECTION_SKYSCRAPER;
+	public const int ATTACK_DIRECTION_UPPERTRIM = XArmFrame_Attack.DIRECTION_KNEE;
 
 	public delegate void xArmPuppetDelegate( XArmPuppet x );
 	public event xArmPuppetDelegate onNotEnoughStamina;
@@ -332,7 +342,7 @@ public class XArmPuppet : Puppet
 						 	{ "trim", 0 }, // How many frames to cut off the end
 						 	{"crossFadeTime", 0.2f},	// When switching to the new state how long to crossfade in seconds
 						 	{"looping", true},		// Does this state loop?
-						 	{"stateType", XArmPuppet.TYPES.IDLE},
+						 	{"stateType", XArmPuppetState.STATE_IDLE},
 						 	{"stateAnimationName", "idle"},		// What's teh name of the animation in animation component to play for this state
 						 	{"overridable", true},		// Can another state overide this state?
 							{"puppet", this}
@@ -345,7 +355,7 @@ public class XArmPuppet : Puppet
 								 {"trim", 0}, // How many frames to cut off the end
 								 {"mode", MODE_ANIMATED},
 						 		 {"looping", true}, // Does this state loop?
-						 		 {"stateType", XArmPuppet.TYPES.IDLE},
+						 		 {"stateType", XArmPuppetState.STATE_IDLE},
 						 		 {"stateAnimationName", "idle"}, // What's teh name of the animation in animation component to play for this state
 						 		 {"overridable", true},			// Can another state overide this state?
 							 	 {"puppet", this}
@@ -356,7 +366,7 @@ public class XArmPuppet : Puppet
 							{"crossFadeTime", 0.2f},
 						 	{ "trim", 0 }, // How many frames to cut off the end
 						 	{"looping", true},		// Does this state loop?
-						 	{"stateType", XArmPuppet.TYPES.IDLE},
+						 	{"stateType", XArmPuppetState.STATE_IDLE},
 						 	{"stateAnimationName", "idle2"},		// What's teh name of the animation in animation component to play for this state
 						 	{"overridable", true},		// Can another state overide this state?
 							{"puppet", this}
@@ -371,7 +381,7 @@ public class XArmPuppet : Puppet
 							 {"crossFadeTime", 0.2f},
 						 	 {"trim", 0}, // How many frames to cut off the end
 						 	 {"looping", true}, // Does this state loop?
-						 	 {"stateType", XArmPuppet.TYPES.IDLE},
+						 	 {"stateType", XArmPuppetState.STATE_IDLE},
 						 	 {"stateAnimationName", "idle3"}, // What's teh name of the animation in animation component to play for this state
 						 	 {"overridable", true},			// Can another state overide this state?
 							 {"puppet", this}
@@ -383,7 +393,7 @@ public class XArmPuppet : Puppet
 							 {"crossFadeTime", 0.2f},
 						 	 {"trim", 0}, // How many frames to cut off the end
 						 	 {"looping", true}, // Does this state loop?
-						 	 {"stateType", XArmPuppet.TYPES.IDLE},
+						 	 {"stateType", XArmPuppetState.STATE_IDLE},
 						 	 {"stateAnimationName", "idle4"}, // What's teh name of the animation in animation component to play for this state
 						 	 {"overridable", true},			// Can another state overide this state?
 						 	 {"puppet", this},
@@ -399,7 +409,7 @@ public class XArmPuppet : Puppet
 						 	 {"trim", 0}, // How many frames to cut off the end
 			 				 {"mode", XArmPuppet.MODE_ANIMATED },
 						 	 {"looping", true}, // Does this state loop?
-						 	 {"stateType", XArmPuppet.TYPES.IDLE},
+						 	 {"stateType", XArmPuppetState.STATE_IDLE},
 						 	 {"stateAnimationName", "standingIdle"}, // What's teh name of the animation in animation component to play for this state
 						 	 {"overridable", true},			// Can another state overide this state?
 						 	 {"puppet", this},
@@ -412,7 +422,7 @@ public class XArmPuppet : Puppet
 						 	 {"trim", 0}, // How many frames to cut off the end
 							 {"mode", XArmPuppet.MODE_ANIMATED },						 
 						 	 {"looping", true}, // Does this state loop?
-						 	 {"stateType", XArmPuppet.TYPES.IDLE},
+						 	 {"stateType", XArmPuppetState.STATE_IDLE},
 						 	 {"stateAnimationName", "standingIdle2"}, // What's teh name of the animation in animation component to play for this state
 						 	 {"overridable", true},			// Can another state overide this state?
 						 	 {"puppet", this},
@@ -425,7 +435,7 @@ public class XArmPuppet : Puppet
 						 	 {"trim", 0}, // How many frames to cut off the end
 							 {"mode", XArmPuppet.MODE_ANIMATED },
 						 	 {"looping", true}, // Does this state loop?
-						 	 {"stateType", XArmPuppet.TYPES.IDLE},
+						 	 {"stateType", XArmPuppetState.STATE_IDLE},
 						 	 {"stateAnimationName", "standingIdle3"}, // What's teh name of the animation in animation component to play for this state
 						 	 {"overridable", true},			// Can another state overide this state?
 						 	 {"puppet", this},
@@ -441,7 +451,7 @@ public class XArmPuppet : Puppet
 						 	{ "trim", 13}, // How many frames to cut off the end
 							{ "mode", XArmPuppet.MODE_ANIMATED },						 	
 						 	{"looping", false},		// Does this state loop?
-						 	{"stateType", XArmPuppet.TYPES.IDLE},
+						 	{"stateType", XArmPuppetState.STATE_IDLE},
 						 	{"stateAnimationName", "getIntoPosition"},		// What's teh name of the animation in animation component to play for this state
 						 	{"overridable", true},		// Can another state overide this state?
 							{"puppet", this}
@@ -454,7 +464,7 @@ public class XArmPuppet : Puppet
 						 	{ "trim", 0 }, // How many frames to cut off the end
 							{ "mode", XArmPuppet.MODE_ANIMATED },						 	
 						 	{"looping", true},		// Does this state loop?
-						 	{"stateType", XArmPuppet.TYPES.IDLE},
+						 	{"stateType", XArmPuppetState.STATE_IDLE},
 						 	{"stateAnimationName", "reset"},		// What's teh name of the animation in animation component to play for this state
 						 	{"overridable", true},		// Can another state overide this state?
 							{"puppet", this}
@@ -467,7 +477,7 @@ public class XArmPuppet : Puppet
 						 	{ "trim", 0 }, // How many frames to cut off the end
 						 	{ "mode", XArmPuppet.MODE_ANIMATED },					 	
 						 	{"looping", false}, // Does this state loop?
-						 	{"stateType", XArmPuppet.TYPES.IDLE},
+						 	{"stateType", XArmPuppetState.STATE_IDLE},
 						 	{"stateAnimationName", "idle"}, // What's teh name of the animation in animation component to play for this state
 						 	{"overridable", true},			// Can another state overide this state?;
 							{"puppet", this}
@@ -480,7 +490,7 @@ public class XArmPuppet : Puppet
 						 	{ "trim", 9 }, // How many frames to cut off the end
 						 	{ "stopFrame", 10 },						 	
 						 	{"looping", false}, // Does this state loop?
-						 	{"stateType", XArmPuppet.TYPES.FLINCH},
+						 	{"stateType", XArmPuppetState.STATE_STUNNED},
 						 	{"stateAnimationName", "takeDamageLeft"}, // What's teh name of the animation in animation component to play for this state
 						 	{"overridable", false},			// Can another state overide this state?
 							{"puppet", this}
@@ -492,7 +502,7 @@ public class XArmPuppet : Puppet
 						 	{ "trim", 10 }, // How many frames to cut off the end
 							{ "stopFrame", 12 },						 	
 						 	{"looping", true}, // Does this state loop?
-						 	{"stateType", XArmPuppet.TYPES.BLOCK},
+						 	{"stateType", XArmPuppetState.STATE_BLOCKING},
 						 	{"stateAnimationName", "blockIdle"}, // What's teh name of the animation in animation component to play for this state
 						 	{"overridable", false},			// Can another state overide this state?
 						 	{"puppet", this},
@@ -503,7 +513,7 @@ public class XArmPuppet : Puppet
 						 	{ "crossFadeTime", 0.1f },		// When switching to the new state how long to crossfade in seconds
 							{ "trim", 10 }, // How many frames to cut off the end
 						 	{"looping", false}, // Does this state loop?
-						 	{"stateType", XArmPuppet.TYPES.DODGE},
+						 	{"stateType", XArmPuppetState.STATE_DODGING},
 						 	{"stateAnimationName", "dodge"}, // What's teh name of the animation in animation component to play for this state
 						 	{"overridable", false},			// Can another state overide this state?
 							{"puppet", this}
@@ -515,7 +525,7 @@ public class XArmPuppet : Puppet
 						 	{ "crossFadeTime", 0.1f },		// When switching to the new state how long to crossfade in seconds
 						 	{ "trim", 10 }, // How many frames to cut off the end
 						 	{ "looping", false}, // Does this state loop?
-						 	{ "stateType", XArmPuppet.TYPES.DODGE},
+						 	{ "stateType", XArmPuppetState.STATE_DODGING},
 						 	{ "stateAnimationName", "dodgeLeft"}, // What's teh name of the animation in animation component to play for this state
 						 	{ "overridable", false},			// Can another state overide this state?
 							{ "puppet", this}
@@ -527,7 +537,7 @@ public class XArmPuppet : Puppet
 						 	{ "crossFadeTime", 0.1f },		// When switching to the new state how long to crossfade in seconds
 						 	{ "trim", 10 }, // How many frames to cut off the end
 						 	{ "looping", false}, // Does this state loop?
-						 	{ "stateType", XArmPuppet.TYPES.DODGE},
+						 	{ "stateType", XArmPuppetState.STATE_DODGING},
 						 	{ "stateAnimationName", "dodgeRight"}, // What's teh name of the animation in animation component to play for this state
 						 	{ "overridable", false},			// Can another state overide this state?
 							{ "puppet", this}
@@ -540,7 +550,7 @@ public class XArmPuppet : Puppet
 						 	{ "trim", 0}, // How many frames to cut off the end
 						 	{"mode", XArmPuppet.MODE_ANIMATED},
 						 	{"looping", true}, // Does this state loop?
-						 	{"stateType", XArmPuppet.TYPES.IDLE},
+						 	{"stateType", XArmPuppetState.STATE_IDLE},
 						 	{"stateAnimationName", "winIdle"}, // What's the name of the animation in animation component to play
 						 	{"idleAnimationName", "gameWinIdle"},  // What's the name of the animation to repeat after the above animation
 						 	{"overridable", true},			// Can another state overide this state?
@@ -554,7 +564,7 @@ public class XArmPuppet : Puppet
 						 	{ "trim", 0}, // How many frames to cut off the end
 						 	{"mode", XArmPuppet.MODE_ANIMATED},
 						 	{"looping", true}, // Does this state loop?
-						 	{"stateType", XArmPuppet.TYPES.IDLE},
+						 	{"stateType", XArmPuppetState.STATE_IDLE},
 						 	{"stateAnimationName", "win2idle"}, // What's the name of the animation in animation component to play
 						 	{"idleAnimationName", "gameWinIdle"}, // What's the name of the animation to repeat after the above animation
 						 	{"overridable", true},			// Can another state overide this state?
@@ -568,7 +578,7 @@ public class XArmPuppet : Puppet
 						 	{ "trim", 0}, // How many frames to cut off the end
 						 	{"mode", XArmPuppet.MODE_ANIMATED},
 						 	{"looping", true}, // Does this state loop?
-						 	{"stateType", XArmPuppet.TYPES.IDLE},
+						 	{"stateType", XArmPuppetState.STATE_IDLE},
 						 	{"stateAnimationName", "loseIdle"}, // What's teh name of the animation in animation component to play for this state
 						 	{"idleAnimationName", "gameLoseIdle"}, // What's teh name of the animation to repeat after the above animation
 						 	{"overridable", true},			// Can another state overide this state?
@@ -586,7 +596,7 @@ public class XArmPuppet : Puppet
 						 	{ "joint", rightFist},
 						 	{ "staminaAmount", 30 },						
 						 	{ "looping", false}, // Does this state loop?
-						 	{ "stateType", XArmPuppet.TYPES.ATTACK},
+						 	{ "stateType", XArmPuppetState.STATE_ATTACKING},
 						 	{ "stateAnimationName", "neckCrankAttempt"}, // What's teh name of the animation in animation component to play for this state
 						 	{ "overridable", false},			// Can another state overide this state?
 							{ "puppet", this},
@@ -603,7 +613,7 @@ public class XArmPuppet : Puppet
 						 	{ "joint", rightFist},
 						 	{ "staminaAmount", 30 },						
 						 	{ "looping", false}, // Does this state loop?
-						 	{ "stateType", XArmPuppet.TYPES.ATTACK},
+						 	{ "stateType", XArmPuppetState.STATE_ATTACKING},
 						 	{ "stateAnimationName", "knifeHand"}, // What's teh name of the animation in animation component to play for this state
 						 	{ "overridable", false},			// Can another state overide this state?
 							{ "puppet", this},
@@ -622,7 +632,7 @@ public class XArmPuppet : Puppet
 						 	{ "joint", rightElbow},
 						 	{ "staminaAmount", 50 },						
 						 	{ "looping", false}, // Does this state loop?
-						 	{ "stateType", XArmPuppet.TYPES.ATTACK},
+						 	{ "stateType", XArmPuppetState.STATE_ATTACKING},
 						 	{ "stateAnimationName", "forearmSmash"}, // What's teh name of the animation in animation component to play for this state
 						 	{ "overridable", false},			// Can another state overide this state?
 							{ "puppet", this},
@@ -639,7 +649,7 @@ public class XArmPuppet : Puppet
 						 	{ "trim", mAttackTrim}, // How many frames to cut off the end
 						 	{ "staminaAmount", 50 },
 						 	{ "looping", false}, // Does this state loop?
-						 	{ "stateType", XArmPuppet.TYPES.ATTACK},
+						 	{ "stateType", XArmPuppetState.STATE_ATTACKING},
 						 	{ "stateAnimationName", "reverseElbowSmash"}, // What's teh name of the animation in animation component to play for this state
 						 	{ "overridable", false},			// Can another state overide this state?
 							{ "puppet", this},
@@ -663,7 +673,7 @@ public class XArmPuppet : Puppet
 						 	{ "trim", mAttackTrim}, // How many frames to cut off the end
 						 	{ "staminaAmount", 30 },
 						 	{ "looping", false}, // Does this state loop?
-						 	{ "stateType", XArmPuppet.TYPES.ATTACK},
+						 	{ "stateType", XArmPuppetState.STATE_ATTACKING},
 						 	{ "stateAnimationName", "reverseElbowSmash"}, // What's teh name of the animation in animation component to play for this state
 						 	{ "overridable", false},			// Can another state overide this state?
 							{ "puppet", this},
@@ -686,7 +696,7 @@ public class XArmPuppet : Puppet
 						 	{ "joint", rightFist},
 						 	{ "staminaAmount", 40 },
 						 	{ "looping", false}, // Does this state loop?
-						 	{ "stateType", XArmPuppet.TYPES.ATTACK},
+						 	{ "stateType", XArmPuppetState.STATE_ATTACKING},
 						 	{ "stateAnimationName", "hook"}, // What's teh name of the animation in animation component to play for this state
 						 	{ "overridable", false},			// Can another state overide this state?
 							{ "puppet", this},
@@ -703,7 +713,7 @@ public class XArmPuppet : Puppet
 						 	{ "joint", rightFist},
 						 	{ "staminaAmount", 40 },						
 						 	{ "looping", false}, // Does this state loop?
-						 	{ "stateType", XArmPuppet.TYPES.ATTACK},
+						 	{ "stateType", XArmPuppetState.STATE_ATTACKING},
 						 	{ "stateAnimationName", "cross"}, // What's teh name of the animation in animation component to play for this state
 						 	{ "overridable", false},			// Can another state overide this state?
 							{ "puppet", this},
@@ -722,7 +732,7 @@ public class XArmPuppet : Puppet
 						 	{ "joint", rightFist},
 						 	{ "staminaAmount", 50 },						
 						 	{ "looping", false}, // Does this state loop?
-						 	{ "stateType", XArmPuppet.TYPES.ATTACK},
+						 	{ "stateType", XArmPuppetState.STATE_ATTACKING},
 						 	{ "stateAnimationName", "collarTieOffensive"}, // What's teh name of the animation in animation component to play for this state
 						 	{ "overridable", false},			// Can another state overide this state?
 							{ "puppet", this},
@@ -749,7 +759,7 @@ public class XArmPuppet : Puppet
 						 	{ "joint", rightFist},
 						 	{ "staminaAmount", 30 },						
 						 	{ "looping", false}, // Does this state loop?
-						 	{ "stateType", XArmPuppet.TYPES.ATTACK},
+						 	{ "stateType", XArmPuppetState.STATE_ATTACKING},
 						 	{ "stateAnimationName", "backFist"}, // What's teh name of the animation in animation component to play for this state
 						 	{ "overridable", false},			// Can another state overide this state?
 							{ "puppet", this},
@@ -766,7 +776,7 @@ public class XArmPuppet : Puppet
 						 	{ "joint", rightFist},
 						 	{ "staminaAmount", 40 },						
 						 	{ "looping", false}, // Does this state loop?
-						 	{ "stateType", XArmPuppet.TYPES.ATTACK},
+						 	{ "stateType", XArmPuppetState.STATE_ATTACKING},
 						 	{ "stateAnimationName", "hammerFist"}, // What's teh name of the animation in animation component to play for this state
 						 	{ "overridable", false},			// Can another state overide this state?
 							{ "puppet", this},
@@ -783,7 +793,7 @@ public class XArmPuppet : Puppet
 							{ "joint", rightFist},
 						 	{ "staminaAmount", 40 },						
 						 	{ "looping", false}, // Does this state loop?
-						 	{ "stateType", XArmPuppet.TYPES.ATTACK},
+						 	{ "stateType", XArmPuppetState.STATE_ATTACKING},
 						 	{ "stateAnimationName", "jab"}, // What's teh name of the animation in animation component to play for this state
 						 	{ "overridable", false},			// Can another state overide this state?
 							{ "puppet", this},
@@ -800,7 +810,7 @@ public class XArmPuppet : Puppet
 						 	{ "joint", rightFist},
 						 	{ "staminaAmount", 40 },						
 						 	{ "looping", false}, // Does this state loop?
-						 	{ "stateType", XArmPuppet.TYPES.ATTACK},
+						 	{ "stateType", XArmPuppetState.STATE_ATTACKING},
 						 	{ "stateAnimationName", "cobraStrike"}, // What's teh name of the animation in animation component to play for this state
 						 	{ "overridable", false},			// Can another state overide this state?
 							{ "puppet", this},
@@ -817,7 +827,7 @@ public class XArmPuppet : Puppet
 						 	{ "joint", rightFist},
 						 	{ "staminaAmount", 50 },						
 						 	{ "looping", false}, // Does this state loop?
-						 	{ "stateType", XArmPuppet.TYPES.ATTACK},
+						 	{ "stateType", XArmPuppetState.STATE_ATTACKING},
 						 	{ "stateAnimationName", "skyScraper"}, // What's teh name of the animation in animation component to play for this state
 						 	{ "overridable", false},			// Can another state overide this state?
 							{ "puppet", this},
@@ -834,7 +844,7 @@ public class XArmPuppet : Puppet
 						 	{ "joint", rightFist},
 						 	{ "staminaAmount", 40 },					
 						 	{ "looping", false}, // Does this state loop?
-						 	{ "stateType", XArmPuppet.TYPES.ATTACK},
+						 	{ "stateType", XArmPuppetState.STATE_ATTACKING},
 						 	{ "stateAnimationName", "uppercut"}, // What's teh name of the animation in animation component to play for this state
 						 	{ "overridable", false},			// Can another state overide this state?
 							{ "puppet", this},
@@ -851,7 +861,7 @@ public class XArmPuppet : Puppet
 						 	{ "joint", rightFoot},
 						 	{ "staminaAmount", 40 },
 						 	{ "looping", false}, // Does this state loop?
-						 	{ "stateType", XArmPuppet.TYPES.ATTACK},
+						 	{ "stateType", XArmPuppetState.STATE_ATTACKING},
 						 	{ "stateAnimationName", "thrustKick"}, // What's teh name of the animation in animation component to play for this state
 						 	{ "overridable", false},			// Can another state overide this state?
 							{ "puppet", this},
@@ -868,7 +878,7 @@ public class XArmPuppet : Puppet
 						 	{ "joint", rightFoot},
 						 	{ "staminaAmount", 40 },						
 						 	{ "looping", false}, // Does this state loop?
-						 	{ "stateType", XArmPuppet.TYPES.ATTACK},
+						 	{ "stateType", XArmPuppetState.STATE_ATTACKING},
 						 	{ "stateAnimationName", "thrustKick"}, // What's teh name of the animation in animation component to play for this state
 						 	{ "overridable", false},			// Can another state overide this state?
 							{ "puppet", this},
@@ -885,7 +895,7 @@ public class XArmPuppet : Puppet
 						 	{ "joint", rightFoot},
 						 	{ "staminaAmount", 50 },						
 						 	{ "looping", false}, // Does this state loop?
-						 	{ "stateType", XArmPuppet.TYPES.ATTACK},
+						 	{ "stateType", XArmPuppetState.STATE_ATTACKING},
 						 	{ "stateAnimationName", "shinStrike"}, // What's teh name of the animation in animation component to play for this state
 						 	{ "overridable", false},			// Can another state overide this state?
 							{ "puppet", this},
@@ -902,12 +912,12 @@ public class XArmPuppet : Puppet
 							{ "joint", rightKnee},
 						 	{ "staminaAmount", 40 },						
 						 	{ "looping", false}, // Does this state loop?
-						 	{ "stateType", XArmPuppet.TYPES.ATTACK},
+						 	{ "stateType", XArmPuppetState.STATE_ATTACKING},
 						 	{ "stateAnimationName", "kneeStrikeOffensive"}, // What's teh name of the animation in animation component to play for this state
 						 	{ "overridable", false},			// Can another state overide this state?
 							{ "puppet", this},
 							{ "attackFrame", 04 },
-							{ "crossFade", 0.224f },
+							{ "crossFadeTime", 0.224f },
 							{ "priority", 9 },
 						 	{ "damage", 7f + kickingBonus},
 							{ "direction", XArmPuppet.ATTACK_DIRECTION_UPPERTRIM }
@@ -921,7 +931,7 @@ public class XArmPuppet : Puppet
 						 	{ "joint", rightFoot},
 						 	{ "staminaAmount", 30 },						
 						 	{ "looping", false}, // Does this state loop?
-						 	{ "stateType", XArmPuppet.TYPES.ATTACK},
+						 	{ "stateType", XArmPuppetState.STATE_ATTACKING},
 						 	{ "stateAnimationName", "fistChokeAttempt"}, // What's teh name of the animation in animation component to play for this state
 						 	{ "overridable", false},			// Can another state overide this state?
 							{ "puppet", this},
@@ -935,7 +945,7 @@ public class XArmPuppet : Puppet
 						 	{ "trim", 0 }, // How many frames to cut off the end
 						 	{ "mode", XArmPuppet.MODE_ANIMATED },							 	
 						 	{ "looping", true}, // Does this state loop?
-						 	{ "stateType", XArmPuppet.TYPES.HOLD},
+						 	{ "stateType", XArmPuppetState.STATE_PINNING},
 						 	{ "stateAnimationName", "fistChokeOffensiveLoop"}, // What's teh name of the animation in animation component to play for this state
 						 	{ "overridable", false},			// Can another state overide this state?
 							{ "puppet", this}
@@ -946,7 +956,7 @@ public class XArmPuppet : Puppet
 						 	{ "trim", 0 }, // How many frames to cut off the end
 						 	{ "mode", XArmPuppet.MODE_ANIMATED },							 	
 						 	{ "looping", true}, // Does this state loop?
-						 	{ "stateType", XArmPuppet.TYPES.HOLD},
+						 	{ "stateType", XArmPuppetState.STATE_PINNING},
 						 	{ "stateAnimationName", "fistChokeDefensiveLoop"}, // What's teh name of the animation in animation component to play for this state
 						 	{ "overridable", false},			// Can another state overide this state?
 							{ "puppet", this}
@@ -958,7 +968,7 @@ public class XArmPuppet : Puppet
 						 	{ "trim", 0 }, // How many frames to cut off the end
 						 	{ "mode", XArmPuppet.MODE_ANIMATED },
 						 	{ "looping", false}, // Does this state loop?
-						 	{ "stateType", XArmPuppet.TYPES.IDLE},
+						 	{ "stateType", XArmPuppetState.STATE_IDLE},
 						 	{ "stateAnimationName", "fistChokeOffensiveTransitionIn"}, // What's teh name of the animation in animation component to play for this state
 						 	{ "overridable", true},			// Can another state overide this state?
 							{ "puppet", this}
@@ -971,7 +981,7 @@ public class XArmPuppet : Puppet
 						 	{ "trim", 0 }, // How many frames to cut off the end
 						 	{ "mode", XArmPuppet.MODE_ANIMATED },							 	
 						 	{ "looping", false}, // Does this state loop?
-						 	{ "stateType", XArmPuppet.TYPES.IDLE},
+						 	{ "stateType", XArmPuppetState.STATE_IDLE},
 						 	{ "stateAnimationName", "fistChokeDefensiveTransitionIn"}, // What's teh name of the animation in animation component to play for this state
 						 	{ "overridable", true},			// Can another state overide this state?
 							{ "puppet", this}
@@ -983,7 +993,7 @@ public class XArmPuppet : Puppet
 						 	{ "trim", 0 }, // How many frames to cut off the end
 						 	{ "mode", XArmPuppet.MODE_IK },
 						 	{ "looping", false}, // Does this state loop?
-						 	{ "stateType", XArmPuppet.TYPES.IDLE},
+						 	{ "stateType", XArmPuppetState.STATE_IDLE},
 						 	{ "stateAnimationName", "fistChokeOffensiveTransitionOut"}, // What's teh name of the animation in animation component to play for this state
 						 	{ "overridable", true},			// Can another state overide this state?
 							{ "puppet", this}
@@ -996,7 +1006,7 @@ public class XArmPuppet : Puppet
 						 	{ "trim", 0 }, // How many frames to cut off the end
 						 	{ "mode", XArmPuppet.MODE_IK },							 	
 						 	{ "looping", false}, // Does this state loop?
-						 	{ "stateType", XArmPuppet.TYPES.IDLE},
+						 	{ "stateType", XArmPuppetState.STATE_IDLE},
 						 	{ "stateAnimationName", "fistChokeDefensiveTransitionOut"}, // What's teh name of the animation in animation component to play for this state
 						 	{ "overridable", true},			// Can another state overide this state?
 							{ "puppet", this}
@@ -1012,7 +1022,7 @@ public class XArmPuppet : Puppet
 						 	{ "joint", rightFoot},
 						 	{ "staminaAmount", 30 },						
 						 	{ "looping", false}, // Does this state loop?
-						 	{ "stateType", XArmPuppet.TYPES.ATTACK},
+						 	{ "stateType", XArmPuppetState.STATE_ATTACKING},
 						 	{ "stateAnimationName", "armBarAttempt"}, // What's teh name of the animation in animation component to play for this state
 						 	{ "overridable", false},			// Can another state overide this state?
 							{ "puppet", this},
@@ -1025,7 +1035,7 @@ public class XArmPuppet : Puppet
 						 	{ "trim", 0 }, // How many frames to cut off the end
 						 	{ "mode", XArmPuppet.MODE_ANIMATED },							 	
 						 	{ "looping", true}, // Does this state loop?
-						 	{ "stateType", XArmPuppet.TYPES.HOLD},
+						 	{ "stateType", XArmPuppetState.STATE_PINNING},
 						 	{ "stateAnimationName", "armBarOffensiveLoop"}, // What's teh name of the animation in animation component to play for this state
 						 	{ "overridable", false},			// Can another state overide this state?
 							{ "puppet", this}
@@ -1036,7 +1046,7 @@ public class XArmPuppet : Puppet
 						 	{ "trim", 0 }, // How many frames to cut off the end
 						 	{ "mode", XArmPuppet.MODE_ANIMATED },						 	
 						 	{ "looping", true}, // Does this state loop?
-						 	{ "stateType", XArmPuppet.TYPES.HOLD},
+						 	{ "stateType", XArmPuppetState.STATE_PINNING},
 						 	{ "stateAnimationName", "armBarDefensiveLoop"}, // What's teh name of the animation in animation component to play for this state
 						 	{ "overridable", false},			// Can another state overide this state?
 							{ "puppet", this}
@@ -1047,7 +1057,7 @@ public class XArmPuppet : Puppet
 						 	{ "trim", 0 }, // How many frames to cut off the end
 						 	{ "mode", XArmPuppet.MODE_ANIMATED },						 	
 						 	{ "looping", false}, // Does this state loop?
-						 	{ "stateType", XArmPuppet.TYPES.IDLE},
+						 	{ "stateType", XArmPuppetState.STATE_IDLE},
 							{ "crossFadeTime", 0f},
 						 	{ "stateAnimationName", "armBarOffensiveTransitionIn"}, // What's teh name of the animation in animation component to play for this state
 						 	{ "overridable", true},			// Can another state overide this state?
@@ -1059,7 +1069,7 @@ public class XArmPuppet : Puppet
 						 	{ "trim", 0 }, // How many frames to cut off the end
 						 	{ "mode", XArmPuppet.MODE_ANIMATED },						 	
 						 	{ "looping", false}, // Does this state loop?
-						 	{ "stateType", XArmPuppet.TYPES.IDLE},
+						 	{ "stateType", XArmPuppetState.STATE_IDLE},
 							{ "crossFadeTime", 0f},
 						 	{ "stateAnimationName", "armBarDefensiveTransitionIn"}, // What's teh name of the animation in animation component to play for this state
 						 	{ "overridable", true},			// Can another state overide this state?
@@ -1071,7 +1081,7 @@ public class XArmPuppet : Puppet
 						 	{ "trim", 0 }, // How many frames to cut off the end
 						 	{ "mode", XArmPuppet.MODE_IK },						 	
 						 	{ "looping", false}, // Does this state loop?
-						 	{ "stateType", XArmPuppet.TYPES.IDLE},
+						 	{ "stateType", XArmPuppetState.STATE_IDLE},
 							{ "crossFadeTime", 0f},
 						 	{ "stateAnimationName", "armBarOffensiveTransitionOut"}, // What's teh name of the animation in animation component to play for this state
 						 	{ "overridable", true},			// Can another state overide this state?
@@ -1083,7 +1093,7 @@ public class XArmPuppet : Puppet
 						 	{ "trim", 0 }, // How many frames to cut off the end
 						 	{ "mode", XArmPuppet.MODE_IK },						 	
 						 	{ "looping", false}, // Does this state loop?
-						 	{ "stateType", XArmPuppet.TYPES.IDLE},
+						 	{ "stateType", XArmPuppetState.STATE_IDLE},
 							{ "crossFadeTime", 0f},
 						 	{ "stateAnimationName", "armBarDefensiveTransitionOut"}, // What's teh name of the animation in animation component to play for this state
 						 	{ "overridable", true},			// Can another state overide this state?
@@ -1099,7 +1109,7 @@ public class XArmPuppet : Puppet
 						 	{ "joint", rightFoot},
 						 	{ "staminaAmount", 30 },						
 						 	{ "looping", false}, // Does this state loop?
-						 	{ "stateType", XArmPuppet.TYPES.ATTACK},
+						 	{ "stateType", XArmPuppetState.STATE_ATTACKING},
 						 	{ "stateAnimationName", "neckCrankAttempt"}, // What's teh name of the animation in animation component to play for this state
 						 	{ "overridable", false},			// Can another state overide this state?
 							{ "puppet", this},
@@ -1112,7 +1122,7 @@ public class XArmPuppet : Puppet
 						 	{ "trim", 0 }, // How many frames to cut off the end
 						 	{ "mode", XArmPuppet.MODE_ANIMATED },							 	
 						 	{ "looping", true}, // Does this state loop?
-						 	{ "stateType", XArmPuppet.TYPES.HOLD},
+						 	{ "stateType", XArmPuppetState.STATE_PINNING},
 						 	{ "stateAnimationName", "neckCrankOffensiveLoop"}, // What's teh name of the animation in animation component to play for this state
 						 	{ "overridable", false},			// Can another state overide this state?
 							{ "puppet", this}
@@ -1123,7 +1133,7 @@ public class XArmPuppet : Puppet
 						 	{ "trim", 0 }, // How many frames to cut off the end
 						 	{ "mode", XArmPuppet.MODE_ANIMATED },							 	
 						 	{ "looping", true}, // Does this state loop?
-						 	{ "stateType", XArmPuppet.TYPES.HOLD},
+						 	{ "stateType", XArmPuppetState.STATE_PINNING},
 						 	{ "stateAnimationName", "neckCrankDefensiveLoop"}, // What's teh name of the animation in animation component to play for this state
 						 	{ "overridable", false},			// Can another state overide this state?
 							{ "puppet", this}
@@ -1134,7 +1144,7 @@ public class XArmPuppet : Puppet
 						 	{ "trim", 0 }, // How many frames to cut off the end
 						 	{ "mode", XArmPuppet.MODE_ANIMATED },						 	
 						 	{ "looping", false}, // Does this state loop?
-						 	{ "stateType", XArmPuppet.TYPES.IDLE},
+						 	{ "stateType", XArmPuppetState.STATE_IDLE},
 							{ "crossFadeTime", 0f},
 						 	{ "stateAnimationName", "neckCrankOffensiveTransitionIn"}, // What's teh name of the animation in animation component to play for this state
 						 	{ "overridable", true},			// Can another state overide this state?
@@ -1146,7 +1156,7 @@ public class XArmPuppet : Puppet
 						 	{ "trim", 0 }, // How many frames to cut off the end
 						 	{ "mode", XArmPuppet.MODE_ANIMATED },						 	
 						 	{ "looping", false}, // Does this state loop?
-						 	{ "stateType", XArmPuppet.TYPES.IDLE},
+						 	{ "stateType", XArmPuppetState.STATE_IDLE},
 							{ "crossFadeTime", 0f},
 						 	{ "stateAnimationName", "neckCrankDefensiveTransitionIn"}, // What's teh name of the animation in animation component to play for this state
 						 	{ "overridable", true},			// Can another state overide this state?
@@ -1158,7 +1168,7 @@ public class XArmPuppet : Puppet
 						 	{ "trim", 0 }, // How many frames to cut off the end
 						 	{ "mode", XArmPuppet.MODE_IK },						 	
 						 	{ "looping", false}, // Does this state loop?
-						 	{ "stateType", XArmPuppet.TYPES.IDLE},
+						 	{ "stateType", XArmPuppetState.STATE_IDLE},
 							{ "crossFadeTime", 0f},
 						 	{ "stateAnimationName", "neckCrankOffensiveTransitionOut"}, // What's teh name of the animation in animation component to play for this state
 						 	{ "overridable", true},			// Can another state overide this state?
@@ -1170,7 +1180,7 @@ public class XArmPuppet : Puppet
 						 	{ "trim", 0 }, // How many frames to cut off the end
 						 	{ "mode", XArmPuppet.MODE_IK },						 	
 						 	{ "looping", false}, // Does this state loop?
-						 	{ "stateType", XArmPuppet.TYPES.IDLE},
+						 	{ "stateType", XArmPuppetState.STATE_IDLE},
 							{ "crossFadeTime", 0f},
 						 	{ "stateAnimationName", "neckCrankDefensiveTransitionOut"}, // What's teh name of the animation in animation component to play for this state
 						 	{ "overridable", true},			// Can another state overide this state?
@@ -1187,7 +1197,7 @@ public class XArmPuppet : Puppet
 						 	{ "joint", rightFoot},
 						 	{ "staminaAmount", 30 },						
 						 	{ "looping", false}, // Does this state loop?
-						 	{ "stateType", XArmPuppet.TYPES.COUNTER_HOLD_ATTEMPT},
+						 	{ "stateType", XArmPuppetState.STATE_TRAP},
 						 	{ "stateAnimationName", "tricepsTrapAttempt"}, // What's teh name of the animation in animation component to play for this state
 						 	{ "overridable", false},			// Can another state overide this state?
 							{ "puppet", this},
@@ -1200,7 +1210,7 @@ public class XArmPuppet : Puppet
 						 	{ "trim", 0 }, // How many frames to cut off the end
 						 	{ "mode", XArmPuppet.MODE_ANIMATED },							 	
 						 	{ "looping", true}, // Does this state loop?
-						 	{ "stateType", XArmPuppet.TYPES.HOLD},
+						 	{ "stateType", XArmPuppetState.STATE_PINNING},
 						 	{ "stateAnimationName", "tricepsTrapOffensiveLoop"}, // What's teh name of the animation in animation component to play for this state
 						 	{ "overridable", false},			// Can another state overide this state?
 							{ "puppet", this}
@@ -1211,7 +1221,7 @@ public class XArmPuppet : Puppet
 						 	{ "trim", 0 }, // How many frames to cut off the end
 						 	{ "mode", XArmPuppet.MODE_ANIMATED },							 	
 						 	{ "looping", true}, // Does this state loop?
-						 	{ "stateType", XArmPuppet.TYPES.HOLD},
+						 	{ "stateType", XArmPuppetState.STATE_PINNING},
 						 	{ "stateAnimationName", "tricepsTrapDefensiveLoop"}, // What's teh name of the animation in animation component to play for this state
 						 	{ "overridable", false},			// Can another state overide this state?
 							{ "puppet", this}
@@ -1222,7 +1232,7 @@ public class XArmPuppet : Puppet
 						 	{ "trim", 0 }, // How many frames to cut off the end
 						 	{ "mode", XArmPuppet.MODE_ANIMATED },						 	
 						 	{ "looping", false}, // Does this state loop?
-						 	{ "stateType", XArmPuppet.TYPES.IDLE},							 	
+						 	{ "stateType", XArmPuppetState.STATE_IDLE},							 	
 							{ "crossFadeTime", 0.5f},
 						 	{ "stateAnimationName", "tricepsTrapOffensiveTransitionIn"}, // What's teh name of the animation in animation component to play for this state
 						 	{ "overridable", true},			// Can another state overide this state?
@@ -1234,7 +1244,7 @@ public class XArmPuppet : Puppet
 						 	{ "trim", 0 }, // How many frames to cut off the end
 						 	{ "mode", XArmPuppet.MODE_ANIMATED },						 	
 						 	{ "looping", false}, // Does this state loop?
-						 	{ "stateType", XArmPuppet.TYPES.IDLE},
+						 	{ "stateType", XArmPuppetState.STATE_IDLE},
 							{ "crossFadeTime", 0f},
 						 	{ "stateAnimationName", "tricepsTrapDefensiveTransitionIn"}, // What's teh name of the animation in animation component to play for this state
 						 	{ "overridable", true},			// Can another state overide this state?
@@ -1246,7 +1256,7 @@ public class XArmPuppet : Puppet
 						 	{ "trim", 0 }, // How many frames to cut off the end
 						 	{ "mode", XArmPuppet.MODE_IK },						 	
 						 	{ "looping", false}, // Does this state loop?
-						 	{ "stateType", XArmPuppet.TYPES.IDLE},
+						 	{ "stateType", XArmPuppetState.STATE_IDLE},
 							{ "crossFadeTime", 0f},
 						 	{ "stateAnimationName", "tricepsTrapOffensiveTransitionOut"}, // What's teh name of the animation in animation component to play for this state
 						 	{ "overridable", true},			// Can another state overide this state?
@@ -1258,7 +1268,7 @@ public class XArmPuppet : Puppet
 						 	{ "trim", 0 }, // How many frames to cut off the end
 						 	{ "mode", XArmPuppet.MODE_IK },						 	
 						 	{ "looping", false}, // Does this state loop?
-						 	{ "stateType", XArmPuppet.TYPES.IDLE},
+						 	{ "stateType", XArmPuppetState.STATE_IDLE},
 							{ "crossFadeTime", 0f},
 						 	{ "stateAnimationName", "tricepsTrapDefensiveTransitionOut"}, // What's teh name of the animation in animation component to play for this state
 						 	{ "overridable", true},			// Can another state overide this state?
@@ -1272,7 +1282,7 @@ public class XArmPuppet : Puppet
 						 	{ "trim", 4 }, // How many frames to cut off the end
 						 	{ "mode", XArmPuppet.MODE_ANIMATED },						 	
 						 	{ "looping", true}, // Does this state loop?
-						 	{ "stateType", XArmPuppet.TYPES.HOLD},
+						 	{ "stateType", XArmPuppetState.STATE_PINNING},
 						 	{ "stateAnimationName", "pinOffensive"}, // What's teh name of the animation in animation component to play for this state
 						 	{ "overridable", false},			// Can another state overide this state?
 							{ "puppet", this}
@@ -1284,7 +1294,7 @@ public class XArmPuppet : Puppet
 						 	{ "trim", 4 }, // How many frames to cut off the end
 						 	{ "mode", XArmPuppet.MODE_ANIMATED },						 	
 						 	{ "looping", true}, // Does this state loop?
-						 	{ "stateType", XArmPuppet.TYPES.HOLD},
+						 	{ "stateType", XArmPuppetState.STATE_PINNING},
 						 	{ "stateAnimationName", "pinDefensive"}, // What's teh name of the animation in animation component to play for this state
 						 	{ "overridable", false},			// Can another state overide this state?
 							{ "puppet", this}
@@ -1295,7 +1305,7 @@ public class XArmPuppet : Puppet
 						 {
 						 	{ "crossFadeTime", 0.1f },		// When switching to the new state how long to crossfade in seconds
 						 	{ "looping", true}, // Does this state loop?
-						 	{ "stateType", XArmPuppet.TYPES.ATTEMPT_PIN},
+						 	{ "stateType", XArmPuppetState.STATE_PINATTEMPT},
 						 	{ "stateAnimationName", "idle"}, // What's teh name of the animation in animation component to play for this state
 						 	{ "overridable", true},			// Can another state overide this state?
 							{ "puppet", this}						 	
@@ -1980,7 +1990,7 @@ public class XArmPuppet : Puppet
 		// Stamina is charged here, after base.ChangeState, so every path into an ATTACK state
 		// pays, including command paths that skip HasStamina. The stamina setter clamps the result
 		// at 0.
-		if( newState.stateType == XArmPuppet.TYPES.ATTACK )
+		if( newState.stateType == XArmPuppetState.STATE_ATTACKING )
 		{
 			// This assumes every ATTACK-typed state is an XArmAttackState; the direct cast throws
 			// otherwise.
@@ -2031,7 +2041,7 @@ public class XArmPuppet : Puppet
 		mLastAttack = attack;
 		
 		// A HOLD returns before the blockable check, so holds ignore block and dodge states.
-		if( attack.attackType == XArmPuppet.TYPES.HOLD )
+		if( attack.attackType == XArmFrameData.FRAMETYPE_ATTACK_HOLD )
 		{
 			// A hold cannot start while this fighter is flinching from a hit.
 			if( mCurrentState == mPuppetState_hitState)
@@ -2041,7 +2051,7 @@ public class XArmPuppet : Puppet
 			}
 			// A HOLD landing on an attacking fighter is refused, except for a triceps trap caught
 			// while the fighter is striking with the right fist or right elbow.
-			if( mCurrentState.stateType == XArmPuppet.TYPES.ATTACK )
+			if( mCurrentState.stateType == XArmPuppetState.STATE_ATTACKING )
 			{
 				// A direct cast throws InvalidCastException rather than yielding null, so the null
 				// check below only catches a null attack passed in, never a non-hold attack frame.

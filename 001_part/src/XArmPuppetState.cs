@@ -23,6 +23,10 @@ public class XArmPuppetState : PuppetState
 	public const int STATE_STUNNED = 8;
 	public const int STATE_DODGING = 10;
 	public const int STATE_TRAP = 11;
+	/// <summary>
+	/// A taunt has no state of its own in the table; the AI ignores a rival taunting.
+	/// </summary>
+	public const int STATE_TAUNT = 12;
 	#endregion
 	
 	#region Member Variables

@@ -77,8 +77,8 @@ public class XArmStatVideoBetPlate : XArmUIObject
 		
 		
 		
-		mBetRightButton.BUTTON_SETTOUCHANIMATIONSANDANIMATE();
-		mBetLeftButton.BUTTON_SETTOUCHANIMATIONSANDANIMATE();
+		Globals.BUTTON_SETTOUCHANIMATIONSANDANIMATE(mBetRightButton);
+		Globals.BUTTON_SETTOUCHANIMATIONSANDANIMATE(mBetLeftButton);
 	}
 	
 	public string leftName

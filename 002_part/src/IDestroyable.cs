@@ -1,0 +1,7 @@
+/// <summary>
+/// Something that cleans itself up on DestroyObject.
+/// </summary>
+public interface IDestroyable
+{
+	void DestroyObject();
+}

@@ -1,0 +1,87 @@
+// The start's command line: runs the frames and reads one command a line from standard input:
+// tap X Y, key NAME, type TEXT, wait N, screen, quit. At the end of input it quits.
+using System;
+using System.Collections.Concurrent;
+using System.Threading;
+using UnityEngine;
+
+public static class Program
+{
+	public static void Main(string[] aArgs)
+	{
+		BlockingCollection<string> commands = new BlockingCollection<string>();
+		Thread reader = new Thread(() =>
+		{
+			string line;
+			while((line = Console.ReadLine()) != null)
+				commands.Add(line);
+			commands.CompleteAdding();
+		});
+		reader.IsBackground = true;
+		reader.Start();
+		
+		Host.Start();
+		int waitFrames = 0;
+		System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+		double nextFrame = 0;
+		while(true)
+		{
+			if(waitFrames > 0)
+				waitFrames--;
+			else
+			{
+				string command;
+				if(commands.TryTake(out command))
+				{
+					if(!Run(command.Trim(), ref waitFrames))
+						break;
+				}
+				else if(commands.IsCompleted)
+					break;
+			}
+			
+			PlayerLoop.RunFrame();
+			
+			nextFrame += 1000.0 / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 60);
+			double ahead = nextFrame - clock.Elapsed.TotalMilliseconds;
+			if(ahead > 0)
+				Thread.Sleep((int)ahead);
+		}
+		Debug.Log("Quit");
+	}
+	
+	static bool Run(string aCommand, ref int aWaitFrames)
+	{
+		string[] words = aCommand.Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
+		if(words.Length == 0)
+			return true;
+		string argument = words.Length > 1 ? words[1] : "";
+		switch(words[0])
+		{
+			case "tap":
+				string[] point = argument.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+				Input.QueueTap(new Vector2(float.Parse(point[0]), float.Parse(point[1])));
+				break;
+			case "key":
+				Input.QueueKey((KeyCode)Enum.Parse(typeof(KeyCode), argument, true));
+				break;
+			case "type":
+				GUI.TypeText(argument);
+				break;
+			case "wait":
+				aWaitFrames = int.Parse(argument);
+				break;
+			case "screen":
+				Console.WriteLine("screen of " + Application.loadedLevelName + ":");
+				foreach(string line in UI.describeScreen())
+					Console.WriteLine("  " + line);
+				break;
+			case "quit":
+				return false;
+			default:
+				Console.WriteLine("Unknown command: " + aCommand);
+				break;
+		}
+		return true;
+	}
+}

@@ -1,0 +1,177 @@
+// A plain stand-in for the Unity engine: Input (touches and keys that the host queues).
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
+
+	public struct Touch
+	{
+		public int fingerId { get; set; }
+		public Vector2 position { get; set; }
+		public Vector2 deltaPosition { get; set; }
+		public float deltaTime { get; set; }
+		public int tapCount { get; set; }
+		public TouchPhase phase { get; set; }
+	}
+
+	public enum DeviceOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, FaceUp = 5, FaceDown = 6 }
+
+	public static class Input
+	{
+		// Each queued gesture is the touch of one frame after another (fingerId 0).
+		static readonly Queue<Touch[]> s_Gestures = new Queue<Touch[]>();
+		static readonly Queue<KeyCode> s_Keys = new Queue<KeyCode>();
+		static Touch[] s_Gesture;
+		static int s_GestureFrame;
+		static Touch[] s_Touches = new Touch[0];
+		static bool s_HasTouch;
+		static Touch s_Touch;
+		static KeyCode s_Key = KeyCode.None;
+		static KeyCode s_KeyUp = KeyCode.None;
+		static Vector3 s_MousePosition;
+
+		public static bool multiTouchEnabled { get; set; } = true;
+		public static bool simulateMouseWithTouches { get; set; } = true;
+		public static Vector3 acceleration { get; set; } = new Vector3(0, 0, -1);
+		public static DeviceOrientation deviceOrientation { get { return DeviceOrientation.LandscapeLeft; } }
+
+		static Touch MakeTouch(Vector2 aPosition, Vector2 aDelta, TouchPhase aPhase)
+		{
+			Touch t = new Touch();
+			t.fingerId = 0;
+			t.position = aPosition;
+			t.deltaPosition = aDelta;
+			t.tapCount = 1;
+			t.phase = aPhase;
+			return t;
+		}
+
+		// A tap at a screen point (origin bottom left): Began on the next frame, Ended the frame after.
+		public static void QueueTap(Vector2 aScreenPoint)
+		{
+			s_Gestures.Enqueue(new Touch[] {
+				MakeTouch(aScreenPoint, Vector2.zero, TouchPhase.Began),
+				MakeTouch(aScreenPoint, Vector2.zero, TouchPhase.Ended) });
+		}
+
+		// A swipe from one screen point to another: Began, aMoveFrames frames of Moved, then Ended.
+		public static void QueueSwipe(Vector2 aFrom, Vector2 aTo, int aMoveFrames)
+		{
+			aMoveFrames = Math.Max(1, aMoveFrames);
+			List<Touch> frames = new List<Touch>();
+			frames.Add(MakeTouch(aFrom, Vector2.zero, TouchPhase.Began));
+			Vector2 previous = aFrom;
+			for (int i = 1; i <= aMoveFrames; i++)
+			{
+				Vector2 p = Vector2.Lerp(aFrom, aTo, (float)i / aMoveFrames);
+				frames.Add(MakeTouch(p, p - previous, TouchPhase.Moved));
+				previous = p;
+			}
+			frames.Add(MakeTouch(aTo, Vector2.zero, TouchPhase.Ended));
+			s_Gestures.Enqueue(frames.ToArray());
+		}
+
+		// A key held for one frame (GetKey and GetKeyDown true that frame, GetKeyUp the next).
+		public static void QueueKey(KeyCode aKey) { s_Keys.Enqueue(aKey); }
+
+		internal static void BeginFrame()
+		{
+			if (s_Gesture != null && s_GestureFrame + 1 < s_Gesture.Length) s_GestureFrame++;
+			else s_Gesture = null;
+			if (s_Gesture == null && s_Gestures.Count > 0)
+			{
+				s_Gesture = s_Gestures.Dequeue();
+				s_GestureFrame = 0;
+			}
+			s_HasTouch = s_Gesture != null;
+			if (s_HasTouch)
+			{
+				s_Touch = s_Gesture[s_GestureFrame];
+				s_Touch.deltaTime = Time.unscaledDeltaTime;
+				s_MousePosition = new Vector3(s_Touch.position.x, s_Touch.position.y, 0);
+			}
+			s_Touches = s_HasTouch ? new Touch[] { s_Touch } : new Touch[0];
+
+			s_KeyUp = s_Key;
+			s_Key = s_Keys.Count > 0 ? s_Keys.Dequeue() : KeyCode.None;
+		}
+
+		internal static void Reset()
+		{
+			s_Gestures.Clear();
+			s_Gesture = null;
+			s_Keys.Clear();
+			s_Touches = new Touch[0];
+			s_HasTouch = false;
+			s_Key = s_KeyUp = KeyCode.None;
+			s_MousePosition = Vector3.zero;
+			acceleration = new Vector3(0, 0, -1);
+		}
+
+		// The touch of this frame, if any (for the GUI).
+		internal static bool TryGetTouch(out Touch aTouch)
+		{
+			aTouch = s_Touch;
+			return s_HasTouch;
+		}
+
+		public static Touch[] touches { get { return (Touch[])s_Touches.Clone(); } }
+		public static int touchCount { get { return s_Touches.Length; } }
+		public static Touch GetTouch(int index) { return s_Touches[index]; }
+
+		public static Vector3 mousePosition { get { return s_MousePosition; } }
+		public static bool GetMouseButton(int button) { return button == 0 && s_HasTouch && s_Touch.phase != TouchPhase.Ended && s_Touch.phase != TouchPhase.Canceled; }
+		public static bool GetMouseButtonDown(int button) { return button == 0 && s_HasTouch && s_Touch.phase == TouchPhase.Began; }
+		public static bool GetMouseButtonUp(int button) { return button == 0 && s_HasTouch && s_Touch.phase == TouchPhase.Ended; }
+
+		public static bool GetKey(KeyCode key) { return key != KeyCode.None && (s_Key == key || (key == KeyCode.Mouse0 && GetMouseButton(0))); }
+		public static bool GetKeyDown(KeyCode key) { return key != KeyCode.None && (s_Key == key || (key == KeyCode.Mouse0 && GetMouseButtonDown(0))); }
+		public static bool GetKeyUp(KeyCode key) { return key != KeyCode.None && (s_KeyUp == key || (key == KeyCode.Mouse0 && GetMouseButtonUp(0))); }
+		public static bool GetKey(string name) { return GetKey(KeyFromName(name)); }
+		public static bool GetKeyDown(string name) { return GetKeyDown(KeyFromName(name)); }
+		public static bool GetKeyUp(string name) { return GetKeyUp(KeyFromName(name)); }
+
+		static KeyCode KeyFromName(string name)
+		{
+			KeyCode k;
+			if (name != null && Enum.TryParse(name.Replace(" ", ""), true, out k)) return k;
+			if (name != null && name.Length == 1 && char.IsDigit(name[0])) return KeyCode.Alpha0 + (name[0] - '0');
+			return KeyCode.None;
+		}
+
+		// Keys and the touch-emulated mouse button, as on a phone.
+		public static bool anyKey { get { return s_Key != KeyCode.None || GetMouseButton(0); } }
+		public static bool anyKeyDown { get { return s_Key != KeyCode.None || GetMouseButtonDown(0); } }
+
+		public static float GetAxis(string axisName) { return 0f; }
+		public static float GetAxisRaw(string axisName) { return 0f; }
+		public static bool GetButton(string buttonName) { return false; }
+		public static bool GetButtonDown(string buttonName) { return false; }
+		public static bool GetButtonUp(string buttonName) { return false; }
+		public static void ResetInputAxes() { }
+	}
+
+	public enum KeyCode
+	{
+		None = 0,
+		Backspace = 8, Tab = 9, Clear = 12, Return = 13, Pause = 19, Escape = 27, Space = 32,
+		Exclaim = 33, DoubleQuote = 34, Hash = 35, Dollar = 36, Ampersand = 38, Quote = 39,
+		LeftParen = 40, RightParen = 41, Asterisk = 42, Plus = 43, Comma = 44, Minus = 45, Period = 46, Slash = 47,
+		Alpha0 = 48, Alpha1 = 49, Alpha2 = 50, Alpha3 = 51, Alpha4 = 52, Alpha5 = 53, Alpha6 = 54, Alpha7 = 55, Alpha8 = 56, Alpha9 = 57,
+		Colon = 58, Semicolon = 59, Less = 60, Equals = 61, Greater = 62, Question = 63, At = 64,
+		LeftBracket = 91, Backslash = 92, RightBracket = 93, Caret = 94, Underscore = 95, BackQuote = 96,
+		A = 97, B = 98, C = 99, D = 100, E = 101, F = 102, G = 103, H = 104, I = 105, J = 106, K = 107, L = 108, M = 109,
+		N = 110, O = 111, P = 112, Q = 113, R = 114, S = 115, T = 116, U = 117, V = 118, W = 119, X = 120, Y = 121, Z = 122,
+		Delete = 127,
+		Keypad0 = 256, Keypad1 = 257, Keypad2 = 258, Keypad3 = 259, Keypad4 = 260, Keypad5 = 261, Keypad6 = 262, Keypad7 = 263,
+		Keypad8 = 264, Keypad9 = 265, KeypadPeriod = 266, KeypadDivide = 267, KeypadMultiply = 268, KeypadMinus = 269,
+		KeypadPlus = 270, KeypadEnter = 271, KeypadEquals = 272,
+		UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276, Insert = 277, Home = 278, End = 279, PageUp = 280, PageDown = 281,
+		F1 = 282, F2 = 283, F3 = 284, F4 = 285, F5 = 286, F6 = 287, F7 = 288, F8 = 289, F9 = 290, F10 = 291, F11 = 292, F12 = 293,
+		Numlock = 300, CapsLock = 301, ScrollLock = 302, RightShift = 303, LeftShift = 304, RightControl = 305, LeftControl = 306,
+		RightAlt = 307, LeftAlt = 308, Menu = 319,
+		Mouse0 = 323, Mouse1 = 324, Mouse2 = 325, Mouse3 = 326, Mouse4 = 327, Mouse5 = 328, Mouse6 = 329,
+	}
+}
