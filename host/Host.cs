@@ -81,6 +81,15 @@ public static class Host
 			}
 		}
 		
+		// The first level's music object: its AudioSource and the three tracks that the
+		// XArmMusic.TRACK_ indices name (it keeps itself across levels).
+		if(aLevel == "XArmInitWorld")
+		{
+			GameObject music = new GameObject("XArmMusic");
+			music.AddComponent<AudioSource>();
+			music.AddComponent<XArmMusic>().tracks = new[] { new AudioClip(), new AudioClip(), new AudioClip() };
+		}
+		
 		GameObject level = new GameObject(aLevel);
 		level.SetActive(false);
 		world = (MonoBehaviour)level.AddComponent(worldType);

@@ -180,7 +180,7 @@ public class XArmPurchaseCreditsPopup : XArmPopupWithText {
 			},
 			{"syncValues",new Hashtable (){
 					{"xarm_player_id",Globals.XARM_PLAYER.playerid},
-					{"xarm_player_xarmcredits", ""+(Globals.XARM_PLAYER.credits+aCreditsAmount)}
+					{"xarm_player_xarmcredits", ""+Globals.XARM_PLAYER.credits}
 				}
 			}
 		};

@@ -44,7 +44,7 @@ public class TitleWorldScreen : XArmScreen {
         // Offsets are scaled by hdMultiplier so the display keeps its place on high-resolution
         // screens.
         mCreditsHolder.position = new Vector3(Screen.width-130*UI.instance.hdMultiplier, 
-                                              40*UI.instance.hdMultiplier, 0);
+                                              -40*UI.instance.hdMultiplier, 0);
 
         Globals.BUTTON_SETTOUCHANIMATIONSANDANIMATE(mFightButton);
         Globals.BUTTON_SETTOUCHANIMATIONSANDANIMATE(mSettingsButton);

@@ -142,6 +142,12 @@ public class UI : MonoBehaviour
 	/// coordinates a tap takes), so a tap at its centre lands on the element; a text's rect is an
 	/// estimate from its length and font size. " alpha=.." follows when the element is not opaque.
 	/// </summary>
+	/// <summary>Whether a box (xMin, yMin, xMax, yMax, in the library's coordinates) overlaps the screen: what lies off it is not seen.</summary>
+	static bool onScreen( Vector4 box )
+	{
+		return box.z > 0 && box.x < Screen.width && Screen.height + box.w > 0 && box.y < 0;
+	}
+
 	public static List<string> describeScreen()
 	{
 		List<string> lines = new List<string>();
@@ -153,6 +159,8 @@ public class UI : MonoBehaviour
 			if( sprite != null )
 			{
 				string kind = sprite is UIButton ? "button" : sprite is UIJoystick ? "joystick" : "sprite";
+				if( !onScreen( sprite.frameOnScreen() ) || sprite.alpha <= 0f )
+					continue;
 				lines.Add( kind + " " + sprite.filename + " " + rectText( sprite.frameOnScreen() ) + alphaText( sprite.alpha ) );
 				continue;
 			}
@@ -162,6 +170,8 @@ public class UI : MonoBehaviour
 				foreach( TextMesh mesh in go.client.GetComponentsInChildren<TextMesh>() )
 				{
 					if( string.IsNullOrEmpty( mesh.text ) )
+						continue;
+					if( !onScreen( textOnScreen( mesh ) ) )
 						continue;
 					string text = mesh.text.Replace( "\\", "\\\\" ).Replace( "\"", "\\\"" ).Replace( "\n", "\\n" ).Replace( "\r", "" );
 					lines.Add( "text \"" + text + "\" " + rectText( textOnScreen( mesh ) ) );

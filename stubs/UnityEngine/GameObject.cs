@@ -16,8 +16,6 @@ namespace UnityEngine
 		Transform m_Transform;
 
 		public string tag { get; set; } = "Untagged";
-		public int layer { get; set; }
-		public bool isStatic { get; set; }
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, false) { }
@@ -79,22 +77,9 @@ namespace UnityEngine
 			foreach (Transform c in go.m_Transform.m_Children.ToArray()) SetActiveFlagRecursively(c.m_GameObject, state);
 		}
 
-		public bool CompareTag(string aTag) { return tag == aTag; }
-
 		// Components ----------------------------------------------------------------------
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
-		public Component AddComponent(string className)
-		{
-			Type t = Lifecycle.FindType(className, typeof(Component));
-			if (t == null)
-			{
-				Debug.LogError("AddComponent: class '" + className + "' not found");
-				return null;
-			}
-			return AddComponent(t);
-		}
-
 		public Component AddComponent(Type componentType)
 		{
 			if (componentType == typeof(Transform))
@@ -212,15 +197,6 @@ namespace UnityEngine
 			Collect(r, null, includeInactive, false);
 			return r.ToArray();
 		}
-		public T GetComponentInParent<T>()
-		{
-			for (Transform t = m_Transform; t != null; t = t.m_Parent)
-			{
-				T c = t.m_GameObject.GetComponent<T>();
-				if (c != null) return c;
-			}
-			return default(T);
-		}
 
 		// Blank engine components the shortcuts give where the object has none.
 		T GetOrAdd<T>() where T : Component
@@ -243,9 +219,6 @@ namespace UnityEngine
 		public Camera camera { get { return GetOrAdd<Camera>(); } }
 		public Collider collider { get { return GetOrAdd<Collider, BoxCollider>(); } }
 		public Light light { get { return GetOrAdd<Light>(); } }
-		public GUIText guiText { get { return GetOrAdd<GUIText>(); } }
-		public GUITexture guiTexture { get { return GetOrAdd<GUITexture>(); } }
-		public ParticleSystem particleSystem { get { return GetOrAdd<ParticleSystem>(); } }
 
 		// Find ----------------------------------------------------------------------------
 
@@ -273,56 +246,5 @@ namespace UnityEngine
 			}
 			return null;
 		}
-
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-		public static GameObject FindGameObjectWithTag(string tag)
-		{
-			foreach (GameObject go in s_Scene)
-				if (!go.m_Destroyed && go.tag == tag && go.activeInHierarchy) return go;
-			return null;
-		}
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			List<GameObject> r = new List<GameObject>();
-			foreach (GameObject go in s_Scene)
-				if (!go.m_Destroyed && go.tag == tag && go.activeInHierarchy) r.Add(go);
-			return r.ToArray();
-		}
-
-		// Messages ------------------------------------------------------------------------
-
-		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options)
-		{
-			bool received = false;
-			if (activeInHierarchy) foreach (Component c in m_Components.ToArray())
-			{
-				MonoBehaviour b = c as MonoBehaviour;
-				if (IsNull(b)) continue;
-				if (Messages.Send(b, methodName, value, value != null)) received = true;
-			}
-			if (!received && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("SendMessage " + methodName + " has no receiver!");
-		}
-		public void SendMessageUpwards(string methodName) { SendMessageUpwards(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessageUpwards(string methodName, object value) { SendMessageUpwards(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
-		{
-			for (Transform t = m_Transform; t != null; t = t.m_Parent)
-				t.m_GameObject.SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
-		}
-		public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, object value) { BroadcastMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, object value, SendMessageOptions options)
-		{
-			if (!activeInHierarchy) return;
-			SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
-			foreach (Transform child in m_Transform.m_Children.ToArray())
-				child.m_GameObject.BroadcastMessage(methodName, value, options);
-		}
-
-		public void SampleAnimation(AnimationClip clip, float time) { }
 	}
 }

@@ -11,12 +11,8 @@ namespace UnityEngine
 		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
 		public Vector2 deltaPosition { get; set; }
-		public float deltaTime { get; set; }
-		public int tapCount { get; set; }
 		public TouchPhase phase { get; set; }
 	}
-
-	public enum DeviceOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, FaceUp = 5, FaceDown = 6 }
 
 	public static class Input
 	{
@@ -26,16 +22,10 @@ namespace UnityEngine
 		static Touch[] s_Gesture;
 		static int s_GestureFrame;
 		static Touch[] s_Touches = new Touch[0];
-		static bool s_HasTouch;
-		static Touch s_Touch;
 		static KeyCode s_Key = KeyCode.None;
-		static KeyCode s_KeyUp = KeyCode.None;
-		static Vector3 s_MousePosition;
 
-		public static bool multiTouchEnabled { get; set; } = true;
-		public static bool simulateMouseWithTouches { get; set; } = true;
-		public static Vector3 acceleration { get; set; } = new Vector3(0, 0, -1);
-		public static DeviceOrientation deviceOrientation { get { return DeviceOrientation.LandscapeLeft; } }
+		// A phone lying flat, face up.
+		public static Vector3 acceleration { get { return new Vector3(0, 0, -1); } }
 
 		static Touch MakeTouch(Vector2 aPosition, Vector2 aDelta, TouchPhase aPhase)
 		{
@@ -43,7 +33,6 @@ namespace UnityEngine
 			t.fingerId = 0;
 			t.position = aPosition;
 			t.deltaPosition = aDelta;
-			t.tapCount = 1;
 			t.phase = aPhase;
 			return t;
 		}
@@ -73,9 +62,10 @@ namespace UnityEngine
 			s_Gestures.Enqueue(frames.ToArray());
 		}
 
-		// A key held for one frame (GetKey and GetKeyDown true that frame, GetKeyUp the next).
+		// A key held for one frame: GetKey and GetKeyDown are true that frame.
 		public static void QueueKey(KeyCode aKey) { s_Keys.Enqueue(aKey); }
 
+		// One gesture at a time; the next begins the frame after the last one ended.
 		internal static void BeginFrame()
 		{
 			if (s_Gesture != null && s_GestureFrame + 1 < s_Gesture.Length) s_GestureFrame++;
@@ -85,16 +75,7 @@ namespace UnityEngine
 				s_Gesture = s_Gestures.Dequeue();
 				s_GestureFrame = 0;
 			}
-			s_HasTouch = s_Gesture != null;
-			if (s_HasTouch)
-			{
-				s_Touch = s_Gesture[s_GestureFrame];
-				s_Touch.deltaTime = Time.unscaledDeltaTime;
-				s_MousePosition = new Vector3(s_Touch.position.x, s_Touch.position.y, 0);
-			}
-			s_Touches = s_HasTouch ? new Touch[] { s_Touch } : new Touch[0];
-
-			s_KeyUp = s_Key;
+			s_Touches = s_Gesture != null ? new Touch[] { s_Gesture[s_GestureFrame] } : new Touch[0];
 			s_Key = s_Keys.Count > 0 ? s_Keys.Dequeue() : KeyCode.None;
 		}
 
@@ -104,53 +85,26 @@ namespace UnityEngine
 			s_Gesture = null;
 			s_Keys.Clear();
 			s_Touches = new Touch[0];
-			s_HasTouch = false;
-			s_Key = s_KeyUp = KeyCode.None;
-			s_MousePosition = Vector3.zero;
-			acceleration = new Vector3(0, 0, -1);
+			s_Key = KeyCode.None;
 		}
 
 		// The touch of this frame, if any (for the GUI).
 		internal static bool TryGetTouch(out Touch aTouch)
 		{
-			aTouch = s_Touch;
-			return s_HasTouch;
+			aTouch = s_Touches.Length > 0 ? s_Touches[0] : new Touch();
+			return s_Touches.Length > 0;
 		}
 
 		public static Touch[] touches { get { return (Touch[])s_Touches.Clone(); } }
-		public static int touchCount { get { return s_Touches.Length; } }
-		public static Touch GetTouch(int index) { return s_Touches[index]; }
 
-		public static Vector3 mousePosition { get { return s_MousePosition; } }
-		public static bool GetMouseButton(int button) { return button == 0 && s_HasTouch && s_Touch.phase != TouchPhase.Ended && s_Touch.phase != TouchPhase.Canceled; }
-		public static bool GetMouseButtonDown(int button) { return button == 0 && s_HasTouch && s_Touch.phase == TouchPhase.Began; }
-		public static bool GetMouseButtonUp(int button) { return button == 0 && s_HasTouch && s_Touch.phase == TouchPhase.Ended; }
+		public static bool GetKey(KeyCode key) { return key != KeyCode.None && s_Key == key; }
+		public static bool GetKeyDown(KeyCode key) { return key != KeyCode.None && s_Key == key; }
 
-		public static bool GetKey(KeyCode key) { return key != KeyCode.None && (s_Key == key || (key == KeyCode.Mouse0 && GetMouseButton(0))); }
-		public static bool GetKeyDown(KeyCode key) { return key != KeyCode.None && (s_Key == key || (key == KeyCode.Mouse0 && GetMouseButtonDown(0))); }
-		public static bool GetKeyUp(KeyCode key) { return key != KeyCode.None && (s_KeyUp == key || (key == KeyCode.Mouse0 && GetMouseButtonUp(0))); }
-		public static bool GetKey(string name) { return GetKey(KeyFromName(name)); }
-		public static bool GetKeyDown(string name) { return GetKeyDown(KeyFromName(name)); }
-		public static bool GetKeyUp(string name) { return GetKeyUp(KeyFromName(name)); }
-
-		static KeyCode KeyFromName(string name)
+		// A key, or a touch that begins (a phone's touches stand for the mouse button).
+		public static bool anyKeyDown
 		{
-			KeyCode k;
-			if (name != null && Enum.TryParse(name.Replace(" ", ""), true, out k)) return k;
-			if (name != null && name.Length == 1 && char.IsDigit(name[0])) return KeyCode.Alpha0 + (name[0] - '0');
-			return KeyCode.None;
+			get { return s_Key != KeyCode.None || (s_Touches.Length > 0 && s_Touches[0].phase == TouchPhase.Began); }
 		}
-
-		// Keys and the touch-emulated mouse button, as on a phone.
-		public static bool anyKey { get { return s_Key != KeyCode.None || GetMouseButton(0); } }
-		public static bool anyKeyDown { get { return s_Key != KeyCode.None || GetMouseButtonDown(0); } }
-
-		public static float GetAxis(string axisName) { return 0f; }
-		public static float GetAxisRaw(string axisName) { return 0f; }
-		public static bool GetButton(string buttonName) { return false; }
-		public static bool GetButtonDown(string buttonName) { return false; }
-		public static bool GetButtonUp(string buttonName) { return false; }
-		public static void ResetInputAxes() { }
 	}
 
 	public enum KeyCode

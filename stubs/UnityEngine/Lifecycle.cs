@@ -118,7 +118,6 @@ namespace UnityEngine
 		internal static void Destroy(Object o, float t)
 		{
 			if (Object.IsNull(o)) return;
-			o.m_DestroyPending = true;
 			PendingDestroy p;
 			p.m_Object = o;
 			p.m_Time = Time.time + Math.Max(0f, t);
@@ -317,7 +316,6 @@ namespace UnityEngine
 		{
 			GameObject dst = new GameObject(src.name, true);
 			dst.tag = src.tag;
-			dst.layer = src.layer;
 			dst.m_ActiveSelf = src.m_ActiveSelf;
 			map[src] = dst;
 			Transform st = src.transform, dt = dst.transform;
@@ -345,7 +343,8 @@ namespace UnityEngine
 
 		const BindingFlags kFields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
-		// A script's serialized fields (as Unity copies them); every field of an engine component.
+		// A script's serialized fields (its public fields of types Unity saves, as Unity copies them);
+		// every field of an engine component.
 		static void CopyFields(Component src, Component dst, Dictionary<Object, Object> map)
 		{
 			bool script = src is MonoBehaviour;
@@ -377,7 +376,7 @@ namespace UnityEngine
 		static bool IsSerialized(FieldInfo f)
 		{
 			if (f.IsStatic || f.IsInitOnly || f.IsLiteral || (f.Attributes & FieldAttributes.NotSerialized) != 0) return false;
-			if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) return false;
+			if (!f.IsPublic) return false;
 			return IsSerializableType(f.FieldType);
 		}
 

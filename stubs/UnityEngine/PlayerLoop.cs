@@ -9,11 +9,8 @@ namespace UnityEngine
 	{
 		static bool s_InFrame;
 
-		// True while RunFrame runs.
-		public static bool inFrame { get { return s_InFrame; } }
-
-		// One frame: time, input, Start, FixedUpdate steps, Update, Invoke, coroutines, animation time, LateUpdate,
-		// OnGUI, end-of-frame coroutines, then the deferred destroys and a pending level load.
+		// One frame: time, input, Start, FixedUpdate steps, Update, Invoke, coroutines, animation time,
+		// LateUpdate, OnGUI, then the deferred destroys and a pending level load.
 		public static void RunFrame()
 		{
 			if (s_InFrame) throw new InvalidOperationException("RunFrame called from inside a frame");
@@ -26,29 +23,21 @@ namespace UnityEngine
 
 				while (Time.NextFixedStep())
 				{
-					try
-					{
-						ForEachRunning("FixedUpdate");
-						RunCoroutines(Coroutine.Wait.FixedUpdate);
-					}
-					finally
-					{
-						Time.EndFixedStep();
-					}
+					try { ForEachRunning("FixedUpdate"); }
+					finally { Time.EndFixedStep(); }
 				}
 
 				RunStarts();
 				ForEachRunning("Update");
 				foreach (MonoBehaviour b in Snapshot())
 					if (!Object.IsNull(b)) b.RunInvocations();
-				RunCoroutines(Coroutine.Wait.Update);
+				RunCoroutines();
 				Animation.AdvanceAll(Time.deltaTime);
 				ForEachRunning("LateUpdate");
 
 				GUI.BeginFrame();
 				ForEachRunning("OnGUI");
 				GUI.EndFrame();
-				RunCoroutines(Coroutine.Wait.EndOfFrame);
 
 				Lifecycle.ProcessDestroys();
 				Application.ProcessPendingLoad();
@@ -113,13 +102,7 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void SendToAll(string message)
-		{
-			foreach (MonoBehaviour b in Snapshot())
-				if (!Object.IsNull(b) && b.m_Awoken && b.m_GameObject.activeInHierarchy) Messages.Send(b, message);
-		}
-
-		static void RunCoroutines(Coroutine.Wait phase)
+		static void RunCoroutines()
 		{
 			foreach (MonoBehaviour b in Snapshot())
 			{
@@ -127,7 +110,7 @@ namespace UnityEngine
 				foreach (Coroutine c in b.m_Coroutines.ToArray())
 				{
 					if (Object.IsNull(b)) break;
-					if (c.IsReady(phase)) c.Advance();
+					if (c.IsReady()) c.Advance();
 				}
 			}
 		}

@@ -8,11 +8,6 @@ using System.Text;
 
 namespace UnityEngine
 {
-	public class PlayerPrefsException : Exception
-	{
-		public PlayerPrefsException(string error) : base(error) { }
-	}
-
 	public static class PlayerPrefs
 	{
 		static readonly object s_Lock = new object();
@@ -139,38 +134,6 @@ namespace UnityEngine
 			float r;
 			if (TryGet(key, out v) && v.StartsWith("f:") && float.TryParse(v.Substring(2), NumberStyles.Float, CultureInfo.InvariantCulture, out r)) return r;
 			return defaultValue;
-		}
-
-		public static bool HasKey(string key)
-		{
-			string v;
-			return TryGet(key, out v);
-		}
-
-		public static void DeleteKey(string key)
-		{
-			lock (s_Lock)
-			{
-				if (Values().Remove(key)) Write();
-			}
-		}
-
-		public static void DeleteAll()
-		{
-			lock (s_Lock)
-			{
-				Values().Clear();
-				Write();
-			}
-		}
-
-		public static void Save()
-		{
-			lock (s_Lock)
-			{
-				Values();
-				Write();
-			}
 		}
 	}
 }

@@ -1,31 +1,23 @@
 // A plain stand-in for the Unity engine: Resources.Load gives blank placeholders for the files
 // shipped under Resources/ in the repository (found by walking up from the current directory,
-// then from the program's folder): an image a blank Texture2D, a sound a blank AudioClip, a text
-// file a TextAsset, a .prefab a GameObject template with the engine components named in the file.
+// then from the program's folder): an image a blank Texture2D, a sound a blank AudioClip, a
+// .prefab a GameObject template with the engine components named in the file, one a line.
 using System;
 using System.Collections.Generic;
 using System.IO;
 
 namespace UnityEngine
 {
-	public class TextAsset : Object
-	{
-		public string text { get; internal set; } = "";
-		public byte[] bytes { get; internal set; } = new byte[0];
-		public override string ToString() { return text; }
-	}
-
 	public static class Resources
 	{
 		static readonly string[] kImages = { ".png", ".jpg", ".jpeg", ".tga", ".psd" };
 		static readonly string[] kSounds = { ".wav", ".mp3", ".ogg", ".aif", ".aiff" };
-		static readonly string[] kTexts = { ".txt", ".xml", ".bytes", ".json", ".csv" };
 		static readonly string[] kPrefabs = { ".prefab" };
 
 		static readonly Dictionary<string, Object> s_Loaded = new Dictionary<string, Object>();
 
 		// The Resources folder: walking up from the current directory, then from the program's folder.
-		public static string FindRoot()
+		static string FindRoot()
 		{
 			foreach (string start in new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
 			{
@@ -39,7 +31,6 @@ namespace UnityEngine
 		}
 
 		public static Object Load(string path) { return Load(path, typeof(Object)); }
-		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
 
 		public static Object Load(string path, Type systemTypeInstance)
 		{
@@ -67,24 +58,11 @@ namespace UnityEngine
 				c.name = Path.GetFileName(rel);
 				o = c;
 			}
-			else if (Wants(systemTypeInstance, typeof(TextAsset)) && (file = FindFile(root, rel, kTexts)) != null)
-			{
-				TextAsset a = new TextAsset();
-				a.name = Path.GetFileName(rel);
-				a.bytes = File.ReadAllBytes(file);
-				a.text = File.ReadAllText(file);
-				o = a;
-			}
 			else return null;
 
 			lock (s_Loaded) s_Loaded[key] = o;
 			return o;
 		}
-
-		public static Object[] LoadAll(string path) { return new Object[0]; }
-		public static Object[] LoadAll(string path, Type systemTypeInstance) { return new Object[0]; }
-		public static void UnloadAsset(Object assetToUnload) { }
-		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
 
 		static bool Wants(Type asked, Type kind) { return asked.IsAssignableFrom(kind); }
 

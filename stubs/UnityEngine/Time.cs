@@ -8,7 +8,6 @@ namespace UnityEngine
 		static double s_Time;
 		static double s_UnscaledTime;
 		static double s_FixedTime;
-		static double s_LevelLoadTime;
 		static float s_DeltaTime;
 		static float s_UnscaledDeltaTime;
 		static bool s_InFixed;
@@ -16,17 +15,12 @@ namespace UnityEngine
 		static float s_TimeScale = 1f;
 		static float s_FixedDeltaTime = 0.02f;
 
+		// In FixedUpdate, time and deltaTime are those of the fixed step, as in Unity.
 		public static float time { get { return (float)(s_InFixed ? s_FixedTime : s_Time); } }
 		public static float deltaTime { get { return s_InFixed ? s_FixedDeltaTime : s_DeltaTime; } }
-		public static float smoothDeltaTime { get { return deltaTime; } }
-		public static float unscaledTime { get { return (float)s_UnscaledTime; } }
-		public static float unscaledDeltaTime { get { return s_UnscaledDeltaTime; } }
-		public static float fixedTime { get { return (float)s_FixedTime; } }
-		public static float realtimeSinceStartup { get { return (float)s_UnscaledTime; } }
-		public static float timeSinceLevelLoad { get { return (float)(s_Time - s_LevelLoadTime); } }
 		public static int frameCount { get { return s_FrameCount; } }
-		public static float maximumDeltaTime { get; set; } = 0.3333333f;
-		public static int captureFramerate { get; set; }
+		internal static float unscaledTime { get { return (float)s_UnscaledTime; } }
+		internal static float unscaledDeltaTime { get { return s_UnscaledDeltaTime; } }
 
 		public static float fixedDeltaTime
 		{
@@ -62,11 +56,9 @@ namespace UnityEngine
 
 		internal static void EndFixedStep() { s_InFixed = false; }
 
-		internal static void LevelLoaded() { s_LevelLoadTime = s_Time; }
-
 		internal static void Reset()
 		{
-			s_Time = s_UnscaledTime = s_FixedTime = s_LevelLoadTime = 0;
+			s_Time = s_UnscaledTime = s_FixedTime = 0;
 			s_DeltaTime = s_UnscaledDeltaTime = 0;
 			s_InFixed = false;
 			s_FrameCount = 0;

@@ -17,7 +17,6 @@ namespace UnityEngine
 		readonly List<KeyValuePair<string, string>> m_Fields = new List<KeyValuePair<string, string>>();
 
 		public void AddField(string fieldName, string value) { m_Fields.Add(new KeyValuePair<string, string>(fieldName, value ?? "")); }
-		public void AddField(string fieldName, string value, Encoding e) { AddField(fieldName, value); }
 		public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
 
 		public Hashtable headers
@@ -46,14 +45,13 @@ namespace UnityEngine
 		}
 	}
 
-	public sealed class WWW : IDisposable
+	public sealed class WWW
 	{
 		readonly object m_Lock = new object();
 		volatile bool m_IsDone;
 		byte[] m_Bytes = new byte[0];
 		string m_Error;
 		string m_Charset;
-		Dictionary<string, string> m_ResponseHeaders = new Dictionary<string, string>();
 		Texture2D m_Texture;
 
 		public string url { get; private set; }
@@ -64,9 +62,7 @@ namespace UnityEngine
 		// A POST of the form's fields, application/x-www-form-urlencoded.
 		public WWW(string url, WWWForm form) : this(url, form.data, form.headers) { }
 
-		public WWW(string url, byte[] postData) : this(url, postData, null) { }
-
-		public WWW(string url, byte[] postData, Hashtable headers)
+		WWW(string url, byte[] postData, Hashtable headers)
 		{
 			this.url = url;
 			HttpRequestMessage request;
@@ -106,14 +102,7 @@ namespace UnityEngine
 				using (HttpResponseMessage response = await Http.Client().SendAsync(request).ConfigureAwait(false))
 				{
 					byte[] body = await response.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
-					Dictionary<string, string> headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-					foreach (KeyValuePair<string, IEnumerable<string>> h in response.Headers) headers[h.Key.ToUpperInvariant()] = string.Join(", ", h.Value);
-					foreach (KeyValuePair<string, IEnumerable<string>> h in response.Content.Headers) headers[h.Key.ToUpperInvariant()] = string.Join(", ", h.Value);
-					lock (m_Lock)
-					{
-						m_ResponseHeaders = headers;
-						m_Charset = response.Content.Headers.ContentType == null ? null : response.Content.Headers.ContentType.CharSet;
-					}
+					lock (m_Lock) m_Charset = response.Content.Headers.ContentType == null ? null : response.Content.Headers.ContentType.CharSet;
 					int code = (int)response.StatusCode;
 					string error = code >= 200 && code < 300 ? null : code + " " + response.ReasonPhrase;
 					Finish(body, error);
@@ -142,9 +131,6 @@ namespace UnityEngine
 		}
 
 		public bool isDone { get { return m_IsDone; } }
-		public float progress { get { return m_IsDone ? 1f : 0f; } }
-		public float uploadProgress { get { return m_IsDone ? 1f : 0f; } }
-
 		// Null on success; a message on a failed connection or a status that is not 2xx.
 		public string error
 		{
@@ -179,11 +165,6 @@ namespace UnityEngine
 			}
 		}
 
-		public Dictionary<string, string> responseHeaders
-		{
-			get { lock (m_Lock) return new Dictionary<string, string>(m_ResponseHeaders); }
-		}
-
 		// A blank texture (images are not decoded).
 		public Texture2D texture
 		{
@@ -197,26 +178,10 @@ namespace UnityEngine
 				return m_Texture;
 			}
 		}
-		public Texture2D textureNonReadable { get { return texture; } }
-		public void LoadImageIntoTexture(Texture2D tex) { }
-
-		public AudioClip audioClip
-		{
-			get
-			{
-				AudioClip c = new AudioClip();
-				c.name = url;
-				return c;
-			}
-		}
-		public AudioClip GetAudioClip(bool threeD) { return audioClip; }
-
-		public void Dispose() { }
-
 		// Form-style percent-encoding, as Unity escapes: a space becomes '+'.
-		public static string EscapeURL(string s) { return EscapeURL(s, Encoding.UTF8); }
-		public static string EscapeURL(string s, Encoding e)
+		public static string EscapeURL(string s)
 		{
+			Encoding e = Encoding.UTF8;
 			if (s == null) return null;
 			StringBuilder sb = new StringBuilder();
 			foreach (byte b in e.GetBytes(s))
@@ -231,9 +196,9 @@ namespace UnityEngine
 		}
 
 		// Undoes EscapeURL: '+' is a space, %XX a byte (a broken escape is kept as written).
-		public static string UnEscapeURL(string s) { return UnEscapeURL(s, Encoding.UTF8); }
-		public static string UnEscapeURL(string s, Encoding e)
+		public static string UnEscapeURL(string s)
 		{
+			Encoding e = Encoding.UTF8;
 			if (s == null) return null;
 			if (s.IndexOf('%') < 0 && s.IndexOf('+') < 0) return s;
 			List<byte> bytes = new List<byte>();

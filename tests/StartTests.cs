@@ -1,0 +1,53 @@
+// Tests of the start: the host's level loading and the login against the server stand-in.
+using System.Net;
+using System.Net.Http;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+public class StartTests
+{
+	[Fact]
+	public void TheFirstLevelLeadsToTheLoginWithTheStandardUIToolkits()
+	{
+		GameRun.Start(GameRun.NEWDEVICE("start"));
+		
+		Assert.True(GameRun.RunUntilLevel("XArmLoginUDIDWorld", 300));
+		GameRun.Frames(2);
+		XArmGuiWorld world = (XArmGuiWorld)Host.world;
+		UIToolkit[] toolkits = GameObject.Find("StandardUI").GetComponentsInChildren<UIToolkit>();
+		Assert.Equal(2, toolkits.Length);
+		Assert.Same(toolkits[0], world.gameObjectToolkit);
+		Assert.Contains("button Login_Up.png", GameRun.SCREEN);
+	}
+	
+	[Fact]
+	public void TheLoginCreatesThePlayerOnTheServer()
+	{
+		string device = GameRun.NEWDEVICE("login");
+		GameRun.Start(device);
+		
+		Assert.True(GameRun.RunUntilLevel("XArmPurchaseFighterWorld"));
+		
+		HttpClient client = new HttpClient(new HttpClientHandler { Proxy = new WebProxy("http://127.0.0.1:" + GameRun.SERVERPORT), UseProxy = true });
+		string reply = client.PostAsync("http://game-server.example/xarmapi_user_RefreshPlayer.php",
+			new FormUrlEncodedContent(new Dictionary<string, string> { { "xarm_player_id", Globals.XARM_PLAYER.playerid } })).Result.Content.ReadAsStringAsync().Result;
+		XMLNode player = new XMLParser().Parse(reply).GetNode("hub>0>schema>0>field>0");
+		Assert.Equal(device, player.GetValue("@xarm_player_udid"));
+		Assert.Equal(int.Parse(player.GetValue("@xarm_player_xarmcredits")), Globals.XARM_PLAYER.credits);
+	}
+	
+	[Fact]
+	public void WithTheServerStoppedTheLoginShowsTheErrorAndOffersItsRetry()
+	{
+		System.Net.Sockets.TcpListener probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+		probe.Start();
+		int stoppedPort = ((IPEndPoint)probe.LocalEndpoint).Port;
+		probe.Stop();
+		GameRun.Start(GameRun.NEWDEVICE("stopped"), stoppedPort);
+		
+		Assert.True(GameRun.RunUntil(() => GameRun.SCREEN.Contains("Error!")));
+		Assert.True(GameRun.RunUntil(() => !GameRun.SCREEN.Contains("Error!") && GameRun.SCREEN.Contains("button Login_Up.png")));
+		Assert.Equal("XArmLoginUDIDWorld", Application.loadedLevelName);
+	}
+}
