@@ -95,8 +95,7 @@ public class FirstStartTests
 		Assert.True(SHOWS("text \"Frederick Steen\"") && SHOWS("text \"1800\"") && SHOWS("text \"75\""), GameRun.SCREEN);
 		
 		GameRun.Tap("BuyNow_Up.png");
-		GameRun.Frames(10);
-		Assert.True(SHOWS("button BTTN---1000_UP.png"), GameRun.SCREEN);
+		Assert.True(GameRun.RunUntil(() => SHOWS("button BTTN---1000_UP.png")), GameRun.SCREEN);
 		TAPWHENSHOWN("X_Up.png");
 		GameRun.Frames(40);
 		Assert.False(SHOWS("button BTTN---1000_UP.png"), GameRun.SCREEN);
@@ -118,12 +117,11 @@ public class FirstStartTests
 		Assert.True(GameRun.RunUntilLevel("XArmNameFighterWorld"));
 		
 		TAPWHENSHOWN("Next_Up.png");
-		Assert.True(SHOWS("\"Please enter a first name\""), GameRun.SCREEN);
+		Assert.True(GameRun.RunUntil(() => SHOWS("\"Please enter a first name\"")), GameRun.SCREEN);
 		GameRun.Frames(80);
 		TYPE(FIRSTNAME, "Rocky");
 		GameRun.Tap("Next_Up.png");
-		GameRun.Frames(10);
-		Assert.True(SHOWS("\"Please enter a last name\""), GameRun.SCREEN);
+		Assert.True(GameRun.RunUntil(() => SHOWS("\"Please enter a last name\"")), GameRun.SCREEN);
 		GameRun.Frames(80);
 		Assert.Equal("XArmNameFighterWorld", Application.loadedLevelName);
 		Assert.Null(SERVERFIGHTER(Globals.XARM_PLAYER.playerid));

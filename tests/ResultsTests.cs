@@ -35,13 +35,14 @@ public class ResultsTests
 		GameRun.Frames(60);
 		GameRun.Tap("Next_Up.png");
 		GameRun.Frames(200);
-		System.Console.WriteLine(GameRun.SCREEN);
-		GameRun.Tap("Next_Up.png");
+		Input.QueueTap(new Vector2(512, 64));
 		GameRun.Frames(300);
 		System.Console.WriteLine(GameRun.SCREEN);
 		Globals.LOADLEVEL("XArmInstructionsWorld");
 		Assert.True(GameRun.RunUntilLevel("XArmInstructionsWorld"));
-		GameRun.Frames(200);
+		GameRun.Frames(100);
+		GameRun.Tap("Skiptofight_Up.png");
+		GameRun.Frames(300);
 		System.Console.WriteLine(GameRun.SCREEN);
 	}
 }

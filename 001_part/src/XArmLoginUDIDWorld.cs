@@ -132,8 +132,8 @@ public class XArmLoginUDIDWorld : XArmGuiWorld {
 		// Let's check for billing and Tapjoy OffersWall!
 		
 	    Debug.Log ("Going to InAppBilling.init()");
-		IABAndroidManager.billingSupportedEvent += Globals.IAB_BILLINGSUPOPORTED;
 		IABAndroid.init("YOUR_GOOGLE_PLAY_LICENSE_KEY");
+		IABAndroidManager.billingSupportedEvent += Globals.IAB_BILLINGSUPOPORTED;
 		
 		Debug.Log ("Going to TapjoyAndroid.init()");
 		TapjoyAndroid.init("YOUR_TAPJOY_APP_ID", "YOUR_TAPJOY_SECRET_KEY", true);

@@ -1,13 +1,15 @@
 // Plain stand-in for the in-app billing plug-in (IABAndroid, IABAndroidManager). Billing is
-// reported supported, but nothing is ever paid: every purchase ends in purchaseFailedEvent. Only a
-// test's own call to raisePurchaseSucceeded raises purchaseSucceededEvent.
+// reported supported on the frame after init, as the store answers later; but nothing is ever paid:
+// every purchase ends in purchaseFailedEvent. Only a test's own call to raisePurchaseSucceeded
+// raises purchaseSucceededEvent.
 using System;
+using UnityEngine;
 
 public static class IABAndroid
 {
 	public static void init(string aPublicKey)
 	{
-		IABAndroidManager.raiseBillingSupported(true);
+		new GameObject("IABAndroidManager").AddComponent<IABAndroidManager>();
 	}
 	
 	public static void purchaseProduct(string aProductId)
@@ -17,17 +19,18 @@ public static class IABAndroid
 	}
 }
 
-public static class IABAndroidManager
+public class IABAndroidManager : MonoBehaviour
 {
 	public static event Action<bool> billingSupportedEvent;
 	public static event Action<string, string> purchaseSucceededEvent;
 	public static event Action<string, string> purchaseCancelledEvent;
 	public static event Action<string, string> purchaseFailedEvent;
 	
-	internal static void raiseBillingSupported(bool aSupported)
+	void Start()
 	{
 		if(billingSupportedEvent != null)
-			billingSupportedEvent(aSupported);
+			billingSupportedEvent(true);
+		Destroy(gameObject);
 	}
 	
 	internal static void raisePurchaseFailed(string aProductId, string aReason)
