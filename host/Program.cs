@@ -75,6 +75,8 @@ public static class Program
 				Console.WriteLine("screen of " + Application.loadedLevelName + ":");
 				foreach(string line in UI.describeScreen())
 					Console.WriteLine("  " + line);
+				foreach(string line in GUI.shownFields)
+					Console.WriteLine("  " + line);
 				break;
 			case "quit":
 				return false;

@@ -1,42 +1,157 @@
-using System.Reflection;
+// Tests of the title menu, the settings and credits screens and the loading screen between levels,
+// through the host's levels against the server stand-in.
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class TitleAndSettingsTests
 {
-	[Fact]
-	public void Scratch()
+	static bool SHOWS(string aText)
 	{
-		string device = GameRun.NEWDEVICE("titledebug");
+		return GameRun.SCREEN.Contains(aText);
+	}
+	
+	/// <summary>
+	/// Taps the middle of the aIndex-th shown button whose up-state file is aFile (the settings
+	/// screen has two of each volume button: music first, then sound).
+	/// </summary>
+	static void TAP(string aFile, int aIndex = 0)
+	{
+		string line = GameRun.SCREEN.Split('\n').Where(l => l.StartsWith("button " + aFile + " ")).ElementAt(aIndex);
+		Input.QueueTap(new Vector2(NUMBER(line, "x=") + NUMBER(line, "w=") / 2, NUMBER(line, "y=") + NUMBER(line, "h=") / 2));
+		GameRun.Frames(20);
+	}
+	
+	static float NUMBER(string aLine, string aKey)
+	{
+		string rest = aLine.Substring(aLine.IndexOf(aKey) + aKey.Length);
+		return float.Parse(rest.Split(' ')[0], CultureInfo.InvariantCulture);
+	}
+	
+	/// <summary>
+	/// The phone's back button. The worlds read it in their fixed step, which a 60 fps frame does
+	/// not always hold, so it is held two frames, as a press on a phone lasts longer than one.
+	/// </summary>
+	static void BACKKEY()
+	{
+		Input.QueueKey(KeyCode.Escape);
+		Input.QueueKey(KeyCode.Escape);
+	}
+	
+	/// <summary>
+	/// A new player, logged in, at the purchase-fighter world.
+	/// </summary>
+	static string LOGGEDIN(string aName)
+	{
+		string device = GameRun.NEWDEVICE(aName);
 		GameRun.Start(device);
 		Assert.True(GameRun.RunUntilLevel("XArmPurchaseFighterWorld"));
-		GameRun.Frames(100);
-		GameRun.Tap("X_Up.png");
 		GameRun.Frames(60);
-		GameRun.Tap("BuyNow_Up.png");
+		return device;
+	}
+	
+	static void SETTLED(string aLevel)
+	{
+		Assert.True(GameRun.RunUntilLevel(aLevel), "not at " + aLevel + " but " + Application.loadedLevelName);
+		GameRun.Frames(60);
+	}
+	
+	[Fact]
+	public void AMusicVolumeChangedInSettingsIsSavedAndReadBackByTheNextLogin()
+	{
+		string device = LOGGEDIN("musicvolume");
+		TAP("X_Up.png");
+		TAP("BuyNow_Up.png");
 		Assert.True(GameRun.RunUntilLevel("XArmNameFighterWorld"));
+		
+		// The next start finds the bought fighter and goes to the title, which shows the credits.
 		GameRun.Start(device);
-		Assert.True(GameRun.RunUntilLevel("XArmTitleWorld"));
-		GameRun.Frames(100);
-		Input.QueueKey(KeyCode.Escape);
-		GameRun.Frames(60);
-		GameRun.Tap("SETTINGS_UP.png");
-		Assert.True(GameRun.RunUntilLevel("XArmSettingsWorld"));
-		GameRun.Frames(100);
-		GameRun.Tap("Credits_Up.png");
-		Assert.True(GameRun.RunUntilLevel("XArmCreditsWorld"));
-		GameRun.Frames(100);
-		GameRun.Tap("Back_Up.png");
-		Assert.True(GameRun.RunUntilLevel("XArmSettingsWorld"));
-		GameRun.Frames(100);
-		GameRun.Tap("Credits_Up.png");
-		Assert.True(GameRun.RunUntilLevel("XArmCreditsWorld"));
-		GameRun.Frames(100);
-		FieldInfo f = typeof(XArmGuiWorld).GetField("mAndroidBackHitOnce", BindingFlags.NonPublic | BindingFlags.Instance);
-		System.Console.WriteLine("BACKHIT " + f.GetValue(Host.world) + " " + ((XArmGuiWorld)Host.world).stateController.state);
-		Input.QueueKey(KeyCode.Escape);
-		GameRun.Frames(2);
-		System.Console.WriteLine("BACKHIT " + f.GetValue(Host.world));
-		Assert.True(GameRun.RunUntilLevel("XArmSettingsWorld", 300));
+		SETTLED("XArmTitleWorld");
+		Assert.True(SHOWS("sprite X-Credit.png") && SHOWS("text \"300\""), GameRun.SCREEN);
+		TAP("SETTINGS_UP.png");
+		SETTLED("XArmSettingsWorld");
+		TAP("VolDown_Up.png");
+		TAP("VolDown_Up.png");
+		Assert.Equal(0.8f, XArmMusic.VOLUME, 3);
+		TAP("Back_Up.png");
+		SETTLED("XArmTitleWorld");
+		Assert.Equal(0.8f, PlayerPrefs.GetFloat("PlayerSettings_MusicVolume", 1), 3);
+		
+		GameRun.Start(device);
+		SETTLED("XArmTitleWorld");
+		Assert.Equal(0.8f, XArmMusic.VOLUME, 3);
+		TAP("SETTINGS_UP.png");
+		SETTLED("XArmSettingsWorld");
+		Assert.True(SHOWS("sprite StatusBar_FillOrange.png x=448 y=448 w=102.4 "), GameRun.SCREEN);
+	}
+	
+	[Fact]
+	public void TheSoundVolumeStaysWithinItsBarAndTheBackButtonLeavesWithoutSaving()
+	{
+		LOGGEDIN("soundvolume");
+		Globals.LOADLEVEL("XArmSettingsWorld");
+		SETTLED("XArmSettingsWorld");
+		
+		TAP("VolUp_Up.png", 1);
+		Assert.Equal(1f, AudioListener.volume, 3);
+		TAP("VolDown_Up.png", 1);
+		Assert.Equal(0.9f, AudioListener.volume, 3);
+		Assert.True(SHOWS("sprite StatusBar_FillOrange.png x=448 y=192 w=115.2 "), GameRun.SCREEN);
+		
+		BACKKEY();
+		SETTLED("XArmTitleWorld");
+		Assert.Equal(-1f, PlayerPrefs.GetFloat("PlayerSettings_Volume", -1));
+	}
+	
+	[Fact]
+	public void CreditsReturnToSettingsByEitherBackAndTheTitleIgnoresTheBackButton()
+	{
+		LOGGEDIN("credits");
+		Globals.LOADLEVEL("XArmTitleWorld");
+		SETTLED("XArmTitleWorld");
+		BACKKEY();
+		GameRun.Frames(200);
+		Assert.Equal("XArmTitleWorld", Application.loadedLevelName);
+		
+		TAP("SETTINGS_UP.png");
+		SETTLED("XArmSettingsWorld");
+		TAP("Credits_Up.png");
+		SETTLED("XArmCreditsWorld");
+		Assert.True(SHOWS("sprite CreditsList.png"), GameRun.SCREEN);
+		TAP("Back_Up.png");
+		SETTLED("XArmSettingsWorld");
+		TAP("Credits_Up.png");
+		SETTLED("XArmCreditsWorld");
+		BACKKEY();
+		SETTLED("XArmSettingsWorld");
+		TAP("Back_Up.png");
+		SETTLED("XArmTitleWorld");
+		TAP("Fight_Up.png");
+		SETTLED("XArmStoreWorld");
+	}
+	
+	[Fact]
+	public void TheLoadingScreenShowsTheNextTipForItsFramesThenLoadsTheNextLevel()
+	{
+		LOGGEDIN("loading");
+		List<string> tips = new List<string>();
+		for(int i = 0; i < 2; i++)
+		{
+			Globals.LOADLEVEL("XArmSettingsWorld");
+			Assert.True(GameRun.RunUntilLevel("XArmLoadNextWorld"));
+			GameRun.Frames(90);
+			Assert.Equal("XArmLoadNextWorld", Application.loadedLevelName);
+			tips.Add(((XArmLoadNextWorld)Host.world).tipText.text);
+			SETTLED("XArmSettingsWorld");
+		}
+		Assert.StartsWith("Hint:", tips[0]);
+		Assert.NotEqual(tips[0], tips[1]);
+		
+		// The twelve tips come round in the same order after the last one.
+		List<string> next = Enumerable.Range(0, 12).Select(i => XArmAppSettings.GET_TIP()).ToList();
+		Assert.Equal(12, next.Concat(tips).Distinct().Count());
+		Assert.Equal(tips, next.Skip(10));
 	}
 }

@@ -278,7 +278,7 @@ public class XArmChooseOpponentWorld : XArmGuiWorld {
 		Globals.XARM_MATCHINFO.Constructor(new Hashtable(){
 			{"leftFighter", Globals.XARM_PLAYERSFIGHTER},
 			{"rightFighter", Globals.XARM_OPPONENTFIGHTER},
-			{"decisions", "Decision"},
+			{"decision", "Decision"},
 		});
 		
 		TransitionToWorld("XArmInstructionsWorld");

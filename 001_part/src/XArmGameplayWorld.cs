@@ -374,10 +374,10 @@ public class XArmGameplayWorld:XArmGuiWorld{
 	protected virtual void OnResultsMessageShown()
 	{
 		mResultsMessageState.onMessagesShown -= OnResultsMessageShown;
-		// A knockout or submission ends the match at once, without setting the match decision set
-		// on the three-round path below.
+		// A knockout or submission ends the match at once, with its own match decision.
 		if(mCurrentRound.decision == "tko" || mCurrentRound.decision == "submit")
 		{
+			mMatchInfo.decision = mCurrentRound.decision == "tko" ? XArmMatchInfo.MATCHDECISION_KO : XArmMatchInfo.MATCHDECISION_SUBMIT;
 			OnThreeRoundsComplete();
             return;
 		}

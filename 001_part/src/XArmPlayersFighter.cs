@@ -142,40 +142,39 @@ public class XArmPlayersFighter:BaseScriptable {
 	public int level{
 		get{
 
-            // Bands run in steps of 500 from 500 up, e.g. 1600 xp gives level 3. Values at an
-            // upper bound such as 1499 or 1999 match no band and fall through to level 1.
+            // Bands run in steps of 500 from 500 up, e.g. 1600 xp gives level 3.
             if(fighter_xp >= -1 && fighter_xp < 500){
                 return 1;
 
-            }else if(fighter_xp >= 500 && fighter_xp < 1499){
+            }else if(fighter_xp >= 500 && fighter_xp < 1500){
                 return 2;
 
-            }else if(fighter_xp >= 1500 && fighter_xp < 1999){
+            }else if(fighter_xp >= 1500 && fighter_xp < 2000){
                 return 3;
 
-            }else if(fighter_xp >= 2000 && fighter_xp < 2499){
+            }else if(fighter_xp >= 2000 && fighter_xp < 2500){
                 return 4;
 
-            }else if(fighter_xp >= 2500 && fighter_xp < 2999){
+            }else if(fighter_xp >= 2500 && fighter_xp < 3000){
                 return 5;
 
-            }else if(fighter_xp >= 3000 && fighter_xp < 3499){
+            }else if(fighter_xp >= 3000 && fighter_xp < 3500){
                 return 6;
 
-            }else if(fighter_xp >= 3500 && fighter_xp < 3999){
+            }else if(fighter_xp >= 3500 && fighter_xp < 4000){
                 return 7;
 
-            }else if(fighter_xp >= 4000 && fighter_xp < 4499){
+            }else if(fighter_xp >= 4000 && fighter_xp < 4500){
                 return 8;
 
-            }else if(fighter_xp >= 4500 && fighter_xp < 4999){
+            }else if(fighter_xp >= 4500 && fighter_xp < 5000){
                 return 9;
 
             }else if(fighter_xp >= 5000){
                 // From 5000 xp the level is xp/500 with integer division, e.g. 5600 gives 11.
                 return Mathf.FloorToInt(fighter_xp/500);
             }else{
-                // Reached for xp below -1 and for the boundary values skipped by the bands above.
+                // Reached for xp below -1.
                 return 1;
             }
 
@@ -185,7 +184,7 @@ public class XArmPlayersFighter:BaseScriptable {
 	}
 
 	/// <summary>
-	/// Returns the xp at which the given level's band ends, e.g. 2 gives 1500 and 12 gives 6000.
+	/// Returns the xp at which the given level's band ends, e.g. 2 gives 1500 and 12 gives 6500.
 	/// Negative levels return 1.
 	/// </summary>
 	public static int XPFromLevel(int aLevel){
@@ -213,7 +212,7 @@ public class XArmPlayersFighter:BaseScriptable {
         }else  if(aLevel == 9){
             return 5000;
         }else  if(aLevel >= 10){
-            return Mathf.FloorToInt(aLevel*500);
+            return Mathf.FloorToInt((aLevel+1)*500);
         }else{
             return 1;
         }

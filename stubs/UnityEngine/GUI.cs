@@ -1,6 +1,7 @@
 // A plain stand-in for the Unity engine: the immediate-mode GUI draws nothing. TextField takes
 // the text that the host types into the field last tapped; Button reports a tap inside its rect.
 // GUI rects have their origin at the top left of the screen.
+using System.Collections.Generic;
 using System.Text;
 
 namespace UnityEngine
@@ -26,6 +27,11 @@ namespace UnityEngine
 		static bool s_TapBegan;
 		static Vector2 s_TapPoint;
 		static bool s_TapTakenByField;
+		static readonly List<string> s_Fields = new List<string>();
+
+		// The text fields of the last GUI pass with their text and rect in screen points (origin
+		// bottom left), for the host's screen command.
+		public static readonly List<string> shownFields = new List<string>();
 
 		// Text into the focused field (a '\b' takes back one character).
 		public static void TypeText(string aText)
@@ -37,6 +43,7 @@ namespace UnityEngine
 		{
 			s_TextFieldIndex = 0;
 			s_TapTakenByField = false;
+			s_Fields.Clear();
 			Touch t;
 			s_HasTap = Input.TryGetTouch(out t);
 			s_TapBegan = s_HasTap && t.phase == TouchPhase.Began;
@@ -47,6 +54,8 @@ namespace UnityEngine
 		{
 			// A tap outside every text field takes the focus away.
 			if (s_TapBegan && !s_TapTakenByField) s_FocusedIndex = -1;
+			shownFields.Clear();
+			shownFields.AddRange(s_Fields);
 		}
 
 		internal static void Reset()
@@ -66,6 +75,7 @@ namespace UnityEngine
 				s_FocusedIndex = index;
 				s_TapTakenByField = true;
 			}
+			s_Fields.Add("field \"" + text + "\" x=" + position.x + " y=" + (Screen.height - position.yMax) + " w=" + position.width + " h=" + position.height);
 			if (index != s_FocusedIndex || s_Typed.Length == 0) return text;
 			StringBuilder sb = new StringBuilder(text);
 			foreach (char c in s_Typed.ToString())

@@ -62,7 +62,8 @@ namespace UnityEngine
 			s_Gestures.Enqueue(frames.ToArray());
 		}
 
-		// A key held for one frame: GetKey and GetKeyDown are true that frame.
+		// A key held for one frame: GetKey and GetKeyDown are true that frame. It is held on the next
+		// frame that runs a fixed step, so that the fixed steps that read keys see it.
 		public static void QueueKey(KeyCode aKey) { s_Keys.Enqueue(aKey); }
 
 		// One gesture at a time; the next begins the frame after the last one ended.
@@ -76,7 +77,7 @@ namespace UnityEngine
 				s_GestureFrame = 0;
 			}
 			s_Touches = s_Gesture != null ? new Touch[] { s_Gesture[s_GestureFrame] } : new Touch[0];
-			s_Key = s_Keys.Count > 0 ? s_Keys.Dequeue() : KeyCode.None;
+			s_Key = s_Keys.Count > 0 && Time.fixedStepDue ? s_Keys.Dequeue() : KeyCode.None;
 		}
 
 		internal static void Reset()

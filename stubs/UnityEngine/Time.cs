@@ -45,6 +45,9 @@ namespace UnityEngine
 			s_Time += s_DeltaTime;
 		}
 
+		// Whether the frame's time holds a fixed step.
+		internal static bool fixedStepDue { get { return s_FixedTime + s_FixedDeltaTime <= s_Time + 1e-6; } }
+
 		// Takes the next fixed step if the frame's time holds it.
 		internal static bool NextFixedStep()
 		{
