@@ -51,6 +51,9 @@ public static class GameRun
 	public static void Start(string aDeviceId, int aServerPort = 0)
 	{
 		PlayerLoop.Reset();
+		foreach(FieldInfo handlers in typeof(IABAndroidManager).GetFields(BindingFlags.Static | BindingFlags.NonPublic))
+			if(typeof(Delegate).IsAssignableFrom(handlers.FieldType))
+				handlers.SetValue(null, null);
 		foreach(Type type in new[] { typeof(Globals), typeof(XArmStoreWorld), typeof(XArmAppSettings), typeof(XArmMusic) })
 			type.TypeInitializer?.Invoke(null, null);
 		PlayerPrefs.filePath = Path.Combine(Path.GetTempPath(), "xarm-tests", aDeviceId + ".txt");

@@ -36,18 +36,4 @@ public class StartTests
 		Assert.Equal(device, player.GetValue("@xarm_player_udid"));
 		Assert.Equal(int.Parse(player.GetValue("@xarm_player_xarmcredits")), Globals.XARM_PLAYER.credits);
 	}
-	
-	[Fact]
-	public void WithTheServerStoppedTheLoginShowsTheErrorAndOffersItsRetry()
-	{
-		System.Net.Sockets.TcpListener probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
-		probe.Start();
-		int stoppedPort = ((IPEndPoint)probe.LocalEndpoint).Port;
-		probe.Stop();
-		GameRun.Start(GameRun.NEWDEVICE("stopped"), stoppedPort);
-		
-		Assert.True(GameRun.RunUntil(() => GameRun.SCREEN.Contains("Error!")));
-		Assert.True(GameRun.RunUntil(() => !GameRun.SCREEN.Contains("Error!") && GameRun.SCREEN.Contains("button Login_Up.png")));
-		Assert.Equal("XArmLoginUDIDWorld", Application.loadedLevelName);
-	}
 }

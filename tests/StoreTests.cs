@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Net;
 using System.Net.Http;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -28,10 +27,9 @@ public class StoreTests
 	/// </summary>
 	static void INSTORE(string aName)
 	{
-		// As in a new process: no handler left on the billing plug-in by an earlier test's login.
-		typeof(IABAndroidManager).GetField("billingSupportedEvent", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		GameRun.Start(GameRun.NEWDEVICE(aName));
 		Assert.True(GameRun.RunUntilLevel("XArmPurchaseFighterWorld"));
+		Assert.True(GameRun.RunUntil(() => SHOWS("button X_Up.png")), GameRun.SCREEN);
 		GameRun.Frames(60);
 		TAP("X_Up.png");
 		TAP("BuyNow_Up.png");
