@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
-using System.Net.Http;
 using System.Net.Sockets;
 using System.Text.RegularExpressions;
 using UnityEngine;
@@ -21,10 +20,8 @@ public class FirstStartTests
 	/// </summary>
 	static XMLNode SERVERFIGHTER(string aPlayerId)
 	{
-		HttpClient client = new HttpClient(new HttpClientHandler { Proxy = new WebProxy("http://127.0.0.1:" + GameRun.SERVERPORT), UseProxy = true });
-		string reply = client.PostAsync("http://game-server.example/xarmapi_user_LoadPlayersFighter.php",
-			new FormUrlEncodedContent(new Dictionary<string, string> { { "xarm_player_id", aPlayerId } })).Result.Content.ReadAsStringAsync().Result;
-		return new XMLParser().Parse(reply).GetNode("hub>0>schema>0>field>0");
+		return GameRun.POST("xarmapi_user_LoadPlayersFighter.php",
+			new Dictionary<string, string> { { "xarm_player_id", aPlayerId } }).GetNode("hub>0>schema>0>field>0");
 	}
 	
 	static bool SHOWS(string aText)

@@ -1,9 +1,11 @@
 // Test helper: runs the game through the host's own level loading, against the server stand-in
 // started in the test process, on a fresh device with its own PlayerPrefs file.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Net;
+using System.Net.Http;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
@@ -95,6 +97,16 @@ public static class GameRun
 	public static void Frames(int aCount)
 	{
 		RunUntil(() => false, aCount);
+	}
+	
+	/// <summary>
+	/// Posts a request to the server stand-in, as the game's host names reach it, and parses the reply.
+	/// </summary>
+	public static XMLNode POST(string aFile, Dictionary<string, string> aFields)
+	{
+		HttpClient client = new HttpClient(new HttpClientHandler { Proxy = new WebProxy("http://127.0.0.1:" + SERVERPORT), UseProxy = true });
+		string reply = client.PostAsync("http://game-server.example/" + aFile, new FormUrlEncodedContent(aFields)).Result.Content.ReadAsStringAsync().Result;
+		return new XMLParser().Parse(reply);
 	}
 	
 	public static string SCREEN

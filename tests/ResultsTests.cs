@@ -3,29 +3,20 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net;
-using System.Net.Http;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 public class ResultsTests
 {
-	static XMLNode POST(string aFile, Dictionary<string, string> aFields)
-	{
-		HttpClient client = new HttpClient(new HttpClientHandler { Proxy = new WebProxy("http://127.0.0.1:" + GameRun.SERVERPORT), UseProxy = true });
-		string reply = client.PostAsync("http://game-server.example/" + aFile, new FormUrlEncodedContent(aFields)).Result.Content.ReadAsStringAsync().Result;
-		return new XMLParser().Parse(reply);
-	}
-	
 	/// <summary>
 	/// A new device whose player already owns a fighter on the stand-in, so the login leads to the title.
 	/// </summary>
 	static string WITHFIGHTER(string aName)
 	{
 		string device = GameRun.NEWDEVICE(aName);
-		string id = POST("xarmapi_user_CreateOrUpdatePlayer_DeviceId.php", new Dictionary<string, string> { { "xarm_player_udid", device } }).GetValue("hub>0>schema>0>field>0>@xarm_player_id");
-		POST("xarmapi_user_PurchasePlayersFighter.php", new Dictionary<string, string> { { "xarm_player_id", id }, { "base_fighter_id", "1" } });
+		string id = GameRun.POST("xarmapi_user_CreateOrUpdatePlayer_DeviceId.php", new Dictionary<string, string> { { "xarm_player_udid", device } }).GetValue("hub>0>schema>0>field>0>@xarm_player_id");
+		GameRun.POST("xarmapi_user_PurchasePlayersFighter.php", new Dictionary<string, string> { { "xarm_player_id", id }, { "base_fighter_id", "1" } });
 		return device;
 	}
 	
@@ -51,7 +42,7 @@ public class ResultsTests
 		
 		// The match as the chooser and the gameplay world leave it: the first opponent of the
 		// stand-in (Cass Varro, owner 901, totals 235, level 1), one round won 10 to 7.
-		XMLNode opponent = POST("xarmapi_request_LoadOpponents.php", new Dictionary<string, string> { { "xarm_player_id", playerId } }).GetNode("hub>0>schema>0>field>0");
+		XMLNode opponent = GameRun.POST("xarmapi_request_LoadOpponents.php", new Dictionary<string, string> { { "xarm_player_id", playerId } }).GetNode("hub>0>schema>0>field>0");
 		Globals.XARM_OPPONENTFIGHTER = ScriptableObject.CreateInstance<XArmPlayersFighter>();
 		Globals.XARM_OPPONENTFIGHTER.Constructor(new Hashtable() { { "playerNode", opponent } });
 		Globals.XARM_MATCHINFO = ScriptableObject.CreateInstance<XArmMatchInfo>();
@@ -76,8 +67,8 @@ public class ResultsTests
 		Assert.Equal(new[] { "10", "7", "1", playerId, "901" }, new[] { "@xarm_player_score", "@xarm_opponent_score", "@xarm_decision", "@xarm_winner_id", "@xarm_opponent_id" }.Select(bout.GetValue));
 		
 		Dictionary<string, string> player = new Dictionary<string, string> { { "xarm_player_id", playerId } };
-		Assert.Equal(credits + 17 + "", POST("xarmapi_user_RefreshPlayer.php", player).GetValue("hub>0>schema>0>field>0>@xarm_player_xarmcredits"));
-		Assert.Equal("150", POST("xarmapi_user_LoadPlayersFighter.php", player).GetValue("hub>0>schema>0>field>0>@fighter_xp"));
+		Assert.Equal(credits + 17 + "", GameRun.POST("xarmapi_user_RefreshPlayer.php", player).GetValue("hub>0>schema>0>field>0>@xarm_player_xarmcredits"));
+		Assert.Equal("150", GameRun.POST("xarmapi_user_LoadPlayersFighter.php", player).GetValue("hub>0>schema>0>field>0>@fighter_xp"));
 		
 		TAPLAST("Next_Up.png");
 		Assert.True(GameRun.RunUntilLevel("XArmStoreWorld"));

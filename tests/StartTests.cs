@@ -1,6 +1,4 @@
 // Tests of the start: the host's level loading and the login against the server stand-in.
-using System.Net;
-using System.Net.Http;
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
@@ -29,10 +27,8 @@ public class StartTests
 		
 		Assert.True(GameRun.RunUntilLevel("XArmPurchaseFighterWorld"));
 		
-		HttpClient client = new HttpClient(new HttpClientHandler { Proxy = new WebProxy("http://127.0.0.1:" + GameRun.SERVERPORT), UseProxy = true });
-		string reply = client.PostAsync("http://game-server.example/xarmapi_user_RefreshPlayer.php",
-			new FormUrlEncodedContent(new Dictionary<string, string> { { "xarm_player_id", Globals.XARM_PLAYER.playerid } })).Result.Content.ReadAsStringAsync().Result;
-		XMLNode player = new XMLParser().Parse(reply).GetNode("hub>0>schema>0>field>0");
+		XMLNode player = GameRun.POST("xarmapi_user_RefreshPlayer.php",
+			new Dictionary<string, string> { { "xarm_player_id", Globals.XARM_PLAYER.playerid } }).GetNode("hub>0>schema>0>field>0");
 		Assert.Equal(device, player.GetValue("@xarm_player_udid"));
 		Assert.Equal(int.Parse(player.GetValue("@xarm_player_xarmcredits")), Globals.XARM_PLAYER.credits);
 	}

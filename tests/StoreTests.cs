@@ -2,8 +2,6 @@
 // server stand-in.
 using System;
 using System.Collections.Generic;
-using System.Net;
-using System.Net.Http;
 using UnityEngine;
 using Xunit;
 
@@ -57,10 +55,8 @@ public class StoreTests
 	/// </summary>
 	static XMLNode SERVER(string aRequest)
 	{
-		HttpClient client = new HttpClient(new HttpClientHandler { Proxy = new WebProxy("http://127.0.0.1:" + GameRun.SERVERPORT), UseProxy = true });
-		string reply = client.PostAsync("http://game-server.example/xarmapi_user_" + aRequest + ".php",
-			new FormUrlEncodedContent(new Dictionary<string, string> { { "xarm_player_id", Globals.XARM_PLAYER.playerid } })).Result.Content.ReadAsStringAsync().Result;
-		return new XMLParser().Parse(reply).GetNode("hub>0>schema>0>field>0");
+		return GameRun.POST("xarmapi_user_" + aRequest + ".php",
+			new Dictionary<string, string> { { "xarm_player_id", Globals.XARM_PLAYER.playerid } }).GetNode("hub>0>schema>0>field>0");
 	}
 	
 	[Fact]
