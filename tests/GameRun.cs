@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
@@ -115,19 +116,25 @@ public static class GameRun
 	}
 	
 	/// <summary>
-	/// Taps the middle of the first shown button whose up-state file is aFile.
+	/// Taps the middle of the aIndex-th shown button whose up-state file is aFile. A button that a
+	/// server reply brings is waited for, and its popup or screen let settle, before the tap.
 	/// </summary>
-	public static void Tap(string aFile)
+	public static void Tap(string aFile, int aIndex = 0)
 	{
-		foreach(string line in UI.describeScreen())
+		if(Button(aFile, aIndex) == null)
 		{
-			if(!line.StartsWith("button " + aFile + " "))
-				continue;
-			float x = Number(line, "x="), y = Number(line, "y="), w = Number(line, "w="), h = Number(line, "h=");
-			Input.QueueTap(new Vector2(x + w / 2, y + h / 2));
-			return;
+			if(!RunUntil(() => Button(aFile, aIndex) != null))
+				throw new InvalidOperationException("No button " + aFile + " on the screen:\n" + SCREEN);
+			Frames(40);
 		}
-		throw new InvalidOperationException("No button " + aFile + " on the screen:\n" + SCREEN);
+		string line = Button(aFile, aIndex);
+		float x = Number(line, "x="), y = Number(line, "y="), w = Number(line, "w="), h = Number(line, "h=");
+		Input.QueueTap(new Vector2(x + w / 2, y + h / 2));
+	}
+	
+	static string Button(string aFile, int aIndex)
+	{
+		return UI.describeScreen().Where(l => l.StartsWith("button " + aFile + " ")).ElementAtOrDefault(aIndex);
 	}
 	
 	static float Number(string aLine, string aKey)

@@ -1,7 +1,6 @@
 // Tests of the title menu, the settings and credits screens and the loading screen between levels,
 // through the host's levels against the server stand-in.
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -14,20 +13,13 @@ public class TitleAndSettingsTests
 	}
 	
 	/// <summary>
-	/// Taps the middle of the aIndex-th shown button whose up-state file is aFile (the settings
-	/// screen has two of each volume button: music first, then sound).
+	/// Taps the aIndex-th shown button whose up-state file is aFile (the settings screen has two
+	/// of each volume button: music first, then sound).
 	/// </summary>
 	static void TAP(string aFile, int aIndex = 0)
 	{
-		string line = GameRun.SCREEN.Split('\n').Where(l => l.StartsWith("button " + aFile + " ")).ElementAt(aIndex);
-		Input.QueueTap(new Vector2(NUMBER(line, "x=") + NUMBER(line, "w=") / 2, NUMBER(line, "y=") + NUMBER(line, "h=") / 2));
+		GameRun.Tap(aFile, aIndex);
 		GameRun.Frames(20);
-	}
-	
-	static float NUMBER(string aLine, string aKey)
-	{
-		string rest = aLine.Substring(aLine.IndexOf(aKey) + aKey.Length);
-		return float.Parse(rest.Split(' ')[0], CultureInfo.InvariantCulture);
 	}
 	
 	/// <summary>
