@@ -24,17 +24,12 @@ public class FirstStartTests
 			new Dictionary<string, string> { { "xarm_player_id", aPlayerId } }).GetNode("hub>0>schema>0>field>0");
 	}
 	
-	static bool SHOWS(string aText)
-	{
-		return GameRun.SCREEN.Contains(aText);
-	}
-	
 	/// <summary>
 	/// Waits for the button, lets its popup or screen settle, and taps it.
 	/// </summary>
 	static void TAPWHENSHOWN(string aFile)
 	{
-		Assert.True(GameRun.RunUntil(() => SHOWS("button " + aFile + " ")), "no " + aFile + ":\n" + GameRun.SCREEN);
+		Assert.True(GameRun.RunUntil(() => GameRun.SHOWS("button " + aFile + " ")), "no " + aFile + ":\n" + GameRun.SCREEN);
 		GameRun.Frames(40);
 		GameRun.Tap(aFile);
 		GameRun.Frames(10);
@@ -54,17 +49,17 @@ public class FirstStartTests
 		string device = GameRun.NEWDEVICE("firststart");
 		GameRun.Start(device);
 		
-		Assert.True(GameRun.RunUntil(() => SHOWS("\"No Fighter Found\"")));
+		Assert.True(GameRun.RunUntil(() => GameRun.SHOWS("\"No Fighter Found\"")));
 		Assert.True(GameRun.RunUntilLevel("XArmPurchaseFighterWorld"));
 		TAPWHENSHOWN("X_Up.png");
 		TAPWHENSHOWN("BuyNow_Up.png");
-		Assert.True(GameRun.RunUntil(() => SHOWS("\"Purchase Complete!\"")));
+		Assert.True(GameRun.RunUntil(() => GameRun.SHOWS("\"Purchase Complete!\"")));
 		Assert.True(GameRun.RunUntilLevel("XArmNameFighterWorld"));
 		GameRun.Frames(40);
 		TYPE(FIRSTNAME, "Rocky");
 		TYPE(LASTNAME, "Stone");
 		GameRun.Tap("Next_Up.png");
-		Assert.True(GameRun.RunUntil(() => SHOWS("\"Save Successful!\"")));
+		Assert.True(GameRun.RunUntil(() => GameRun.SHOWS("\"Save Successful!\"")));
 		Assert.True(GameRun.RunUntilLevel("XArmTitleWorld"));
 		
 		XMLNode fighter = SERVERFIGHTER(Globals.XARM_PLAYER.playerid);
@@ -74,7 +69,7 @@ public class FirstStartTests
 		
 		// The second start on the same device finds the cached player and loads the fighter.
 		GameRun.Start(device);
-		Assert.True(GameRun.RunUntil(() => SHOWS("\"Fighter Loaded\"")));
+		Assert.True(GameRun.RunUntil(() => GameRun.SHOWS("\"Fighter Loaded\"")));
 		Assert.True(GameRun.RunUntilLevel("XArmTitleWorld"));
 		Assert.Equal("Rocky", Globals.XARM_PLAYERSFIGHTER.firstname);
 		Assert.Equal(300, Globals.XARM_PLAYER.credits);
@@ -89,17 +84,17 @@ public class FirstStartTests
 		
 		GameRun.Tap("ScrollBack_Up.png");
 		GameRun.Frames(10);
-		Assert.True(SHOWS("text \"Frederick Steen\"") && SHOWS("text \"1800\"") && SHOWS("text \"75\""), GameRun.SCREEN);
+		Assert.True(GameRun.SHOWS("text \"Frederick Steen\"") && GameRun.SHOWS("text \"1800\"") && GameRun.SHOWS("text \"75\""), GameRun.SCREEN);
 		
 		GameRun.Tap("BuyNow_Up.png");
-		Assert.True(GameRun.RunUntil(() => SHOWS("button BTTN---1000_UP.png")), GameRun.SCREEN);
+		Assert.True(GameRun.RunUntil(() => GameRun.SHOWS("button BTTN---1000_UP.png")), GameRun.SCREEN);
 		TAPWHENSHOWN("X_Up.png");
 		GameRun.Frames(40);
-		Assert.False(SHOWS("button BTTN---1000_UP.png"), GameRun.SCREEN);
+		Assert.False(GameRun.SHOWS("button BTTN---1000_UP.png"), GameRun.SCREEN);
 		
 		GameRun.Tap("SCROLLNEXT_UP.png");
 		GameRun.Frames(10);
-		Assert.True(SHOWS("text \"Bond Lapua\"") && SHOWS("text \"700\"") && SHOWS("text \"65\""), GameRun.SCREEN);
+		Assert.True(GameRun.SHOWS("text \"Bond Lapua\"") && GameRun.SHOWS("text \"700\"") && GameRun.SHOWS("text \"65\""), GameRun.SCREEN);
 		Assert.Equal("XArmPurchaseFighterWorld", Application.loadedLevelName);
 		Assert.Null(SERVERFIGHTER(Globals.XARM_PLAYER.playerid));
 		Assert.Equal(1000, Globals.XARM_PLAYER.credits);
@@ -114,11 +109,11 @@ public class FirstStartTests
 		Assert.True(GameRun.RunUntilLevel("XArmNameFighterWorld"));
 		
 		TAPWHENSHOWN("Next_Up.png");
-		Assert.True(GameRun.RunUntil(() => SHOWS("\"Please enter a first name\"")), GameRun.SCREEN);
+		Assert.True(GameRun.RunUntil(() => GameRun.SHOWS("\"Please enter a first name\"")), GameRun.SCREEN);
 		GameRun.Frames(80);
 		TYPE(FIRSTNAME, "Rocky");
 		GameRun.Tap("Next_Up.png");
-		Assert.True(GameRun.RunUntil(() => SHOWS("\"Please enter a last name\"")), GameRun.SCREEN);
+		Assert.True(GameRun.RunUntil(() => GameRun.SHOWS("\"Please enter a last name\"")), GameRun.SCREEN);
 		GameRun.Frames(80);
 		Assert.Equal("XArmNameFighterWorld", Application.loadedLevelName);
 		Assert.Null(SERVERFIGHTER(Globals.XARM_PLAYER.playerid));

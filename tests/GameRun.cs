@@ -115,6 +115,11 @@ public static class GameRun
 		get { return string.Join("\n", UI.describeScreen()); }
 	}
 	
+	public static bool SHOWS(string aText)
+	{
+		return SCREEN.Contains(aText);
+	}
+	
 	/// <summary>
 	/// Taps the middle of the aIndex-th shown button whose up-state file is aFile. A button that a
 	/// server reply brings is waited for, and its popup or screen let settle, before the tap.

@@ -7,11 +7,6 @@ using Xunit;
 
 public class StoreTests
 {
-	static bool SHOWS(string aText)
-	{
-		return GameRun.SCREEN.Contains(aText);
-	}
-	
 	static void TAP(string aFile)
 	{
 		GameRun.Tap(aFile);
@@ -27,7 +22,7 @@ public class StoreTests
 	{
 		GameRun.Start(GameRun.NEWDEVICE(aName));
 		Assert.True(GameRun.RunUntilLevel("XArmPurchaseFighterWorld"));
-		Assert.True(GameRun.RunUntil(() => SHOWS("button X_Up.png")), GameRun.SCREEN);
+		Assert.True(GameRun.RunUntil(() => GameRun.SHOWS("button X_Up.png")), GameRun.SCREEN);
 		GameRun.Frames(60);
 		TAP("X_Up.png");
 		TAP("BuyNow_Up.png");
@@ -45,7 +40,7 @@ public class StoreTests
 		GameRun.Frames(60);
 		TAP("Fight_Up.png");
 		Assert.True(GameRun.RunUntilLevel("XArmStoreWorld"));
-		Assert.True(GameRun.RunUntil(() => SHOWS("text \"Energy Drink\"")), GameRun.SCREEN);
+		Assert.True(GameRun.RunUntil(() => GameRun.SHOWS("text \"Energy Drink\"")), GameRun.SCREEN);
 		GameRun.Frames(60);
 		TAP("X_Up.png");
 	}
@@ -67,10 +62,10 @@ public class StoreTests
 		
 		// Protein Shake: 150 credits, strength +4, punching +3.
 		TAP("SCROLLNEXT_UP.png");
-		Assert.True(SHOWS("text \"Protein Shake\""), GameRun.SCREEN);
+		Assert.True(GameRun.SHOWS("text \"Protein Shake\""), GameRun.SCREEN);
 		TAP("BuyNow_Up.png");
 		TAP("Yes_Up.png");
-		Assert.True(GameRun.RunUntil(() => Globals.XARM_PLAYER.credits == 150 && SHOWS("text \"150\" x=150")), GameRun.SCREEN);
+		Assert.True(GameRun.RunUntil(() => Globals.XARM_PLAYER.credits == 150 && GameRun.SHOWS("text \"150\" x=150")), GameRun.SCREEN);
 		
 		XMLNode fighter = SERVER("LoadPlayersFighter");
 		Assert.Equal("150", SERVER("RefreshPlayer").GetValue("@xarm_player_xarmcredits"));
@@ -80,7 +75,7 @@ public class StoreTests
 		// Sparring Session costs 250, more than the 150 left: the credit packs open, not the confirm.
 		TAP("SCROLLNEXT_UP.png");
 		TAP("BuyNow_Up.png");
-		Assert.True(SHOWS("button BTTN---1000_UP.png") && !SHOWS("button Yes_Up.png"), GameRun.SCREEN);
+		Assert.True(GameRun.SHOWS("button BTTN---1000_UP.png") && !GameRun.SHOWS("button Yes_Up.png"), GameRun.SCREEN);
 	}
 	
 	[Fact]
@@ -90,7 +85,7 @@ public class StoreTests
 		TAP("BTTN---Buy-Credits_UP.png");
 		
 		TAP("BTTN---5500_UP.png");
-		Assert.True(SHOWS("text \"Failed: \\n\""), GameRun.SCREEN);
+		Assert.True(GameRun.SHOWS("text \"Failed: \\n\""), GameRun.SCREEN);
 		Assert.Equal(300, Globals.XARM_PLAYER.credits);
 		
 		// The store pays the 1000 pack: the test answers the billing in place of the stand-in.
@@ -104,8 +99,8 @@ public class StoreTests
 		{
 			IABAndroidManager.purchaseFailedEvent -= paid;
 		}
-		Assert.True(GameRun.RunUntil(() => SHOWS("Purchase Complete!")), GameRun.SCREEN);
-		Assert.True(GameRun.RunUntil(() => SHOWS("text \"1300\" x=150")), GameRun.SCREEN);
+		Assert.True(GameRun.RunUntil(() => GameRun.SHOWS("Purchase Complete!")), GameRun.SCREEN);
+		Assert.True(GameRun.RunUntil(() => GameRun.SHOWS("text \"1300\" x=150")), GameRun.SCREEN);
 		Assert.Equal("1300", SERVER("RefreshPlayer").GetValue("@xarm_player_xarmcredits"));
 	}
 }

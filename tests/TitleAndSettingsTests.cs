@@ -7,11 +7,6 @@ using Xunit;
 
 public class TitleAndSettingsTests
 {
-	static bool SHOWS(string aText)
-	{
-		return GameRun.SCREEN.Contains(aText);
-	}
-	
 	/// <summary>
 	/// Taps the aIndex-th shown button whose up-state file is aFile (the settings screen has two
 	/// of each volume button: music first, then sound).
@@ -61,7 +56,7 @@ public class TitleAndSettingsTests
 		// The next start finds the bought fighter and goes to the title, which shows the credits.
 		GameRun.Start(device);
 		SETTLED("XArmTitleWorld");
-		Assert.True(SHOWS("sprite X-Credit.png") && SHOWS("text \"300\""), GameRun.SCREEN);
+		Assert.True(GameRun.SHOWS("sprite X-Credit.png") && GameRun.SHOWS("text \"300\""), GameRun.SCREEN);
 		TAP("SETTINGS_UP.png");
 		SETTLED("XArmSettingsWorld");
 		TAP("VolDown_Up.png");
@@ -76,7 +71,7 @@ public class TitleAndSettingsTests
 		Assert.Equal(0.8f, XArmMusic.VOLUME, 3);
 		TAP("SETTINGS_UP.png");
 		SETTLED("XArmSettingsWorld");
-		Assert.True(SHOWS("sprite StatusBar_FillOrange.png x=448 y=448 w=102.4 "), GameRun.SCREEN);
+		Assert.True(GameRun.SHOWS("sprite StatusBar_FillOrange.png x=448 y=448 w=102.4 "), GameRun.SCREEN);
 	}
 	
 	[Fact]
@@ -90,7 +85,7 @@ public class TitleAndSettingsTests
 		Assert.Equal(1f, AudioListener.volume, 3);
 		TAP("VolDown_Up.png", 1);
 		Assert.Equal(0.9f, AudioListener.volume, 3);
-		Assert.True(SHOWS("sprite StatusBar_FillOrange.png x=448 y=192 w=115.2 "), GameRun.SCREEN);
+		Assert.True(GameRun.SHOWS("sprite StatusBar_FillOrange.png x=448 y=192 w=115.2 "), GameRun.SCREEN);
 		
 		BACKKEY();
 		SETTLED("XArmTitleWorld");
@@ -111,7 +106,7 @@ public class TitleAndSettingsTests
 		SETTLED("XArmSettingsWorld");
 		TAP("Credits_Up.png");
 		SETTLED("XArmCreditsWorld");
-		Assert.True(SHOWS("sprite CreditsList.png"), GameRun.SCREEN);
+		Assert.True(GameRun.SHOWS("sprite CreditsList.png"), GameRun.SCREEN);
 		TAP("Back_Up.png");
 		SETTLED("XArmSettingsWorld");
 		TAP("Credits_Up.png");
