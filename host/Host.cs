@@ -37,13 +37,16 @@ public static class Host
 	};
 	
 	/// <summary>
-	/// The scene objects a level's code finds by name, other than StandardUI; the one named DaCube
-	/// holds the script of its name.
+	/// The scene objects that a level's code finds by name or that hold themselves, other than
+	/// StandardUI, by the level's world; each is the placeholder Resources/Scenes/WORLD/NAME.prefab
+	/// where there is one, else a blank object.
 	/// </summary>
 	public static readonly Dictionary<string, string[]> FOUNDBYNAME = new Dictionary<string, string[]>
 	{
+		{ "XArmInitWorld", new[] { "XArmMusic" } },
 		{ "XArmResultsWorld", new[] { "DaCube" } },
 		{ "XArmPlaySkillVideoWorld", new[] { "DaInstructions" } },
+		{ "XArmGameplayWorld", new[] { "XArmGameplaySoundManager" } },
 	};
 	
 	public static MonoBehaviour world;
@@ -71,29 +74,16 @@ public static class Host
 			BuildStandardUI();
 		
 		string[] names;
-		if(FOUNDBYNAME.TryGetValue(aLevel, out names))
+		if(FOUNDBYNAME.TryGetValue(worldType.Name, out names))
 		{
 			foreach(string name in names)
-			{
-				GameObject found = new GameObject(name);
-				if(name == "DaCube")
-					found.AddComponent<DaCube>();
-			}
-		}
-		
-		// The first level's music object: its AudioSource and the three tracks that the
-		// XArmMusic.TRACK_ indices name (it keeps itself across levels).
-		if(aLevel == "XArmInitWorld")
-		{
-			GameObject music = new GameObject("XArmMusic");
-			music.AddComponent<AudioSource>();
-			music.AddComponent<XArmMusic>().tracks = new[] { new AudioClip(), new AudioClip(), new AudioClip() };
+				SceneObject(worldType, name, typeof(GameObject));
 		}
 		
 		GameObject level = new GameObject(aLevel);
 		level.SetActive(false);
 		world = (MonoBehaviour)level.AddComponent(worldType);
-		FillSceneFields(world);
+		FillSceneFields(world, worldType);
 		level.SetActive(true);
 	}
 	
@@ -113,24 +103,57 @@ public static class Host
 	}
 	
 	/// <summary>
-	/// Gives each unset public field of the world that names a scene object or an engine asset a
-	/// blank placeholder of its type; fields typed with the game's own scripts stay unset.
+	/// Gives each unset public field of a scene script that names a scene object, an engine asset
+	/// or one of the game's scripts what the scene would hold: the placeholder
+	/// Resources/Scenes/WORLD/FIELD.prefab where there is one (a GameObject field, a prefab, gets
+	/// the template; any other, a copy in the scene), else a blank placeholder of its type, and
+	/// for a game's script an object holding it, its own fields filled the same way.
 	/// </summary>
-	static void FillSceneFields(MonoBehaviour aWorld)
+	static void FillSceneFields(MonoBehaviour aScript, Type aWorld)
 	{
-		foreach(FieldInfo field in aWorld.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+		foreach(FieldInfo field in aScript.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
 		{
-			if(field.GetValue(aWorld) != null)
+			if(field.GetValue(aScript) != null)
 				continue;
-			if(field.FieldType.IsArray && IsEngineType(field.FieldType.GetElementType()))
+			GameObject prefab = (GameObject)Resources.Load("Scenes/" + aWorld.Name + "/" + field.Name);
+			if(prefab != null && field.FieldType == typeof(GameObject))
+				field.SetValue(aScript, prefab);
+			else if(prefab != null || IsGameScript(field.FieldType))
+				field.SetValue(aScript, SceneObject(aWorld, field.Name, field.FieldType));
+			else if(field.FieldType.IsArray && IsEngineType(field.FieldType.GetElementType()))
 			{
 				Array items = Array.CreateInstance(field.FieldType.GetElementType(), 1);
 				items.SetValue(Placeholder(field.FieldType.GetElementType(), field.Name), 0);
-				field.SetValue(aWorld, items);
+				field.SetValue(aScript, items);
 			}
 			else if(IsEngineType(field.FieldType))
-				field.SetValue(aWorld, Placeholder(field.FieldType, field.Name));
+				field.SetValue(aScript, Placeholder(field.FieldType, field.Name));
 		}
+	}
+	
+	static bool IsGameScript(Type aType)
+	{
+		return typeof(MonoBehaviour).IsAssignableFrom(aType) && !IsEngineType(aType);
+	}
+	
+	/// <summary>
+	/// The scene object of the name, as a value of the type: a copy of the placeholder prefab of
+	/// the world's scene, else a blank object holding the script.
+	/// </summary>
+	static object SceneObject(Type aWorld, string aName, Type aType)
+	{
+		GameObject prefab = (GameObject)Resources.Load("Scenes/" + aWorld.Name + "/" + aName);
+		GameObject found = prefab != null ? (GameObject)UnityEngine.Object.Instantiate(prefab) : new GameObject(aName);
+		found.name = aName;
+		if(prefab == null && IsGameScript(aType))
+		{
+			found.SetActive(false);
+			FillSceneFields((MonoBehaviour)found.AddComponent(aType), aWorld);
+			found.SetActive(true);
+		}
+		if(aType == typeof(GameObject))
+			return found;
+		return aType == typeof(Transform) ? found.transform : (object)found.GetComponent(aType);
 	}
 	
 	static bool IsEngineType(Type aType)

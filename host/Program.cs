@@ -1,5 +1,6 @@
 // The start's command line: runs the frames and reads one command a line from standard input:
-// tap X Y, key NAME, type TEXT, wait N, screen, quit. At the end of input it quits.
+// tap X Y, key NAME, type TEXT, drag X1 Y1 X2 Y2 N, tilt X Y Z, wait N, screen, quit. At the end
+// of input it quits.
 using System;
 using System.Collections.Concurrent;
 using System.Threading;
@@ -68,6 +69,14 @@ public static class Program
 			case "type":
 				GUI.TypeText(argument);
 				break;
+			case "drag":
+				string[] drag = argument.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+				Input.QueueDrag(new Vector2(float.Parse(drag[0]), float.Parse(drag[1])), new Vector2(float.Parse(drag[2]), float.Parse(drag[3])), int.Parse(drag[4]));
+				break;
+			case "tilt":
+				string[] tilt = argument.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+				Input.acceleration = new Vector3(float.Parse(tilt[0]), float.Parse(tilt[1]), float.Parse(tilt[2]));
+				break;
 			case "wait":
 				aWaitFrames = int.Parse(argument);
 				break;
@@ -77,6 +86,18 @@ public static class Program
 					Console.WriteLine("  " + line);
 				foreach(string line in GUI.shownFields)
 					Console.WriteLine("  " + line);
+				// The scene's active 3D text, other than the UI's own texts (under the UI object).
+				foreach(GameObject textObject in GameObject.FindAllObjects())
+				{
+					TextMesh textMesh = textObject.GetComponent<TextMesh>();
+					if(textMesh == null || !textObject.activeInHierarchy || string.IsNullOrEmpty(textMesh.text))
+						continue;
+					Transform textParent = textObject.transform;
+					while(textParent != null && textParent.GetComponent<UI>() == null)
+						textParent = textParent.parent;
+					if(textParent == null)
+						Console.WriteLine("  3d text " + textObject.name + " \"" + textMesh.text.Replace("\n", "\\n") + "\"");
+				}
 				break;
 			case "quit":
 				return false;

@@ -1,5 +1,5 @@
-// Tests of the results level: loaded as the match's back button loads it, with the match Globals
-// holds, it posts the bout and syncs the player against the server stand-in.
+// Test of the match job: from the opponent chooser's Fight through the match to the results level,
+// which posts the bout and syncs the player against the server stand-in.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -33,29 +33,29 @@ public class ResultsTests
 	}
 	
 	[Fact]
-	public void TheResultsPostTheBoutRaiseXpAndCreditsAndNextGoesToTheStore()
+	public void WithNoInputTheOpponentKnocksThePlayerOutAndTheResultsPostTheBout()
 	{
-		GameRun.Start(WITHFIGHTER("results"));
+		GameRun.Start(WITHFIGHTER("match"));
 		Assert.True(GameRun.RunUntilLevel("XArmTitleWorld"));
 		string playerId = Globals.XARM_PLAYER.playerid;
-		int credits = Globals.XARM_PLAYER.credits;
+		Globals.LOADLEVEL("XArmChooseOpponentWorld");
+		Assert.True(GameRun.RunUntil(() => GameRun.SHOWS("text \"CASS VARRO\"")), GameRun.SCREEN);
+		GameRun.Tap("X_Up.png");
+		GameRun.Frames(40);
+		GameRun.Tap("Fight_Up.png");
+		Assert.True(GameRun.RunUntilLevel("XArmInstructionsWorld"));
+		GameRun.Tap("Skiptofight_Up.png");
+		Assert.True(GameRun.RunUntil(() => Application.loadedLevelName.StartsWith("XArmGameplayWorld_")));
 		
-		// The match as the chooser and the gameplay world leave it: the first opponent of the
-		// stand-in (Cass Varro, owner 901, totals 235, level 1), one round won 10 to 7.
-		XMLNode opponent = GameRun.POST("xarmapi_request_LoadOpponents.php", new Dictionary<string, string> { { "xarm_player_id", playerId } }).GetNode("hub>0>schema>0>field>0");
-		Globals.XARM_OPPONENTFIGHTER = ScriptableObject.CreateInstance<XArmPlayersFighter>();
-		Globals.XARM_OPPONENTFIGHTER.Constructor(new Hashtable() { { "playerNode", opponent } });
-		Globals.XARM_MATCHINFO = ScriptableObject.CreateInstance<XArmMatchInfo>();
-		Globals.XARM_MATCHINFO.Constructor(new Hashtable() { { "leftFighter", Globals.XARM_PLAYERSFIGHTER }, { "rightFighter", Globals.XARM_OPPONENTFIGHTER }, { "decision", "Decision" } });
-		XArmRound round = Globals.XARM_MATCHINFO.CreateNewRound(0);
-		for(int i = 0; i < 6; i++)
-			round.AddAttack(Globals.XARM_PLAYERSFIGHTER);
-		
-		Globals.LOADLEVEL("XArmResultsWorld");
-		Assert.True(GameRun.RunUntilLevel("XArmResultsWorld"));
+		// The first match's moves screen, then the fight, with no input, to the round's result.
+		GameRun.Tap("Paused.png");
+		Assert.True(GameRun.RunUntil(() => GameRun.SHOWS("button Close_Up.png"), 20000), GameRun.SCREEN);
 		GameRun.Frames(60);
-		Assert.Contains("text \"150\"", GameRun.SCREEN);
-		Assert.Contains("text \"17\"", GameRun.SCREEN);
+		GameRun.Tap("Close_Up.png");
+		Assert.True(GameRun.RunUntilLevel("XArmResultsWorld"), GameRun.SCREEN);
+		XArmMatchInfo match = Globals.XARM_MATCHINFO;
+		Assert.Equal(XArmMatchInfo.MATCHDECISION_KO, match.decision);
+		Assert.Same(Globals.XARM_OPPONENTFIGHTER, match.winner);
 		GameRun.Tap("X_Up.png");
 		GameRun.Frames(40);
 		GameRun.Tap("Next_Up.png");
@@ -64,11 +64,11 @@ public class ResultsTests
 		XArmApiRequest api = null;
 		Assert.True(GameRun.RunUntil(() => (api = (XArmApiRequest)FIELD(FIELD(Host.world, "mResultsState"), "api")) != null && api.syncRequest != null && api.syncRequest.isDone));
 		XMLNode bout = new XMLParser().Parse(api.apiRequest.text).GetNode("hub>0>schema>0>field>0");
-		Assert.Equal(new[] { "10", "7", "1", playerId, "901" }, new[] { "@xarm_player_score", "@xarm_opponent_score", "@xarm_decision", "@xarm_winner_id", "@xarm_opponent_id" }.Select(bout.GetValue));
+		Assert.Equal(new[] { match.loserPoints + "", match.winnerPoints + "", "2", "901", "901" }, new[] { "@xarm_player_score", "@xarm_opponent_score", "@xarm_decision", "@xarm_winner_id", "@xarm_opponent_id" }.Select(bout.GetValue));
 		
 		Dictionary<string, string> player = new Dictionary<string, string> { { "xarm_player_id", playerId } };
-		Assert.Equal(credits + 17 + "", GameRun.POST("xarmapi_user_RefreshPlayer.php", player).GetValue("hub>0>schema>0>field>0>@xarm_player_xarmcredits"));
-		Assert.Equal("150", GameRun.POST("xarmapi_user_LoadPlayersFighter.php", player).GetValue("hub>0>schema>0>field>0>@fighter_xp"));
+		Assert.Equal(Globals.XARM_PLAYER.credits + "", GameRun.POST("xarmapi_user_RefreshPlayer.php", player).GetValue("hub>0>schema>0>field>0>@xarm_player_xarmcredits"));
+		Assert.Equal(Globals.XARM_PLAYERSFIGHTER.xp + "", GameRun.POST("xarmapi_user_LoadPlayersFighter.php", player).GetValue("hub>0>schema>0>field>0>@fighter_xp"));
 		
 		TAPLAST("Next_Up.png");
 		Assert.True(GameRun.RunUntilLevel("XArmStoreWorld"));

@@ -1,7 +1,8 @@
-// Tests of the store (issue 8): boosts and credit packs, through the host's levels against the
-// server stand-in.
+// Tests of the store (issue 8): boosts and credit packs, and the moves page (issue 13), through
+// the host's levels against the server stand-in.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -102,5 +103,23 @@ public class StoreTests
 		Assert.True(GameRun.RunUntil(() => GameRun.SHOWS("Purchase Complete!")), GameRun.SCREEN);
 		Assert.True(GameRun.RunUntil(() => GameRun.SHOWS("text \"1300\" x=150")), GameRun.SCREEN);
 		Assert.Equal("1300", SERVER("RefreshPlayer").GetValue("@xarm_player_xarmcredits"));
+	}
+	
+	[Fact]
+	public void TheMovesPageShowsOwnedFirstThenLockedAboveTheFightersLevelThenTheCost()
+	{
+		INSTORE("storemoves");
+		TAP("BTTN(TOP)---Moves_UP.png");
+		TAP("X_Up.png");
+		StorePrefab_Skill page = GameObject.FindAllObjects().Select(o => o.GetComponent<StorePrefab_Skill>()).First(p => p != null);
+		Assert.Equal(new[] { "Jab", "OWN" }, new[] { page.videoNameText.text, page.costText.text });
+		
+		// The new player owns video 11 and not 10; the fighter is at level 1.
+		int level = Globals.XARM_PLAYERSFIGHTER.level;
+		foreach(string[] video in new[] { new[] { "11", "9", "OWN" }, new[] { "10", level + 1 + "", "LOCKED" }, new[] { "10", level + "", "300" } })
+		{
+			page.SetupFromXmlNode(new XMLParser().Parse("<field video_id='" + video[0] + "' unlockable_requiredlevel='" + video[1] + "' unlockable_cost='300' />").GetNode("field>0"));
+			Assert.Equal(video[2], page.costText.text);
+		}
 	}
 }

@@ -33,10 +33,11 @@ namespace UnityEngine
 		// bottom left), for the host's screen command.
 		public static readonly List<string> shownFields = new List<string>();
 
-		// Text into the focused field (a '\b' takes back one character).
+		// Text into the focused field (a '\b' takes back one character); with no field focused,
+		// nothing is typed.
 		public static void TypeText(string aText)
 		{
-			if (aText != null) s_Typed.Append(aText);
+			if (aText != null && s_FocusedIndex >= 0) s_Typed.Append(aText);
 		}
 
 		internal static void BeginFrame()
@@ -52,8 +53,8 @@ namespace UnityEngine
 
 		internal static void EndFrame()
 		{
-			// A tap outside every text field takes the focus away.
-			if (s_TapBegan && !s_TapTakenByField) s_FocusedIndex = -1;
+			// A tap outside every text field takes the focus away, and the text still waiting for it.
+			if (s_TapBegan && !s_TapTakenByField) { s_FocusedIndex = -1; s_Typed.Clear(); }
 			shownFields.Clear();
 			shownFields.AddRange(s_Fields);
 		}

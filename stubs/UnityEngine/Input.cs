@@ -1,4 +1,4 @@
-// A plain stand-in for the Unity engine: Input (touches and keys that the host queues).
+// A plain stand-in for the Unity engine: Input (touches, keys and tilt that the host queues or sets).
 using System;
 using System.Collections.Generic;
 
@@ -21,16 +21,20 @@ namespace UnityEngine
 		static readonly Queue<KeyCode> s_Keys = new Queue<KeyCode>();
 		static Touch[] s_Gesture;
 		static int s_GestureFrame;
+		// Each queued drag is a touch held alongside the gestures (fingerId 1), one drag at a time.
+		static readonly Queue<Touch[]> s_Drags = new Queue<Touch[]>();
+		static Touch[] s_Drag;
+		static int s_DragFrame;
 		static Touch[] s_Touches = new Touch[0];
 		static KeyCode s_Key = KeyCode.None;
 
-		// A phone lying flat, face up.
-		public static Vector3 acceleration { get { return new Vector3(0, 0, -1); } }
+		// The phone's tilt: lying flat, face up, until the host sets it.
+		public static Vector3 acceleration { get; set; } = new Vector3(0, 0, -1);
 
-		static Touch MakeTouch(Vector2 aPosition, Vector2 aDelta, TouchPhase aPhase)
+		static Touch MakeTouch(Vector2 aPosition, Vector2 aDelta, TouchPhase aPhase, int aFingerId = 0)
 		{
 			Touch t = new Touch();
-			t.fingerId = 0;
+			t.fingerId = aFingerId;
 			t.position = aPosition;
 			t.deltaPosition = aDelta;
 			t.phase = aPhase;
@@ -62,28 +66,55 @@ namespace UnityEngine
 			s_Gestures.Enqueue(frames.ToArray());
 		}
 
+		// A drag, held while the gestures run (a second finger, fingerId 1): Began at one screen point,
+		// Moved to the other on the next frame, Stationary there until it has been down aFrames frames
+		// (at least 2), then Ended the frame after. A drag queued while one is down begins after it.
+		public static void QueueDrag(Vector2 aFrom, Vector2 aTo, int aFrames)
+		{
+			aFrames = Math.Max(2, aFrames);
+			Touch[] frames = new Touch[aFrames + 1];
+			frames[0] = MakeTouch(aFrom, Vector2.zero, TouchPhase.Began, 1);
+			frames[1] = MakeTouch(aTo, aTo - aFrom, TouchPhase.Moved, 1);
+			for (int i = 2; i < aFrames; i++) frames[i] = MakeTouch(aTo, Vector2.zero, TouchPhase.Stationary, 1);
+			frames[aFrames] = MakeTouch(aTo, Vector2.zero, TouchPhase.Ended, 1);
+			s_Drags.Enqueue(frames);
+		}
+
 		// A key held for one frame: GetKey and GetKeyDown are true that frame. It is held on the next
 		// frame that runs a fixed step, so that the fixed steps that read keys see it.
 		public static void QueueKey(KeyCode aKey) { s_Keys.Enqueue(aKey); }
 
-		// One gesture at a time; the next begins the frame after the last one ended.
+		// One gesture at a time, and one drag beside it; the next begins the frame after the last one ended.
 		internal static void BeginFrame()
 		{
-			if (s_Gesture != null && s_GestureFrame + 1 < s_Gesture.Length) s_GestureFrame++;
-			else s_Gesture = null;
-			if (s_Gesture == null && s_Gestures.Count > 0)
-			{
-				s_Gesture = s_Gestures.Dequeue();
-				s_GestureFrame = 0;
-			}
-			s_Touches = s_Gesture != null ? new Touch[] { s_Gesture[s_GestureFrame] } : new Touch[0];
+			Step(s_Gestures, ref s_Gesture, ref s_GestureFrame);
+			Step(s_Drags, ref s_Drag, ref s_DragFrame);
+			List<Touch> touches = new List<Touch>();
+			if (s_Gesture != null) touches.Add(s_Gesture[s_GestureFrame]);
+			if (s_Drag != null) touches.Add(s_Drag[s_DragFrame]);
+			s_Touches = touches.ToArray();
 			s_Key = s_Keys.Count > 0 && Time.fixedStepDue ? s_Keys.Dequeue() : KeyCode.None;
+		}
+
+		// The next frame of the running gesture, or the first of the next queued one.
+		static void Step(Queue<Touch[]> aQueue, ref Touch[] aGesture, ref int aFrame)
+		{
+			if (aGesture != null && aFrame + 1 < aGesture.Length) aFrame++;
+			else aGesture = null;
+			if (aGesture == null && aQueue.Count > 0)
+			{
+				aGesture = aQueue.Dequeue();
+				aFrame = 0;
+			}
 		}
 
 		internal static void Reset()
 		{
 			s_Gestures.Clear();
 			s_Gesture = null;
+			s_Drags.Clear();
+			s_Drag = null;
+			acceleration = new Vector3(0, 0, -1);
 			s_Keys.Clear();
 			s_Touches = new Touch[0];
 			s_Key = KeyCode.None;

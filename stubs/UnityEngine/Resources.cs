@@ -1,10 +1,11 @@
 // A plain stand-in for the Unity engine: Resources.Load gives blank placeholders for the files
 // shipped under Resources/ in the repository (found by walking up from the current directory,
 // then from the program's folder): an image a blank Texture2D, a sound a blank AudioClip, a
-// .prefab a GameObject template with the engine components named in the file, one a line.
+// .prefab a GameObject template built from its lines: children, components and their settings.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -86,24 +87,108 @@ namespace UnityEngine
 			return null;
 		}
 
-		// A template (not in the scene) with one engine component a line; '#' starts a comment.
+		// A template (not in the scene) built from its lines ('#' starts a comment). A line is
+		// "[child/path:] [Component] [member=value ...]": a path alone makes that chain of children
+		// (bones); a component, the engine's or one of the game's scripts, goes on the root or on
+		// the child (a line each, so a component can be there twice); each setting is what the scene would have made: a path in the template
+		// ("." the root) for an object or component, a count of blank items for an asset array,
+		// a list split by commas, or a plain value.
 		static GameObject LoadPrefab(string file, string name)
 		{
 			GameObject go = new GameObject(name, true);
+			List<KeyValuePair<Component, string>> settings = new List<KeyValuePair<Component, string>>();
 			foreach (string raw in File.ReadAllLines(file))
 			{
 				string line = raw.Trim();
 				if (line.Length == 0 || line.StartsWith("#")) continue;
-				Type t = Lifecycle.FindType("UnityEngine." + line, typeof(Component)) ?? Lifecycle.FindType(line, typeof(Component));
+				string[] words = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+				GameObject target = go;
+				int colon = words[0].IndexOf(':');
+				if (colon >= 0 || (words.Length == 1 && !words[0].Contains("=") && FindComponent(words[0]) == null))
+				{
+					target = Child(go, colon >= 0 ? words[0].Substring(0, colon) : words[0]);
+					words = colon >= 0 ? (words[0].Substring(colon + 1) + " " + string.Join(" ", words, 1, words.Length - 1))
+						.Split((char[])null, StringSplitOptions.RemoveEmptyEntries) : new string[0];
+				}
+				if (words.Length == 0) continue;
+				Type t = FindComponent(words[0]);
 				if (t == null)
 				{
-					Debug.LogError("Resources: " + file + " names an unknown component '" + line + "'");
+					Debug.LogError("Resources: " + file + " names an unknown component '" + words[0] + "'");
 					continue;
 				}
-				if (t == typeof(Transform) || go.GetComponent(t) != null) continue;
-				go.AddComponentInternal(t);
+				Component c = target.AddComponentInternal(t);
+				for (int i = 1; i < words.Length; i++) settings.Add(new KeyValuePair<Component, string>(c, words[i]));
+			}
+			foreach (KeyValuePair<Component, string> setting in settings)
+			{
+				int eq = setting.Value.IndexOf('=');
+				if (eq < 0 || !Set(setting.Key, setting.Value.Substring(0, eq), setting.Value.Substring(eq + 1), go))
+					Debug.LogError("Resources: " + file + " can't set '" + setting.Value + "' on " + setting.Key.GetType().Name);
 			}
 			return go;
+		}
+
+		static Type FindComponent(string aName)
+		{
+			return Lifecycle.FindType("UnityEngine." + aName, typeof(Component)) ?? Lifecycle.FindType(aName, typeof(Component));
+		}
+
+		// The child at the path, making each missing link of the chain.
+		static GameObject Child(GameObject aRoot, string aPath)
+		{
+			Transform t = aRoot.transform;
+			foreach (string part in aPath.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
+			{
+				Transform next = t.Find(part);
+				if (next == null)
+				{
+					next = new GameObject(part, true).transform;
+					next.m_Parent = t;
+					t.m_Children.Add(next);
+				}
+				t = next;
+			}
+			return t.gameObject;
+		}
+
+		static bool Set(Component aComponent, string aMember, string aValue, GameObject aRoot)
+		{
+			const BindingFlags flags = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+			FieldInfo field = aComponent.GetType().GetField(aMember, flags);
+			PropertyInfo property = field == null ? aComponent.GetType().GetProperty(aMember, flags) : null;
+			Type type = field != null ? field.FieldType : property != null ? property.PropertyType : null;
+			if (type == null) return false;
+			object value = Value(type, aValue, aRoot);
+			if (field != null) field.SetValue(aComponent, value);
+			else property.SetValue(aComponent, value);
+			return true;
+		}
+
+		static object Value(Type aType, string aValue, GameObject aRoot)
+		{
+			Type item = aType.IsArray ? aType.GetElementType() : aType.IsGenericType ? aType.GetGenericArguments()[0] : null;
+			int count;
+			if (item != null && typeof(Object).IsAssignableFrom(item) && int.TryParse(aValue, out count))
+			{
+				Array blanks = Array.CreateInstance(item, count);
+				for (int i = 0; i < count; i++) blanks.SetValue(Activator.CreateInstance(item), i);
+				return aType.IsArray ? blanks : Activator.CreateInstance(aType, blanks);
+			}
+			if (item != null)
+			{
+				string[] parts = aValue.Split(',');
+				Array items = Array.CreateInstance(item, parts.Length);
+				for (int i = 0; i < parts.Length; i++) items.SetValue(Value(item, parts[i], aRoot), i);
+				return aType.IsArray ? items : Activator.CreateInstance(aType, items);
+			}
+			if (typeof(Object).IsAssignableFrom(aType))
+			{
+				GameObject at = aValue == "." ? aRoot : aRoot.transform.Find(aValue).gameObject;
+				return aType == typeof(GameObject) ? (object)at : at.GetComponent(aType);
+			}
+			if (aType.IsEnum) return Enum.Parse(aType, aValue);
+			return Convert.ChangeType(aValue, aType, System.Globalization.CultureInfo.InvariantCulture);
 		}
 	}
 }
