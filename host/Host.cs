@@ -77,7 +77,7 @@ public static class Host
 		if(FOUNDBYNAME.TryGetValue(worldType.Name, out names))
 		{
 			foreach(string name in names)
-				SceneObject(worldType, name, typeof(GameObject));
+				SceneObject(ScenePrefab(worldType, name), worldType, name, typeof(GameObject));
 		}
 		
 		GameObject level = new GameObject(aLevel);
@@ -115,11 +115,11 @@ public static class Host
 		{
 			if(field.GetValue(aScript) != null)
 				continue;
-			GameObject prefab = (GameObject)Resources.Load("Scenes/" + aWorld.Name + "/" + field.Name);
+			GameObject prefab = ScenePrefab(aWorld, field.Name);
 			if(prefab != null && field.FieldType == typeof(GameObject))
 				field.SetValue(aScript, prefab);
 			else if(prefab != null || IsGameScript(field.FieldType))
-				field.SetValue(aScript, SceneObject(aWorld, field.Name, field.FieldType));
+				field.SetValue(aScript, SceneObject(prefab, aWorld, field.Name, field.FieldType));
 			else if(field.FieldType.IsArray && IsEngineType(field.FieldType.GetElementType()))
 			{
 				Array items = Array.CreateInstance(field.FieldType.GetElementType(), 1);
@@ -137,15 +137,22 @@ public static class Host
 	}
 	
 	/// <summary>
-	/// The scene object of the name, as a value of the type: a copy of the placeholder prefab of
-	/// the world's scene, else a blank object holding the script.
+	/// The placeholder Resources/Scenes/WORLD/NAME.prefab of the world's scene, or null.
 	/// </summary>
-	static object SceneObject(Type aWorld, string aName, Type aType)
+	static GameObject ScenePrefab(Type aWorld, string aName)
 	{
-		GameObject prefab = (GameObject)Resources.Load("Scenes/" + aWorld.Name + "/" + aName);
-		GameObject found = prefab != null ? (GameObject)UnityEngine.Object.Instantiate(prefab) : new GameObject(aName);
+		return (GameObject)Resources.Load("Scenes/" + aWorld.Name + "/" + aName);
+	}
+	
+	/// <summary>
+	/// The scene object of the name, as a value of the type: a copy of the placeholder prefab
+	/// where there is one, else a blank object holding the script.
+	/// </summary>
+	static object SceneObject(GameObject aPrefab, Type aWorld, string aName, Type aType)
+	{
+		GameObject found = aPrefab != null ? (GameObject)UnityEngine.Object.Instantiate(aPrefab) : new GameObject(aName);
 		found.name = aName;
-		if(prefab == null && IsGameScript(aType))
+		if(aPrefab == null && IsGameScript(aType))
 		{
 			found.SetActive(false);
 			FillSceneFields((MonoBehaviour)found.AddComponent(aType), aWorld);

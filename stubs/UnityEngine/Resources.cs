@@ -90,9 +90,9 @@ namespace UnityEngine
 		// A template (not in the scene) built from its lines ('#' starts a comment). A line is
 		// "[child/path:] [Component] [member=value ...]": a path alone makes that chain of children
 		// (bones); a component, the engine's or one of the game's scripts, goes on the root or on
-		// the child (a line each, so a component can be there twice); each setting is what the scene would have made: a path in the template
-		// ("." the root) for an object or component, a count of blank items for an asset array,
-		// a list split by commas, or a plain value.
+		// the child (a line each, so a component can be there twice); each setting is what the
+		// scene would have made: a path in the template ("." the root) for an object or component,
+		// a count of blank items for an asset array, a list split by commas, or a plain value.
 		static GameObject LoadPrefab(string file, string name)
 		{
 			GameObject go = new GameObject(name, true);
@@ -103,22 +103,22 @@ namespace UnityEngine
 				if (line.Length == 0 || line.StartsWith("#")) continue;
 				string[] words = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
 				GameObject target = go;
-				int colon = words[0].IndexOf(':');
-				if (colon >= 0 || (words.Length == 1 && !words[0].Contains("=") && FindComponent(words[0]) == null))
+				int first = 0;
+				if (words[0].EndsWith(":")) target = Child(go, words[first++].TrimEnd(':'));
+				else if (words.Length == 1 && FindComponent(words[0]) == null)
 				{
-					target = Child(go, colon >= 0 ? words[0].Substring(0, colon) : words[0]);
-					words = colon >= 0 ? (words[0].Substring(colon + 1) + " " + string.Join(" ", words, 1, words.Length - 1))
-						.Split((char[])null, StringSplitOptions.RemoveEmptyEntries) : new string[0];
+					Child(go, words[0]);
+					continue;
 				}
-				if (words.Length == 0) continue;
-				Type t = FindComponent(words[0]);
+				if (first == words.Length) continue;
+				Type t = FindComponent(words[first]);
 				if (t == null)
 				{
-					Debug.LogError("Resources: " + file + " names an unknown component '" + words[0] + "'");
+					Debug.LogError("Resources: " + file + " names an unknown component '" + words[first] + "'");
 					continue;
 				}
 				Component c = target.AddComponentInternal(t);
-				for (int i = 1; i < words.Length; i++) settings.Add(new KeyValuePair<Component, string>(c, words[i]));
+				for (int i = first + 1; i < words.Length; i++) settings.Add(new KeyValuePair<Component, string>(c, words[i]));
 			}
 			foreach (KeyValuePair<Component, string> setting in settings)
 			{
