@@ -173,6 +173,7 @@ public class FrameworkTests
 		
 		Assert.Equal("1,2,3", ArrayPacker.Pack(items, ","));
 		Assert.Equal(new ArrayList { "1", "2", "3" }, ArrayPacker.Unpack("1,2,3", ","));
+		Assert.Equal(new ArrayList { "1", "2,5", "3" }, ArrayPacker.Unpack(ArrayPacker.Pack(new ArrayList { 1, "2,5", 3 }, "|"), "|"));
 		Assert.Equal(string.Empty, ArrayPacker.Pack(new ArrayList(), ","));
 		Assert.Empty(ArrayPacker.Unpack(string.Empty, ","));
 	}

@@ -110,6 +110,25 @@ public static class GameRun
 		return new XMLParser().Parse(reply);
 	}
 	
+	/// <summary>
+	/// What the game logs as errors and exceptions (standard error) while aRun runs.
+	/// </summary>
+	public static string ERRORS(Action aRun)
+	{
+		TextWriter error = Console.Error;
+		StringWriter log = new StringWriter();
+		Console.SetError(log);
+		try
+		{
+			aRun();
+		}
+		finally
+		{
+			Console.SetError(error);
+		}
+		return log.ToString();
+	}
+	
 	public static string SCREEN
 	{
 		get { return string.Join("\n", UI.describeScreen()); }

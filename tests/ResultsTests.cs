@@ -1,8 +1,12 @@
-// Test of the match job: from the opponent chooser's Fight through the match to the results level,
-// which posts the bout and syncs the player against the server stand-in.
+// Tests of the match job: from the opponent chooser's Fight through the match to the results level,
+// which posts the bout and syncs the player against the server stand-in, and the back button on
+// the chooser and the results.
+using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -52,6 +56,10 @@ public class ResultsTests
 		Assert.True(GameRun.RunUntil(() => GameRun.SHOWS("button Close_Up.png"), 20000), GameRun.SCREEN);
 		GameRun.Frames(60);
 		GameRun.Tap("Close_Up.png");
+		
+		// The round's result is destroyed with its names and scores before the results level loads.
+		Assert.True(GameRun.RunUntil(() => !GameObject.FindAllObjects().Any(o => o.GetComponent<TextMesh>() != null && o.GetComponent<TextMesh>().text == "Varro")));
+		Assert.StartsWith("XArmGameplayWorld_", Application.loadedLevelName);
 		Assert.True(GameRun.RunUntilLevel("XArmResultsWorld"), GameRun.SCREEN);
 		XArmMatchInfo match = Globals.XARM_MATCHINFO;
 		Assert.Equal(XArmMatchInfo.MATCHDECISION_KO, match.decision);
@@ -72,5 +80,44 @@ public class ResultsTests
 		
 		TAPLAST("Next_Up.png");
 		Assert.True(GameRun.RunUntilLevel("XArmStoreWorld"));
+	}
+	
+	static void BACKKEY()
+	{
+		Input.QueueKey(KeyCode.Escape);
+		Input.QueueKey(KeyCode.Escape);
+	}
+	
+	[Fact]
+	public void TheBackButtonLeavesTheChooserBeforeItsOpponentsAndTheResultsDuringTheCredits()
+	{
+		GameRun.Start(WITHFIGHTER("back"));
+		Assert.True(GameRun.RunUntilLevel("XArmTitleWorld"));
+		
+		// A server that takes the opponents' request and never answers it.
+		TcpListener silent = new TcpListener(IPAddress.Loopback, 0);
+		silent.Start();
+		Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + ((IPEndPoint)silent.LocalEndpoint).Port);
+		string errors = GameRun.ERRORS(() =>
+		{
+			Globals.LOADLEVEL("XArmChooseOpponentWorld");
+			Assert.True(GameRun.RunUntilLevel("XArmChooseOpponentWorld"));
+			GameRun.Frames(10);
+			BACKKEY();
+			Assert.True(GameRun.RunUntilLevel("XArmStoreWorld"));
+		});
+		silent.Stop();
+		Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + GameRun.SERVERPORT);
+		Assert.DoesNotContain("Exception", errors);
+		
+		// With no match played the results show the placeholder match, which the player won.
+		Globals.LOADLEVEL("XArmResultsWorld");
+		Assert.True(GameRun.RunUntil(() => GameRun.SHOWS("button Next_Up.png")), GameRun.SCREEN);
+		errors = GameRun.ERRORS(() =>
+		{
+			BACKKEY();
+			Assert.True(GameRun.RunUntilLevel("XArmStoreWorld"));
+		});
+		Assert.DoesNotContain("Exception", errors);
 	}
 }

@@ -31,5 +31,9 @@ public class StartTests
 			new Dictionary<string, string> { { "xarm_player_id", Globals.XARM_PLAYER.playerid } }).GetNode("hub>0>schema>0>field>0");
 		Assert.Equal(device, player.GetValue("@xarm_player_udid"));
 		Assert.Equal(int.Parse(player.GetValue("@xarm_player_xarmcredits")), Globals.XARM_PLAYER.credits);
+		
+		// A destroyed cache holds no player for the next start.
+		Globals.XARM_PLAYER.DestroyCache();
+		Assert.Null(XArmPlayer.LoadFromCache());
 	}
 }

@@ -121,5 +121,10 @@ public class StoreTests
 			page.SetupFromXmlNode(new XMLParser().Parse("<field video_id='" + video[0] + "' unlockable_requiredlevel='" + video[1] + "' unlockable_cost='300' />").GetNode("field>0"));
 			Assert.Equal(video[2], page.costText.text);
 		}
+		
+		// Watch, on the owned Jab, takes its video with its unlockable to the video level.
+		TAP("Watch_Up.png");
+		Assert.True(GameRun.RunUntilLevel("XArmPlaySkillVideoWorld"));
+		Assert.Equal(new[] { "Jab", "11" }, new[] { XArmStoreWorld.XARM_CURRENTSKILLVIDEO.videoName, XArmStoreWorld.XARM_CURRENTSKILLVIDEO.unlockableId });
 	}
 }

@@ -205,12 +205,6 @@ public class GameplaySubstate_ArmWrestle : GameplaySubstate
 		{
 			UnityEngine.Debug.Log("Released!");
 			this.ReleasePin();
-			// ReleasePin already raises onReleasePin, so a defensive release fires the event
-			// twice.
-			if (this.onReleasePin != null)
-			{
-				this.onReleasePin();
-			}
 		}
 	}
 

@@ -318,7 +318,7 @@ public class GameplaySubstate_Fight : GameplaySubstate
 
                         mGameCamera.Tilt( aAttackingPuppet.direction * 15f );
 
-                        if ( aAttack.damage >= 9 && aRecievingPuppet.health <= 0 )
+                        if ( aRecievingPuppet.health <= 0 )
                         {
                             OnTko( aAttack, aAttackingPuppet, aRecievingPuppet );
                             return;

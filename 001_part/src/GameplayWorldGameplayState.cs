@@ -59,6 +59,8 @@ public class GameplayWorldGameplayState : GameplayStateBaseState{
 		mLeftPuppet.ResetCurrentStats();
 		mRightPuppet.Command("blank");
 		mRightPuppet.ResetCurrentStats();
+		mLeftPuppet.onNotEnoughStamina += OnLeftPuppetLowStamina;
+		mRightPuppet.onNotEnoughStamina += OnRightPuppetLowStamina;
 		
 		mHud.timeLeft = mGameTime; 
 		mHud.leftPuppetLife = mLeftPuppet.health;

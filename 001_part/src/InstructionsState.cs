@@ -38,8 +38,8 @@ public class InstructionsState : InstructionsBaseState
 	
 	public override void Exit( )
 	{
-		// Only onSkip is removed here; onMainMenu stays subscribed after Exit.
 		mScreen.onSkip -= this.OnSkip;
+		mScreen.onMainMenu -= this.OnMainMenu;
 		base.Exit( );
 	}
 }

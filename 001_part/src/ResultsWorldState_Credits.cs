@@ -104,9 +104,10 @@ public class ResultsWorldState_Credits : BasicState {
 		mScreen.earnedCredits = addedCredits + "";
 		Globals.XARM_PLAYER.credits += addedCredits;
 
-		// Adding 0.01 to both values keeps the division defined when the level's XP target is
-		// zero.
-		mScreen.toNextLevelPercentage = (Globals.XARM_PLAYERSFIGHTER.xp + 0.01f) / (XArmPlayersFighter.XPFromLevel(Globals.XARM_PLAYERSFIGHTER.level) + 0.01f);
+		// A level-up keeps the full bar. Adding 0.01 to both values keeps the division defined when
+		// the level's XP target is zero.
+		if (newLevel == oldLevel)
+			mScreen.toNextLevelPercentage = (Globals.XARM_PLAYERSFIGHTER.xp + 0.01f) / (XArmPlayersFighter.XPFromLevel(Globals.XARM_PLAYERSFIGHTER.level) + 0.01f);
 	}
 	
 	public override void Execute (int aStep) {

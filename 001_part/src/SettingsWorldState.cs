@@ -53,7 +53,7 @@ public class SettingsWorldState : BasicState {
 	private void OnVolumeDown()
 	{
 		if(mVolume > 0)
-			mVolume -= 0.1f;
+			mVolume = Mathf.Max(0f, mVolume - 0.1f);
 		UpdateVolume();
 	}
 	
@@ -67,7 +67,7 @@ public class SettingsWorldState : BasicState {
 	private void OnMusicVolumeDown()
 	{
 		if(mMusicVolume > 0)
-			mMusicVolume -= 0.1f;
+			mMusicVolume = Mathf.Max(0f, mMusicVolume - 0.1f);
 		UpdateMusicVolume();
 	}
 	

@@ -137,14 +137,13 @@ public class StoreState : BasicState
 	{
 		mInformationPopup.ChangePopupMessage(aMessage);
 		mInformationPopup.ShowPopupMessage();
-		// This handler is never unsubscribed, so every call adds another subscription. Each close
-		// then re-enables buttons once per past call, which is harmless only because re-enabling
-		// is idempotent.
+		// The close handler unsubscribes itself, so each call adds one subscription for one close.
 		mInformationPopup.onClose += OnStoreStatePopupClosed;
 		PauseAllButtons(true);
 	}
 	protected void OnStoreStatePopupClosed()
 	{
+		mInformationPopup.onClose -= OnStoreStatePopupClosed;
 		PauseAllButtons(false);
 	}
 

@@ -30,6 +30,7 @@ public class StoreState_Trade : StoreState
 	{
 		mTradeScreen.selector.onNext -= OnNextFighterPressed;
 		mTradeScreen.selector.onBack -= OnPreviousFighterPressed;
+		mTradeScreen.onBuyNowPressed -= OnCheckCredits;
 		mCenterObjectList.onChange -= OnNewFighter;
 		base.Exit ();
 	}

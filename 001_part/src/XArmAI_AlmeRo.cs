@@ -67,9 +67,9 @@ public class XArmAI_AlmeRo : XArmAI_ControllerBase
 			return;
 		}
 		
-		// && binds tighter than ||, so the block-count test alone is enough. With rival level 10
+		// && binds tighter than ||: a 1% roll, or the block-count test alone. With rival level 10
 		// the limit is 80 - 20 = 60 steps.
-		if (Random.Range(0,100) > 99 && !mIsDiaperDude || mBlockCount > (80 - mOpponentLevel*2))
+		if (Random.Range(0,100) >= 99 && !mIsDiaperDude || mBlockCount > (80 - mOpponentLevel*2))
 		{
 			SendCommand ("pinAttempt");
 			return;

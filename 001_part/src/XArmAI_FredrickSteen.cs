@@ -80,7 +80,7 @@ public class XArmAI_FredrickSteen : XArmAI_ControllerBase {
             SendCommand(XArmCommands.COMMAND_JAB);
             SendCommand(XArmCommands.COMMAND_BLANK);
         }
-        else if (UnityEngine.Random.Range(0, 100) > 99 && mIsDiaperDude == false) {
+        else if (UnityEngine.Random.Range(0, 100) >= 99 && mIsDiaperDude == false) {
             // Level lowers the block count needed, e.g. level 5 needs more than 70 blocks.
             if (mBlockCount > (80 - mOpponentLevel * 2)) {
                 SendCommand(XArmCommands.COMMAND_PINATTEMPT);

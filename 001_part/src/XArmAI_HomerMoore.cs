@@ -25,7 +25,7 @@ public class XArmAI_HomerMoore : XArmAI_ControllerBase {
             SendCommand(XArmCommands.COMMAND_UPPERCUT);
             SendCommand(XArmCommands.COMMAND_BLANK);
         }
-        else if (UnityEngine.Random.Range(0, 100) > 99 && mXArmOpponent.health < 30 && mIsDiaperDude == false) {
+        else if (UnityEngine.Random.Range(0, 100) >= 99 && mXArmOpponent.health < 30 && mIsDiaperDude == false) {
             SendCommand(XArmCommands.COMMAND_FISTCHOKE_ATTEMPT);
             SendCommand(XArmCommands.COMMAND_BLANK);
         }

@@ -26,18 +26,18 @@ public class XArmAI_IvanGatoloai : XArmAI_ControllerBase {
             SendCommand(XArmCommands.COMMAND_UPPERCUT);
             SendCommand(XArmCommands.COMMAND_BLANK);
         }
-        else if (UnityEngine.Random.Range(0, 200) > 199 && mIsDiaperDude == false) {
+        else if (UnityEngine.Random.Range(0, 200) >= 199 && mIsDiaperDude == false) {
             SendCommand(XArmCommands.COMMAND_FISTCHOKE_ATTEMPT);
             SendCommand(XArmCommands.COMMAND_BLANK);
         }
     }
 
     protected override void OpponentBlocking() {
-        if (UnityEngine.Random.Range(0, 100) > 99 && mBlockCount > 50) {
+        if (UnityEngine.Random.Range(0, 100) >= 99 && mBlockCount > 50) {
             SendCommand(XArmCommands.COMMAND_JAB);
             SendCommand(XArmCommands.COMMAND_BLANK);
         }
-        else if (UnityEngine.Random.Range(0, 100) > 99 && mIsDiaperDude == false ||
+        else if (UnityEngine.Random.Range(0, 100) >= 99 && mIsDiaperDude == false ||
 					mBlockCount > (80 - mOpponentLevel * 2)) {
 			SendCommand(XArmCommands.COMMAND_PINATTEMPT);
 		} 

@@ -32,10 +32,10 @@ public class XArmAI_JamesCordrey : XArmAI_ControllerBase {
             SendCommand(XArmCommands.COMMAND_UPPERCUT);
             SendCommand(XArmCommands.COMMAND_BLANK);
         }
-        else if (UnityEngine.Random.Range(0, 100) > 99 && mXArmOpponent.health < 30 && mIsDiaperDude == false) {
+        else if (UnityEngine.Random.Range(0, 100) >= 99 && mXArmOpponent.health < 30 && mIsDiaperDude == false) {
             SendCommand(XArmCommands.COMMAND_PINATTEMPT);
         }
-        else if (UnityEngine.Random.Range(0, 200) > 199 && mIsDiaperDude == false) {
+        else if (UnityEngine.Random.Range(0, 200) >= 199 && mIsDiaperDude == false) {
             SendCommand(XArmCommands.COMMAND_FISTCHOKE_ATTEMPT);
             SendCommand(XArmCommands.COMMAND_BLANK);
         }
@@ -94,7 +94,7 @@ public class XArmAI_JamesCordrey : XArmAI_ControllerBase {
 
     protected override void PuppetJabbing() {
         base.PuppetJabbing();
-        if (UnityEngine.Random.Range(0, 100) > 99) {
+        if (UnityEngine.Random.Range(0, 100) >= 99) {
             SendCommand(XArmCommands.COMMAND_UPPERCUT);
             SendCommand(XArmCommands.COMMAND_BLANK);
         }

@@ -57,7 +57,7 @@ public class XArmAI_Turtling : XArmAI_ControllerBase
 	
 	protected override void OpponentBlocking ()
 	{
-		if (Random.Range (0, 100) > 99)
+		if (Random.Range (0, 100) >= 99)
 		{
 			mPuppet.Command("jab");
 			mPuppet.Command("blank");

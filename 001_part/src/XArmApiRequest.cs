@@ -82,7 +82,8 @@ public class XArmApiRequest : UpdateableObject
 		
 		if(aObject["onlySync"] != null)
 		{
-			if( (bool)aObject["onlySync"])
+			mOnlySync = (bool)aObject["onlySync"];
+			if( mOnlySync )
 			{
 				OnSync();			
 			}else{

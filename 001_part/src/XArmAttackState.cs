@@ -48,7 +48,7 @@ public class XArmAttackState : XArmPuppetState
 		get
 		{
 			// Frames past the end report not attacking.
-			if(mCurrentFrame > mFrameData.Length)
+			if(mCurrentFrame >= mFrameData.Length)
 			{
 				return false;	
 			}
@@ -63,7 +63,7 @@ public class XArmAttackState : XArmPuppetState
 		get
 		{
 			// Frames past the end give null instead of a frame.
-			if(mCurrentFrame > mFrameData.Length)
+			if(mCurrentFrame >= mFrameData.Length)
 			{
 				return null;	
 			}

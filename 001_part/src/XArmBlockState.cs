@@ -60,9 +60,11 @@ public class XArmBlockState : XArmPuppetState
 	// PROCESSES COMMAND
 	public override void Command(string aCommand)
 	{
-		// Releasing input always starts recovery, even in the middle of startup.
+		// Releasing input always starts recovery, even in the middle of startup, counted from zero.
 		if(aCommand == "blank")
 		{
+			if(mState == STARTUP_BLOCK)
+				mBlockFrame = 0;
 			mState = RECOVERING_BLOCK;
 			mPuppet.Animate("blockOut", 0.1f);
 			

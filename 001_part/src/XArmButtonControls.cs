@@ -170,7 +170,7 @@ public class XArmButtonControls : XArmUIObject
 			{
 				return DIRECTION_DOWN;
 			}
-			if( mAngle >= -60 && mAngle < -30)
+			if( mAngle >= -60 && mAngle <= -30)
 			{
 				return DIRECTION_RIGHTDOWN;
 			}
@@ -202,7 +202,7 @@ public class XArmButtonControls : XArmUIObject
 			{
 				return DIRECTION_LEFT;
 			}
-			if(mAngle >= -135 && mAngle < -45)
+			if(mAngle >= -135 && mAngle <= -45)
 			{
 				return DIRECTION_DOWN;
 			}

@@ -181,16 +181,19 @@ public class XArmChooseOpponentWorld : XArmGuiWorld {
 		if(mScreen){mScreen.Hide();}
 		// mLeftFighter is also set only after the load, so clearing before then has no fighter to
 		// move.
-		Move3dObjectToVectorAction mPlayerFighterMoveOutAction = ScriptableObject.CreateInstance<Move3dObjectToVectorAction>();
-		
-		
-		mPlayerFighterMoveOutAction.Constructor( new Hashtable(){
-			{"transform", mLeftFighter.transform},
-			{"start", mLeftFighter.transform.position},
-			{"end", leftFighterCenter.position + new Vector3(-5,0,0)},
-			{"speed", 0.1f}
-		});
-		mActionsController.AddAction(mPlayerFighterMoveOutAction);
+		if(mLeftFighter)
+		{
+			Move3dObjectToVectorAction mPlayerFighterMoveOutAction = ScriptableObject.CreateInstance<Move3dObjectToVectorAction>();
+			
+			
+			mPlayerFighterMoveOutAction.Constructor( new Hashtable(){
+				{"transform", mLeftFighter.transform},
+				{"start", mLeftFighter.transform.position},
+				{"end", leftFighterCenter.position + new Vector3(-5,0,0)},
+				{"speed", 0.1f}
+			});
+			mActionsController.AddAction(mPlayerFighterMoveOutAction);
+		}
 		
 		
 		

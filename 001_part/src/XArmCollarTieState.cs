@@ -24,13 +24,13 @@ public class XArmCollarTieState : XArmAttackState
 	{
 		get
 		{
-			// The first attack covers all frames up to and including attackFrame1; frames from
-			// attackFrame2 on report the third attack.
+			// The first attack covers all frames up to and including attackFrame1, the second those
+			// up to and including attackFrame2; later frames report the third attack.
 			if(mCurrentFrame <= mAttackFrame1)
 			{
 				return mAttackFrameData;
 			}
-			else if(mCurrentFrame < mAttackFrame2)
+			else if(mCurrentFrame <= mAttackFrame2)
 			{
 				return attack2;
 			}

@@ -186,6 +186,10 @@ public class XArmEndGamePopup : XArmPopup
 		mPopupBackground.destroy();
 		mLeftInfoText.destroy();
 		mRightInfoText.destroy();
+		mLeftRoundScore.destroy();
+		mRightRoundScore.destroy();
+		mLeftRoundName.destroy();
+		mRightRoundName.destroy();
 	}
 	
 	public virtual void ChangePopupMessage(string aTextBlizzy)

@@ -13,6 +13,7 @@ public class XArmFrame_AttackRecover : XArmFrame_Attack
     public static XArmFrame_AttackRecover ATTACKRECOVER {
         get {
 			XArmFrame_AttackRecover attack = ScriptableObject.CreateInstance<XArmFrame_AttackRecover>();
+			attack.Constructor(null);
             return attack;
         }
     }

@@ -114,9 +114,9 @@ public class XArmGameplayWorld:XArmGuiWorld{
 		mPausedSprite.position = new Vector3(Screen.width/2,-Screen.height/2,-5);
 		mPausedSprite.onTouchUpInside += OnUnPausedPressed;
 		
-		// The width check runs second and overwrites the height scale, so an image too tall and
-		// too wide ends up fitted to width only. A 2048 x 1024 sprite on a 1024 x 768 screen gets
-		// 0.75 from height and then 0.5 from width.
+		// The width check runs second and keeps the smaller of the two scales, so an image too tall
+		// and too wide fits both. A 2048 x 1024 sprite on a 1024 x 768 screen gets 0.75 from height
+		// and then 0.5 from width.
 		if(mPausedSprite.height > Screen.height){
 			//SCALE DOWN
 			float scale = Screen.height/mPausedSprite.height;
@@ -124,7 +124,7 @@ public class XArmGameplayWorld:XArmGuiWorld{
 		}
 		if(mPausedSprite.width > Screen.width){
 			//SCALE DOWN
-			float scale = Screen.width/mPausedSprite.width;
+			float scale = Mathf.Min(Screen.width/mPausedSprite.width, mPausedSprite.localScale.x);
 			mPausedSprite.localScale = new Vector3(scale,scale,1.0f);
 		}
 		
@@ -165,9 +165,9 @@ public class XArmGameplayWorld:XArmGuiWorld{
 	protected virtual void OnShowStageComplete()
 	{
         // The first-time moves screen is shown once per install. The marking call also records it
-        // as shown, and it is skipped on the tutorial level. While it is up, the stage handler
-        // stays subscribed until the button is pressed.
-        if (!XArmAppSettings.POPUP_HASSHOWNPOPUP_MARKASSHOWN(XArmAppSettings.POPUP_GAMESTART) && Application.loadedLevelName != "XArmGameplayWorld_Tutorial")
+        // as shown, and it is skipped, unmarked, on the tutorial level. While it is up, the stage
+        // handler stays subscribed until the button is pressed.
+        if (Application.loadedLevelName != "XArmGameplayWorld_Tutorial" && !XArmAppSettings.POPUP_HASSHOWNPOPUP_MARKASSHOWN(XArmAppSettings.POPUP_GAMESTART))
         {
 		mCoreMovesSprite = UIButton.create(GetToolkitByFilename("Paused.png"),"Paused.png","Paused.png",0,0);
 		mCoreMovesSprite.centerize();
@@ -182,7 +182,7 @@ public class XArmGameplayWorld:XArmGuiWorld{
 		}
 		if(mCoreMovesSprite.width > Screen.width){
 			//SCALE DOWN
-			float scale = Screen.width/mCoreMovesSprite.width;
+			float scale = Mathf.Min(Screen.width/mCoreMovesSprite.width, mCoreMovesSprite.localScale.x);
 			mCoreMovesSprite.localScale = new Vector3(scale,scale,1.0f);
 		}
         }
@@ -215,11 +215,11 @@ public class XArmGameplayWorld:XArmGuiWorld{
 	
 	protected virtual void OnShowFightersCompleted()
 	{
-		// This is only set when the first-time screen was shown; on later loops it stays set and
-		// is destroyed again.
+		// This is only set when the first-time screen was shown, and cleared once destroyed.
 		if(mCoreMovesSprite != null)
 		{
 			mCoreMovesSprite.destroy();
+			mCoreMovesSprite = null;
 		}
 		mShowFightersState.onFightersShown -= OnShowFightersCompleted;
         mShowFightersState.DestroyObject();

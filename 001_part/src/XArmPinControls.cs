@@ -43,7 +43,7 @@ public class XArmPinControls : UpdateableObject
 		// parent origin, so the parent is expected at screen centre.
 		mRedButton.localPosition = new Vector3(-Screen.width / 2  + mRedButton.width*scale, 0, 0);
 	
-		mBlueButton = UIButton.create(mToolkit,"BTTN_PinR_UP.png","BTTN_PinL_DOWN.png",0,0);
+		mBlueButton = UIButton.create(mToolkit,"BTTN_PinR_UP.png","BTTN_PinR_DOWN.png",0,0);
 		mBlueButton.centerize();
 		
 		mBlueButton.parentUIObject = mParent;
@@ -69,8 +69,8 @@ public class XArmPinControls : UpdateableObject
 		mPinBar.position = new Vector3(Screen.width/2f - mPinBar.width/2f, -mPinBar.height - 5*UI.instance.hdMultiplier);
 		
 		
-		// These subscriptions are removed in DestroyObject; Hidden(false) also removes them, so
-		// after a show through Hidden, taps no longer raise the events.
+		// These subscriptions are removed in DestroyObject; Hidden(true) also removes them, and
+		// Hidden(false) puts them back.
 		mRedButton.onTouchUpInside += OnRedButton;
 		mBlueButton.onTouchUpInside += OnBlueButton;
 	}
@@ -152,9 +152,11 @@ public class XArmPinControls : UpdateableObject
 		Debug.Log("Hiding Pin Controls");
 		mRedButton.hidden = aBool;
 		mBlueButton.hidden = aBool;
+		mRedButton.onTouchUpInside -= OnRedButton;
+		mBlueButton.onTouchUpInside -= OnBlueButton;
 		if(aBool == false){		
-			mRedButton.onTouchUpInside -= OnRedButton;
-			mBlueButton.onTouchUpInside -= OnBlueButton;
+			mRedButton.onTouchUpInside += OnRedButton;
+			mBlueButton.onTouchUpInside += OnBlueButton;
 		}
 		
 	}

@@ -203,8 +203,7 @@ public class XArmPlayer : BaseScriptable
 	public static XArmPlayer LoadFromCache()
 	{
 		Debug.Log(PlayerPrefs.GetString("xarm_version", "-1"));
-		// The device ID key decides whether a cached profile exists. DestroyCache never resets it,
-		// so a profile is still loaded after DestroyCache, with fields read back as "-1".
+		// The device ID key decides whether a cached profile exists; DestroyCache resets it.
 		if(PlayerPrefs.GetString("xarm_player_udid", "-1") != "-1")
 		{
 			XArmPlayer player = ScriptableObject.CreateInstance<XArmPlayer>();
@@ -214,8 +213,7 @@ public class XArmPlayer : BaseScriptable
 			player.gender = PlayerPrefs.GetString("xarm_player_gender");
 			player.facebookid = PlayerPrefs.GetString("xarm_player_facebookid");
 			player.playerid = PlayerPrefs.GetString("xarm_player_id");
-			// Throws if the stored credits string is missing or not an integer; a cache wiped by
-			// DestroyCache stores "-1", which parses and the credits setter then clamps to 0.
+			// Throws if the stored credits string is missing or not an integer.
 			player.credits = int.Parse(PlayerPrefs.GetString("xarm_player_xarmcredits"));
 			// The cached device ID is ignored here; the current device's ID is always used.
 			player.udid = SystemInfo.deviceUniqueIdentifier;
@@ -264,8 +262,8 @@ public class XArmPlayer : BaseScriptable
 	}
 	
 	/// <summary>
-	/// Overwrites the profile keys with "-1". The facebook ID, owned lists and device ID are left
-	/// in place.
+	/// Overwrites the profile keys and the device ID with "-1", so LoadFromCache finds no profile.
+	/// The facebook ID and owned lists are left in place.
 	/// </summary>
 	public void DestroyCache()
 	{
@@ -275,6 +273,7 @@ public class XArmPlayer : BaseScriptable
 		PlayerPrefs.SetString("xarm_player_gender", "-1");
 		PlayerPrefs.SetString("xarm_player_id", "-1");
 		PlayerPrefs.SetString("xarm_player_xarmcredits", "-1");
+		PlayerPrefs.SetString("xarm_player_udid", "-1");
 	}
 	
 	public void SaveToCache()

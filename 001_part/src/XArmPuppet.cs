@@ -2063,11 +2063,8 @@ public class XArmPuppet : Puppet
 						XArmAttackState puppetData = ((XArmAttackState)mCurrentState);
 						XArmFrame_Attack puppetStateAttackData = puppetData.attackFrameAttackData;
 					
-						// && binds tighter than ||, so this is (puppetData != null && attacking &&
-						// joint == mRightFist) || (joint == mRightElbow). An elbow-joint attack
-						// frame counts even when the state is not attacking, and
-						// puppetStateAttackData is dereferenced before any null check on it.
-						if( puppetData != null && puppetData.attacking && puppetStateAttackData.attackingJoint == mRightFist || puppetStateAttackData.attackingJoint == mRightElbow )
+						// Only while the state is attacking with attack frame data on the right fist or elbow.
+						if( puppetData != null && puppetData.attacking && puppetStateAttackData != null && ( puppetStateAttackData.attackingJoint == mRightFist || puppetStateAttackData.attackingJoint == mRightElbow ) )
 						{
 							return true;
 						}

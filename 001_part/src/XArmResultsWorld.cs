@@ -106,7 +106,10 @@ public class XArmResultsWorld : XArmGuiWorld
 	{
 		Globals.TAPJOY_DESTROYBANNER();
 		Globals.TAPJOY_SHOWFEATUREDAPP();
-		mScreen_results.Hide();
+		if(mScreen_results)
+			mScreen_results.Hide();
+		else
+			mScreen_credits.Hide();
 	}
 	
 	private void OnPlayAgain()

@@ -92,6 +92,7 @@ public class XArmSkillVideo:BaseScriptable {
     video_unlockedmove = videoNode.GetValue("@video_unlockedmove");
     video_description = videoNode.GetValue("@video_description");
     //unlockable stuff
+    unlockable_id = videoNode.GetValue("@unlockable_id");
     unlockable_name = videoNode.GetValue("@unlockable_name");
     unlockable_requiredlevel = videoNode.GetValue("@unlockable_requiredlevel");
     unlockable_cost = videoNode.GetValue("@unlockable_cost");

@@ -32,7 +32,7 @@ public class ArrayPacker {
 			return new ArrayList();
 			
             
-            	string[] tempArray = str.Split(',');
+            	string[] tempArray = str.Split(new string[] { delimiter }, StringSplitOptions.None);
 		ArrayList finalArray = new ArrayList();
 		
 		for (int i = 0; i < tempArray.Length; i++)
