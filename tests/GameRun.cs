@@ -101,6 +101,16 @@ public static class GameRun
 	}
 	
 	/// <summary>
+	/// The phone's back button. The worlds read it in their fixed step, which a 60 fps frame does
+	/// not always hold, so it is held two frames, as a press on a phone lasts longer than one.
+	/// </summary>
+	public static void BACKKEY()
+	{
+		Input.QueueKey(KeyCode.Escape);
+		Input.QueueKey(KeyCode.Escape);
+	}
+	
+	/// <summary>
 	/// Posts a request to the server stand-in, as the game's host names reach it, and parses the reply.
 	/// </summary>
 	public static XMLNode POST(string aFile, Dictionary<string, string> aFields)

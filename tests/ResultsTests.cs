@@ -82,12 +82,6 @@ public class ResultsTests
 		Assert.True(GameRun.RunUntilLevel("XArmStoreWorld"));
 	}
 	
-	static void BACKKEY()
-	{
-		Input.QueueKey(KeyCode.Escape);
-		Input.QueueKey(KeyCode.Escape);
-	}
-	
 	[Fact]
 	public void TheBackButtonLeavesTheChooserBeforeItsOpponentsAndTheResultsDuringTheCredits()
 	{
@@ -103,7 +97,7 @@ public class ResultsTests
 			Globals.LOADLEVEL("XArmChooseOpponentWorld");
 			Assert.True(GameRun.RunUntilLevel("XArmChooseOpponentWorld"));
 			GameRun.Frames(10);
-			BACKKEY();
+			GameRun.BACKKEY();
 			Assert.True(GameRun.RunUntilLevel("XArmStoreWorld"));
 		});
 		silent.Stop();
@@ -115,7 +109,7 @@ public class ResultsTests
 		Assert.True(GameRun.RunUntil(() => GameRun.SHOWS("button Next_Up.png")), GameRun.SCREEN);
 		errors = GameRun.ERRORS(() =>
 		{
-			BACKKEY();
+			GameRun.BACKKEY();
 			Assert.True(GameRun.RunUntilLevel("XArmStoreWorld"));
 		});
 		Assert.DoesNotContain("Exception", errors);

@@ -18,16 +18,6 @@ public class TitleAndSettingsTests
 	}
 	
 	/// <summary>
-	/// The phone's back button. The worlds read it in their fixed step, which a 60 fps frame does
-	/// not always hold, so it is held two frames, as a press on a phone lasts longer than one.
-	/// </summary>
-	static void BACKKEY()
-	{
-		Input.QueueKey(KeyCode.Escape);
-		Input.QueueKey(KeyCode.Escape);
-	}
-	
-	/// <summary>
 	/// A new player, logged in, at the purchase-fighter world.
 	/// </summary>
 	static string LOGGEDIN(string aName)
@@ -87,7 +77,7 @@ public class TitleAndSettingsTests
 		Assert.Equal(0.9f, AudioListener.volume, 3);
 		Assert.True(GameRun.SHOWS("sprite StatusBar_FillOrange.png x=448 y=192 w=115.2 "), GameRun.SCREEN);
 		
-		BACKKEY();
+		GameRun.BACKKEY();
 		SETTLED("XArmTitleWorld");
 		Assert.Equal(-1f, PlayerPrefs.GetFloat("PlayerSettings_Volume", -1));
 	}
@@ -98,7 +88,7 @@ public class TitleAndSettingsTests
 		LOGGEDIN("credits");
 		Globals.LOADLEVEL("XArmTitleWorld");
 		SETTLED("XArmTitleWorld");
-		BACKKEY();
+		GameRun.BACKKEY();
 		GameRun.Frames(200);
 		Assert.Equal("XArmTitleWorld", Application.loadedLevelName);
 		
@@ -111,7 +101,7 @@ public class TitleAndSettingsTests
 		SETTLED("XArmSettingsWorld");
 		TAP("Credits_Up.png");
 		SETTLED("XArmCreditsWorld");
-		BACKKEY();
+		GameRun.BACKKEY();
 		SETTLED("XArmSettingsWorld");
 		TAP("Back_Up.png");
 		SETTLED("XArmTitleWorld");
