@@ -30,7 +30,7 @@ public class MultiScreen : MonoBehaviour
 	{
 		// Never scales up. Width 1024 with content 1100 gives 1004/1100, about 0.913, on x and y
 		// alike.
-		if (Screen.width-20.0f < aWidth)
+		if (Screen.width-margins_horizontal < aWidth)
 		{
 			return new Vector3((Screen.width - margins_horizontal) / aWidth, (Screen.width - margins_horizontal)  / aWidth, 1.0f);
 		}
@@ -42,7 +42,7 @@ public class MultiScreen : MonoBehaviour
 	
 	public static Vector3 getScaleVectorOnVerticalDifference(float aHeight)
 	{
-		if (Screen.height - 20.0f < aHeight)
+		if (Screen.height - margins_vertical < aHeight)
 		{
 			return new Vector3((Screen.height - margins_vertical) / aHeight, (Screen.height - margins_vertical)  / aHeight, 1.0f);
 		}
@@ -57,7 +57,7 @@ public class MultiScreen : MonoBehaviour
 		if (!aMargins)
 		{
 			// Adds 20 to the height: screen 640, height 700 gives 620/720, about 0.861.
-			return getScaleVectorOnVerticalDifference(aHeight + 20.0f);
+			return getScaleVectorOnVerticalDifference(aHeight + margins_vertical);
 		}
 		else
 		{

@@ -61,7 +61,7 @@ public class StackController : BehaviourController
 		// This per-frame loop ignores mPaused; only the fixed loop pauses.
 		for(int i = 0; i < mUpdateables.Count; i++)
 		{
-			IUpdateable updateable = mUpdateables[i] as IUpdateable;
+			IUpdateable updateable = mUpdateables[i];
 			
 			updateable.OnUpdate();
 		}
@@ -75,7 +75,7 @@ public class StackController : BehaviourController
 	{
 		for(int i = 0; i < mFixedUpdateables.Count; i++) // object get's it's execute called every FIXED update
 		{
-			IUpdateable updateable = mFixedUpdateables[i] as IUpdateable; // get the object at the specified step
+			IUpdateable updateable = mFixedUpdateables[i]; // get the object at the specified step
 			updateable.Execute(aStep); // call the execute function
 		}
 	}

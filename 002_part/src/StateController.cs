@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class StateController : ScriptableController
 {
-	public delegate void StateChanged(BasicState lastState);
+	public delegate void StateChanged(BasicState aNewState);
 	public event StateChanged onStateChange;
 	
 	public BasicState state;

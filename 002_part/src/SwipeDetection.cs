@@ -48,13 +48,7 @@ public class SwipeDetection : UpdateableObject
 	{
 		set
 		{
-			float width = value.width;
-			float height = value.height;
-			float left = value.x;
-			float top = value.y;
-			float y = (float)Screen.height - top - height;
-			float x = left;
-			this.mRect = new Rect(x, y, width, height);
+			this.mRect = new Rect(value.x, Screen.height - value.y - value.height, value.width, value.height);
 		}
 	}
 
@@ -65,7 +59,7 @@ public class SwipeDetection : UpdateableObject
 	public override void Constructor(Hashtable aObject)
 	{
 		base.Constructor(aObject);
-		this.swipeRect = new Rect(0f, 0f, (float)Screen.width, (float)Screen.height);
+		this.swipeRect = new Rect(0f, 0f, Screen.width, Screen.height);
 		// Indexed by fingerId, so ids must stay below 10.
 		this.mCurrentTouches = new SwipeTouch[10];
 	}
@@ -150,7 +144,7 @@ public class SwipeDetection : UpdateableObject
 				{
 					if (this.mRect.Contains(currentTouch.position))
 					{
-						aSwipeTouch.finalAction = "tap";
+						aSwipeTouch.finalAction = SwipeTouch.ACTION_TAP;
 						if (this.onTap != null)
 						{
 							this.onTap(aSwipeTouch);
@@ -158,7 +152,7 @@ public class SwipeDetection : UpdateableObject
 					}
 					else
 					{
-						aSwipeTouch.finalAction = "releaseOutside";
+						aSwipeTouch.finalAction = SwipeTouch.ACTION_SWIPERELEASEOUTSIDE;
 						if (this.onReleaseOutside != null)
 						{
 							this.onReleaseOutside(aSwipeTouch);
@@ -174,7 +168,7 @@ public class SwipeDetection : UpdateableObject
 					{
 						if (totalDistance.x < 0f)
 						{
-							aSwipeTouch.finalAction = "swipeRight";
+							aSwipeTouch.finalAction = SwipeTouch.ACTION_SWIPERIGHT;
 							if (this.onRightSwipe != null)
 							{
 								this.onRightSwipe(aSwipeTouch);
@@ -182,7 +176,7 @@ public class SwipeDetection : UpdateableObject
 						}
 						else
 						{
-							aSwipeTouch.finalAction = "swipeLeft";
+							aSwipeTouch.finalAction = SwipeTouch.ACTION_SWIPELEFT;
 							if (this.onLeftSwipe != null)
 							{
 								this.onLeftSwipe(aSwipeTouch);
@@ -191,7 +185,7 @@ public class SwipeDetection : UpdateableObject
 					}
 					else if (totalDistance.y < 0f)
 					{
-						aSwipeTouch.finalAction = "swipeUp";
+						aSwipeTouch.finalAction = SwipeTouch.ACTION_SWIPEUP;
 						if (this.onUpSwipe != null)
 						{
 							this.onUpSwipe(aSwipeTouch);
@@ -199,7 +193,7 @@ public class SwipeDetection : UpdateableObject
 					}
 					else
 					{
-						aSwipeTouch.finalAction = "swipeDown";
+						aSwipeTouch.finalAction = SwipeTouch.ACTION_SWIPEDOWN;
 						if (this.onDownSwipe != null)
 						{
 							this.onDownSwipe(aSwipeTouch);
@@ -208,7 +202,7 @@ public class SwipeDetection : UpdateableObject
 				}
 				else
 				{
-					aSwipeTouch.finalAction = "releaseOutside";
+					aSwipeTouch.finalAction = SwipeTouch.ACTION_SWIPERELEASEOUTSIDE;
 					if (this.onReleaseOutside != null)
 					{
 						this.onReleaseOutside(aSwipeTouch);

@@ -22,9 +22,9 @@ public class XMLNode : Hashtable
 
 	public string GetUnescapedValue(string path)
 	{
-		string getter = GetObject(path) as string;
+		string value = GetObject(path) as string;
 		// Unescapes twice: "%2520" becomes "%20", then a space.
-		return WWW.UnEscapeURL(WWW.UnEscapeURL(getter));
+		return WWW.UnEscapeURL(WWW.UnEscapeURL(value));
 	}
 	
 	/// <summary>
