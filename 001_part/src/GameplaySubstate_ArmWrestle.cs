@@ -13,7 +13,7 @@ public class GameplaySubstate_ArmWrestle : GameplaySubstate
 
 	protected int mAintMadeItHappen = 240;
 
-	protected XArmPinState mOffsensePinState;
+	protected XArmPinState mOffensePinState;
 
 	protected XArmPinState mDefensePinState;
 
@@ -85,12 +85,12 @@ public class GameplaySubstate_ArmWrestle : GameplaySubstate
 	public override void Enter()
 	{
 		base.Enter();
-		CameraState_FollowTarget cameraState_FollowTarget = this.mGameCamera.TargetCamera(this.cameraTargetPosition, this.mLastCamPos);
-		cameraState_FollowTarget.positionSpeed = 0.2f;
-		cameraState_FollowTarget.rotationSpeed = 0.2f;
-		cameraState_FollowTarget.handheldAmount = new UnityEngine.Vector3(0.3f, 0.02f, 0.1f);
-		cameraState_FollowTarget.handheldSpeed = new UnityEngine.Vector3(0.02f, 0.1f, -0.05f);
-		cameraState_FollowTarget.zoom = this.mZoom - 10f;
+		CameraState_FollowTarget lCamera = this.mGameCamera.TargetCamera(this.cameraTargetPosition, this.mLastCamPos);
+		lCamera.positionSpeed = 0.2f;
+		lCamera.rotationSpeed = 0.2f;
+		lCamera.handheldAmount = new UnityEngine.Vector3(0.3f, 0.02f, 0.1f);
+		lCamera.handheldSpeed = new UnityEngine.Vector3(0.02f, 0.1f, -0.05f);
+		lCamera.zoom = this.mZoom - 10f;
 		this.mZoomCounter = 0;
 		this.mMakeItHappenCounter = 0;
 		this.mDefensePuppet.animationSpeed = 1f;
@@ -105,56 +105,44 @@ public class GameplaySubstate_ArmWrestle : GameplaySubstate
 		// 200 each, and level 10 give (50+600+100)/980, about 0.77.
 		this.mOffenseAdvantage = (this.mOffensePuppet.mental / 2f + this.mOffensePuppet.strength + this.mOffensePuppet.health + this.mOffensePuppet.stamina + (float)this.mOffensePuppet.fighterInformation.level * 10f) / 980f;
 		this.mDefenseAdvantage = (this.mDefensePuppet.mental / 2f + this.mDefensePuppet.strength + this.mDefensePuppet.health + this.mDefensePuppet.stamina + (float)this.mDefensePuppet.fighterInformation.level * 10f) / 980f;
-		this.mOffsensePinState = (XArmPinState)this.mOffensePuppet.currentState;
+		this.mOffensePinState = (XArmPinState)this.mOffensePuppet.currentState;
 		this.mDefensePinState = (XArmPinState)this.mDefensePuppet.currentState;
 		this.mControls = UnityEngine.ScriptableObject.CreateInstance<XArmPinControls>();
-		XArmPinControls xArmPinControls = this.mControls;
-		Hashtable hashtable = new Hashtable();
-		hashtable.Add("toolkit", this.GetToolkitByFilename("BTTN_PinL_UP.png"));
-		xArmPinControls.Constructor(hashtable);
+		this.mControls.Constructor(new Hashtable { { "toolkit", this.GetToolkitByFilename("BTTN_PinL_UP.png") } });
 		this.mControls.position = new UnityEngine.Vector3(UnityEngine.Screen.width / 2, -UnityEngine.Screen.height / 2, 0f);
 		this.AddControllers();
-		this.mTotalPin = this.mOffensePuppet.animation[this.mOffsensePinState.stateAnimationName].length;
+		this.mTotalPin = this.mOffensePuppet.animation[this.mOffensePinState.stateAnimationName].length;
 		// The pin starts a third of the way through the pin animation; both fighters' frame
 		// offsets follow mCurrentPin, so progress is measured in animation seconds.
 		this.mCurrentPin = this.mTotalPin / 3f;
 		this.mHud.Hidden(true);
 		// Cycle handlers are attached only after a 30-step delay, so early controller cycles don't
 		// move the pin while the puppets settle into their pin states.
-		TimerAction timerAction = TimerAction.GETTIMER(30, this.mActionsController);
-		timerAction.onExit += StartListening;
+		TimerAction lTimer = TimerAction.GETTIMER(30, this.mActionsController);
+		lTimer.onExit += StartListening;
 	}
 
 	protected virtual void AddControllers()
 	{
 		this.mLeftPuppetController = UnityEngine.ScriptableObject.CreateInstance<XArmPlayer_PinController>();
-		PuppetController puppetController = this.mLeftPuppetController;
-		Hashtable hashtable = new Hashtable();
-		hashtable.Add("controls", this.mControls);
-		hashtable.Add("puppet", this.mLeftPuppet);
-		hashtable.Add("opponent", this.mRightPuppet);
-		puppetController.Constructor(hashtable);
+		this.mLeftPuppetController.Constructor(new Hashtable { { "controls", this.mControls }, { "puppet", this.mLeftPuppet }, { "opponent", this.mRightPuppet } });
 		this.mRightPuppetController = UnityEngine.ScriptableObject.CreateInstance<XArmAI_PinController>();
-		PuppetController puppetController2 = this.mRightPuppetController;
-		hashtable = new Hashtable();
-		hashtable.Add("puppet", this.mRightPuppet);
-		hashtable.Add("opponent", this.mLeftPuppet);
-		puppetController2.Constructor(hashtable);
+		this.mRightPuppetController.Constructor(new Hashtable { { "puppet", this.mRightPuppet }, { "opponent", this.mLeftPuppet } });
 	}
 
 	private void StartListening(IUpdateable u)
 	{
 		// The player controller always drives the left puppet and the AI the right, so which side
 		// gets the offense handler depends on who is pinning.
-		if ((UnityEngine.Object)this.mLeftPuppet == (UnityEngine.Object)this.mOffensePuppet)
+		if (this.mLeftPuppet == this.mOffensePuppet)
 		{
-			((XArmPlayer_PinController)(object)this.mLeftPuppetController).onCycle += OnOffenseCycle;
-			((XArmAI_PinController)(object)this.mRightPuppetController).onCycle += OnDefenseCycle;
+			((XArmPlayer_PinController)this.mLeftPuppetController).onCycle += OnOffenseCycle;
+			((XArmAI_PinController)this.mRightPuppetController).onCycle += OnDefenseCycle;
 		}
 		else
 		{
-			((XArmPlayer_PinController)(object)this.mLeftPuppetController).onCycle += OnDefenseCycle;
-			((XArmAI_PinController)(object)this.mRightPuppetController).onCycle += OnOffenseCycle;
+			((XArmPlayer_PinController)this.mLeftPuppetController).onCycle += OnDefenseCycle;
+			((XArmAI_PinController)this.mRightPuppetController).onCycle += OnOffenseCycle;
 		}
 	}
 
@@ -164,15 +152,15 @@ public class GameplaySubstate_ArmWrestle : GameplaySubstate
 	/// </summary>
 	private void StopListening(IUpdateable u)
 	{
-		if ((UnityEngine.Object)this.mLeftPuppet == (UnityEngine.Object)this.mOffensePuppet)
+		if (this.mLeftPuppet == this.mOffensePuppet)
 		{
-			((XArmPlayer_PinController)(object)this.mLeftPuppetController).onCycle -= OnOffenseCycle;
-			((XArmAI_PinController)(object)this.mRightPuppetController).onCycle -= OnDefenseCycle;
+			((XArmPlayer_PinController)this.mLeftPuppetController).onCycle -= OnOffenseCycle;
+			((XArmAI_PinController)this.mRightPuppetController).onCycle -= OnDefenseCycle;
 		}
 		else
 		{
-			((XArmPlayer_PinController)(object)this.mLeftPuppetController).onCycle -= OnDefenseCycle;
-			((XArmAI_PinController)(object)this.mRightPuppetController).onCycle -= OnOffenseCycle;
+			((XArmPlayer_PinController)this.mLeftPuppetController).onCycle -= OnDefenseCycle;
+			((XArmAI_PinController)this.mRightPuppetController).onCycle -= OnOffenseCycle;
 		}
 	}
 
@@ -212,7 +200,7 @@ public class GameplaySubstate_ArmWrestle : GameplaySubstate
 	{
 		base.Exit();
 		// Controls may already be gone through DestroyObject, so check before destroying them.
-		if ((bool)this.mControls)
+		if (this.mControls)
 		{
 			this.mControls.DestroyObject();
 		}
@@ -233,10 +221,10 @@ public class GameplaySubstate_ArmWrestle : GameplaySubstate
 		if (this.mZoomCounter > 20)
 		{
 			this.mZoomCounter = 0;
-			CameraState_FollowTarget cameraState_FollowTarget = (CameraState_FollowTarget)this.mGameCamera.currentState;
-			if (cameraState_FollowTarget.zoom > 30f)
+			CameraState_FollowTarget lCameraState = (CameraState_FollowTarget)this.mGameCamera.currentState;
+			if (lCameraState.zoom > 30f)
 			{
-				cameraState_FollowTarget.zoom -= 3f;
+				lCameraState.zoom -= 3f;
 			}
 		}
 		this.mLeftPuppetController.Execute(aStep);
@@ -248,15 +236,15 @@ public class GameplaySubstate_ArmWrestle : GameplaySubstate
 		this.mRightPuppet.stamina -= 0.1f;
 		this.mGameCamera.Execute(aStep);
 		this.mWristTarget.Execute(aStep);
-		if ((bool)this.mControls)
+		if (this.mControls)
 		{
 			// Controls show progress as a 0 to 1 fraction of the total pin.
 			this.mControls.setPercentage = this.mCurrentPin / this.mTotalPin;
 		}
 		this.PositionWristTarget();
-		float framePuppet_mCurrentFrame = 0f;
-		this.mOffsensePinState.frameOffset = this.mCurrentPin + framePuppet_mCurrentFrame;
-		this.mDefensePinState.frameOffset = this.mCurrentPin + framePuppet_mCurrentFrame;
+		float lDifference = 0f;
+		this.mOffensePinState.frameOffset = this.mCurrentPin + lDifference;
+		this.mDefensePinState.frameOffset = this.mCurrentPin + lDifference;
 		this.OnMakeItHappen();
 	}
 
@@ -316,15 +304,15 @@ public class GameplaySubstate_ArmWrestle : GameplaySubstate
 	public override void DestroyObject()
 	{
 		base.DestroyObject();
-		if ((bool)this.mLeftPuppetController)
+		if (this.mLeftPuppetController)
 		{
 			this.mLeftPuppetController.DestroyObject();
 		}
-		if ((bool)this.mRightPuppetController)
+		if (this.mRightPuppetController)
 		{
 			this.mRightPuppetController.DestroyObject();
 		}
-		if ((bool)this.mControls)
+		if (this.mControls)
 		{
 			this.mControls.DestroyObject();
 		}

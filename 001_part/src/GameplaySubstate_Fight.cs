@@ -219,9 +219,9 @@ public class GameplaySubstate_Fight : GameplaySubstate
         XArmGameplaySoundManager.SOUND_PLAYRANDOMCOMBOSOUND();
     }
 
-    protected virtual void OnConnectedHit( XArmPuppet aAttackingPuppet, XArmPuppet aRecievingPuppet, XArmFrame_Attack aAttack  )
+    protected virtual void OnConnectedHit( XArmPuppet aAttackingPuppet, XArmPuppet aReceivingPuppet, XArmFrame_Attack aAttack  )
     {
-        aAttack.ProcessHit( aAttackingPuppet, aRecievingPuppet );
+        aAttack.ProcessHit( aAttackingPuppet, aReceivingPuppet );
 
         switch (aAttack.attackType)
         {
@@ -236,7 +236,7 @@ public class GameplaySubstate_Fight : GameplaySubstate
                     }
 
                     //Increase combo
-                    if ( aRecievingPuppet == mLeftPuppet )
+                    if ( aReceivingPuppet == mLeftPuppet )
                     {
                         mLeftCombo++;
                         mLeftComboCount = 0;
@@ -255,10 +255,10 @@ public class GameplaySubstate_Fight : GameplaySubstate
                     }
 
                     //Calculate damage verly basic, altho damage has already been applied on an individual basis ( so if you want to change damage, this is where you do it )
-                    float damage = ( aAttack.damage + (aRecievingPuppet.strength / 100f) ) * ( aAttackingPuppet.stamina / 100f);
+                    float damage = ( aAttack.damage + (aReceivingPuppet.strength / 100f) ) * ( aAttackingPuppet.stamina / 100f);
 
-                    aRecievingPuppet.IncommingHit( aAttack );
-                    aRecievingPuppet.health -= damage;
+                    aReceivingPuppet.IncomingHit( aAttack );
+                    aReceivingPuppet.health -= damage;
 
                     // The heavy-hit threshold uses the frame's base damage, not the scaled value
                     // above.
@@ -272,12 +272,12 @@ public class GameplaySubstate_Fight : GameplaySubstate
 
                         //slow mo?
                         CameraState_FollowTarget cameraState = (CameraState_FollowTarget)mGameCamera.currentState;
-                        CameraState_FollowTarget recieverCameraState = mGameCamera.TargetCamera( aRecievingPuppet.head.transform, cameraState.offset );
-                        recieverCameraState.positionSpeed = 0.65f;
-                        recieverCameraState.rotationSpeed = 0.65f;
-                        recieverCameraState.zoom = 20;
-                        recieverCameraState.handheldAmount = new Vector3(0.1f, 0.1f,0.9f);
-                        recieverCameraState.Tilt( aRecievingPuppet.direction * 5 );
+                        CameraState_FollowTarget receiverCameraState = mGameCamera.TargetCamera( aReceivingPuppet.head.transform, cameraState.offset );
+                        receiverCameraState.positionSpeed = 0.65f;
+                        receiverCameraState.rotationSpeed = 0.65f;
+                        receiverCameraState.zoom = 20;
+                        receiverCameraState.handheldAmount = new Vector3(0.1f, 0.1f,0.9f);
+                        receiverCameraState.Tilt( aReceivingPuppet.direction * 5 );
                         mLastCameraSwitch = 0;
 
                         mGrit.alphaTo( 0.2f, 1f, Easing.Sinusoidal.easeIn );
@@ -287,9 +287,9 @@ public class GameplaySubstate_Fight : GameplaySubstate
 
                         // A knockout returns before the hit particle and the health bar update
                         // below, and no slow-motion timer is started.
-                        if ( aRecievingPuppet.health <= 0 )
+                        if ( aReceivingPuppet.health <= 0 )
                         {
-                            OnTko( aAttack, aAttackingPuppet, aRecievingPuppet );
+                            OnTko( aAttack, aAttackingPuppet, aReceivingPuppet );
                             return;
                         }
                         else
@@ -318,9 +318,9 @@ public class GameplaySubstate_Fight : GameplaySubstate
 
                         mGameCamera.Tilt( aAttackingPuppet.direction * 15f );
 
-                        if ( aRecievingPuppet.health <= 0 )
+                        if ( aReceivingPuppet.health <= 0 )
                         {
-                            OnTko( aAttack, aAttackingPuppet, aRecievingPuppet );
+                            OnTko( aAttack, aAttackingPuppet, aReceivingPuppet );
                             return;
                         }
                     }
@@ -331,7 +331,7 @@ public class GameplaySubstate_Fight : GameplaySubstate
                             aAttack.attackingJoint.position, 
                             mConnectedHitPrefab.transform.rotation ));
 
-                        if ( aRecievingPuppet == mLeftPuppet )
+                        if ( aReceivingPuppet == mLeftPuppet )
                         {
                             ( temp.GetComponent< ComboParticleTextyZingZing >() ).SetCombo( mLeftCombo );
                         }
@@ -383,7 +383,7 @@ public class GameplaySubstate_Fight : GameplaySubstate
 
                 if ( onHoldAttempt != null )
                 {
-                    onHoldAttempt( aAttackingPuppet, aRecievingPuppet, attack );
+                    onHoldAttempt( aAttackingPuppet, aReceivingPuppet, attack );
                 }
 
                 break;
@@ -391,26 +391,26 @@ public class GameplaySubstate_Fight : GameplaySubstate
         }
     }
     
-    protected virtual void OnTko( XArmFrame_Attack aAttack, XArmPuppet aAttackingPuppet, XArmPuppet aRecievingPuppet )
+    protected virtual void OnTko( XArmFrame_Attack aAttack, XArmPuppet aAttackingPuppet, XArmPuppet aReceivingPuppet )
     {
         // The KO sound and the round's TKO record happen only when a listener is subscribed.
         if ( onTko != null )
         {
             PlayRandomKOSound();
             mRound.AddTko( aAttackingPuppet.fighterInformation );
-            onTko( aAttack, aAttackingPuppet, aRecievingPuppet );
+            onTko( aAttack, aAttackingPuppet, aReceivingPuppet );
         }
     }
 
-    protected virtual void OnBlockedHit( XArmPuppet aAttackingPuppet, XArmPuppet aRecievingPuppet, XArmFrame_Attack aAttack )
+    protected virtual void OnBlockedHit( XArmPuppet aAttackingPuppet, XArmPuppet aReceivingPuppet, XArmFrame_Attack aAttack )
     {
-        aAttack.ProcessBlock( aAttackingPuppet, aRecievingPuppet );
+        aAttack.ProcessBlock( aAttackingPuppet, aReceivingPuppet );
 
         mRound.AddMissedAttack( aAttackingPuppet.fighterInformation );
 
         // Blocked attacks briefly slow both puppets. After 5 steps, RestoreTime brings them back
         // to their stamina-based speed and sets timeScale to 1.
-        aAttackingPuppet.animationSpeed = aRecievingPuppet.animationSpeed = 0.2f;
+        aAttackingPuppet.animationSpeed = aReceivingPuppet.animationSpeed = 0.2f;
                     
         TimerAction timer = TimerAction.GETTIMER( 5, mActionsController );
         timer.onExit += RestoreTime;

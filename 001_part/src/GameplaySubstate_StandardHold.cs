@@ -117,7 +117,7 @@ public class GameplaySubstate_StandardHold : GameplaySubstate
     protected float mOffenseAdvantage;
     protected float mDefenseAdvantage;
 
-    protected XArmHoldState mOffsensePinState;
+    protected XArmHoldState mOffensePinState;
     protected XArmHoldState mDefensePinState;
 
     protected XArmPinControls mControls;
@@ -234,9 +234,9 @@ public class GameplaySubstate_StandardHold : GameplaySubstate
         }
     }
 
-    private void ChangeState(int aInt)
+    private void ChangeState(int aState)
     {
-        mState = aInt;
+        mState = aState;
     }
 
     public override void Enter()
@@ -308,7 +308,7 @@ public class GameplaySubstate_StandardHold : GameplaySubstate
         mDefensePuppet.Command(GetAnimationName(DEFENSIVE_LOOP));
 
         // Both casts assume the loop commands have just made a hold state current on each puppet.
-        mOffsensePinState = (XArmHoldState)mOffensePuppet.currentState;
+        mOffensePinState = (XArmHoldState)mOffensePuppet.currentState;
         mDefensePinState = (XArmHoldState)mDefensePuppet.currentState;
 
         // The meter runs from 0 to mTotalPin and starts at 5, halfway.
@@ -529,7 +529,7 @@ public class GameplaySubstate_StandardHold : GameplaySubstate
                 float lDifference = 0;
                 // The meter value moves the hold animation's frame on both puppets, so the pose
                 // follows the tug-of-war.
-                mOffsensePinState.frameOffset = mCurrentPin + lDifference;
+                mOffensePinState.frameOffset = mCurrentPin + lDifference;
                 mDefensePinState.frameOffset = mCurrentPin + lDifference;
 
                 if (mControls)

@@ -144,7 +144,7 @@ public class GameplayWorldGameplayState : GameplayStateBaseState{
 		
 	}
 	
-	protected virtual void Fight_OnTko( XArmFrame_Attack aAttack, XArmPuppet aAttackingPuppet, XArmPuppet aRecievePupp ){
+	protected virtual void Fight_OnTko( XArmFrame_Attack aAttack, XArmPuppet aAttackingPuppet, XArmPuppet aReceivingPuppet ){
 		Fight_CleanUp();
 			
 		if( onTko != null ){

@@ -53,14 +53,14 @@ public class GameplayWorldRoundDecisionState : GameplayStateBaseState{
 							if( mLeftPuppet.health >= mRightPuppet.health ){
 							
 								TimerAction mTimer								= TimerAction.GETTIMER( 30, mActionsController );						
-								mTimer.onExit 									+= OnLeftPuupetWon;		
+								mTimer.onExit 									+= OnLeftPuppetWon;		
 								
 								mWinningPuppet									= mLeftPuppet;
 							
 							}else{
 								
 								TimerAction mTimer								= TimerAction.GETTIMER( 30, mActionsController );						
-								mTimer.onExit 									+= OnRightPuupetWon;	
+								mTimer.onExit 									+= OnRightPuppetWon;	
 								
 								mWinningPuppet									= mRightPuppet;
 							
@@ -71,14 +71,14 @@ public class GameplayWorldRoundDecisionState : GameplayStateBaseState{
 							if( mLeftPuppet.health >= mRightPuppet.health ){
 							
 								TimerAction mTimer								= TimerAction.GETTIMER( 30, mActionsController );						
-								mTimer.onExit 									+= OnLeftPuupetWon;		
+								mTimer.onExit 									+= OnLeftPuppetWon;		
 								
 								mWinningPuppet									= mLeftPuppet;
 							
 							}else{
 								
 								TimerAction mTimer								= TimerAction.GETTIMER( 30, mActionsController );						
-								mTimer.onExit 									+= OnRightPuupetWon;	
+								mTimer.onExit 									+= OnRightPuppetWon;	
 								
 								mWinningPuppet									= mRightPuppet;
 							
@@ -115,7 +115,7 @@ public class GameplayWorldRoundDecisionState : GameplayStateBaseState{
 		
 		// 60 steps, about 1.5 s at 40 steps per second, before the win is reported.
 		TimerAction mTimer							= TimerAction.GETTIMER( 60, mActionsController );						
-		mTimer.onExit 								+= OnLeftPuupetWon;		
+		mTimer.onExit 								+= OnLeftPuppetWon;		
 			
 	}
 	
@@ -131,11 +131,11 @@ public class GameplayWorldRoundDecisionState : GameplayStateBaseState{
 		mLeftPuppet.Command( "lose" );
 		
 		TimerAction mTimer							= TimerAction.GETTIMER( 60, mActionsController );						
-		mTimer.onExit 								+= OnRightPuupetWon;		
+		mTimer.onExit 								+= OnRightPuppetWon;		
 			
 	}
 	
-	private void OnLeftPuupetWon( IUpdateable u ){
+	private void OnLeftPuppetWon( IUpdateable u ){
 		
 		if( onLeftWin != null ){
 			
@@ -145,7 +145,7 @@ public class GameplayWorldRoundDecisionState : GameplayStateBaseState{
 		
 	}
 	
-	private void OnRightPuupetWon( IUpdateable u ){
+	private void OnRightPuppetWon( IUpdateable u ){
 		
 		if( onRightWin != null ){
 			

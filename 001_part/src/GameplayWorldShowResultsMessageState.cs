@@ -24,7 +24,7 @@ public class GameplayWorldShowResultsMessageState : GameplayStateBaseState{
 		
 		base.Constructor( aObject );
 		
-		mToolkit = ( UIToolkit)aObject["toolkit"] as UIToolkit;
+		mToolkit = ( UIToolkit)aObject["toolkit"];
 
 	}
 	

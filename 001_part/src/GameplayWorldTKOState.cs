@@ -33,13 +33,13 @@ public class GameplayWorldTKOState : GameplayStateBaseState
 		{
 			tkoPuppet = mLeftPuppet;
 			livePuppet = mRightPuppet;
-			mAttack = mLeftPuppet.lastRecievedAttack;
+			mAttack = mLeftPuppet.lastReceivedAttack;
 		}
 		else
 		{
 			tkoPuppet = mRightPuppet;
 			livePuppet = mLeftPuppet;
-			mAttack = mRightPuppet.lastRecievedAttack;
+			mAttack = mRightPuppet.lastReceivedAttack;
 		}
 		
 		mTable = (Rigidbody)aObject["table"];

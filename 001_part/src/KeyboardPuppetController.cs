@@ -20,7 +20,7 @@ public class KeyboardPuppetController : PuppetController
 	
 	void Awake()
 	{
-		LAST_COMMANDLENGTH = 0;
+		mLastCommandLength = 0;
 		
 		ResetKeyCommandList();
 	}

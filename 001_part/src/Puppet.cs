@@ -121,7 +121,7 @@ public class Puppet : UpdateableBehaviour
 	/**
 	 * Priority:0 Global:True
 	 **/
-	public virtual void IncommingHit(XArmFrame_Attack attack)
+	public virtual void IncomingHit(XArmFrame_Attack attack)
 	{
 		if(WillHit(attack))
 		{
@@ -136,9 +136,9 @@ public class Puppet : UpdateableBehaviour
 	{
 		mLastCommand = aCommand;
 		
-		if(aCommand == "resetState")
+		if(aCommand == PuppetCommands.COMMAND_RESETSTATE)
 		{
-			mLastCommand = "blank";
+			mLastCommand = PuppetCommands.COMMAND_BLANK;
 			ChangeState (mIdleState);
 			return;
 		}

@@ -10,7 +10,7 @@ public class PuppetController : UpdateableObject
 	protected Puppet mPuppet;
 	protected Puppet mOpponent;
 	
-	protected int LAST_COMMANDLENGTH;
+	protected int mLastCommandLength;
 
 	protected PuppetState mOpponentCurrentState;
 	
@@ -18,7 +18,7 @@ public class PuppetController : UpdateableObject
 	/// The initial value only needs to differ from every real command so that the first SendCommand
 	/// always reaches the puppet.
 	/// </summary>
-	protected string LAST_COMMAND = "LastCommand";
+	protected string mLastCommand = "LastCommand";
 
 	protected int mOpponentCurrentStateType;
 
@@ -34,21 +34,21 @@ public class PuppetController : UpdateableObject
 	}
 	
 	/// <summary>
-	/// Repeating the same command only increments LAST_COMMANDLENGTH; the puppet receives each
+	/// Repeating the same command only increments mLastCommandLength; the puppet receives each
 	/// command once until a different one is sent.
 	/// </summary>
 	protected void SendCommand( string aCommand )
 	{
-		if ( LAST_COMMAND != aCommand )
+		if ( mLastCommand != aCommand )
 		{
-			LAST_COMMANDLENGTH = 0;
-			LAST_COMMAND = aCommand;
+			mLastCommandLength = 0;
+			mLastCommand = aCommand;
 				
 			mPuppet.Command( aCommand );
 		}
 		else 
 		{
-			LAST_COMMANDLENGTH++;
+			mLastCommandLength++;
 		}
 	}
 }

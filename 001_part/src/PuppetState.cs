@@ -18,7 +18,7 @@ public class PuppetState : BasicState
 	protected FrameData[] mFrameData;
 	
 	protected int mStateAnimationLength;
-	protected bool mOverrideable;
+	protected bool mOverridable;
 	protected bool mLooping;
 	
 	protected int mTrim;
@@ -63,7 +63,7 @@ public class PuppetState : BasicState
 	
 	public virtual bool overridable
 	{
-		get {return mOverrideable;}
+		get {return mOverridable;}
 	}
 	
 	public virtual bool looping
@@ -92,7 +92,7 @@ public class PuppetState : BasicState
 		}else{
 			mTrim = 12;	
 		}
-		mOverrideable = (bool) aObject["overridable"];
+		mOverridable = (bool) aObject["overridable"];
 		
 		mPuppet = (Puppet) aObject["puppet"];
 		

@@ -42,10 +42,10 @@ public class XArmAI_PinController : XArmController
 	{
 		
 		
-		int lThing = Mathf.RoundToInt(85f - (mXarmPuppy.stamina / 40f) -
+		int lCycleThreshold = Mathf.RoundToInt(85f - (mXarmPuppy.stamina / 40f) -
 			(mXarmPuppy.health / 40f) - (mXarmPuppy.mental / 40f) );
 		
-		if (Random.Range(0,100) > lThing)
+		if (Random.Range(0,100) > lCycleThreshold)
 		{
 			OnCycle();
 		}

@@ -89,7 +89,7 @@ public class XArmAttackState : XArmPuppetState
 		}
 		else
 		{
-			mDirection = 0;	
+			mDirection = XArmFrame_Attack.DIRECTION_STRAIGHT;	
 		}	
 	}
 	#endregion

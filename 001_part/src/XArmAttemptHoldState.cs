@@ -24,7 +24,7 @@ public class XArmAttemptHoldState : XArmAttackState
 		int tempAttackFrame =(int)aObject["attackFrame"];
 		for(i = 0; i < tempAttackFrame; i++)
 		{
-			mFrameData[i] = (XArmFrame_AttackStartup)XArmFrame_AttackStartup.ATTACKSTARTUP;
+			mFrameData[i] = XArmFrame_AttackStartup.ATTACKSTARTUP;
 		}
 		
 		// The hold frame takes a hold name and joint, but no damage or priority.
@@ -40,7 +40,7 @@ public class XArmAttemptHoldState : XArmAttackState
 		
 		for(i = tempAttackFrame + 1; i <= mStateAnimationLength; i++)
 		{
-			mFrameData[i] = (XArmFrame_AttackRecover)XArmFrame_AttackRecover.ATTACKRECOVER;
+			mFrameData[i] = XArmFrame_AttackRecover.ATTACKRECOVER;
 		}
 	}
 	

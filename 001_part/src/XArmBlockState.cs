@@ -32,7 +32,7 @@ public class XArmBlockState : XArmPuppetState
 		base.Constructor(aObject);
 		
 		// One block frame reused on every frame of this state.
-		blockFrame = (Frame_Block)ScriptableObject.CreateInstance<Frame_Block>();
+		blockFrame = ScriptableObject.CreateInstance<Frame_Block>();
 		
 		mStopFrame = (int)aObject["stopFrame"];
 		

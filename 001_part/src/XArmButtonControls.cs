@@ -32,7 +32,7 @@ public class XArmButtonControls : XArmUIObject
 	
 	public event ButtonDelegate onWrestleButton;
 	public event ButtonDelegate onPunchButton;
-	public event ButtonDelegate onGreenButton;
+	public event ButtonDelegate onSpecialButton;
 	public event ButtonDelegate onKickButton;
 	public event ButtonDelegate onPinButton;
 	
@@ -78,10 +78,10 @@ public class XArmButtonControls : XArmUIObject
 		
 		mWrestleButton.onTouchUpInside += OnWrestlePressed;
 		mPunchButton.onTouchUpInside += OnPunchPressed;
-		mSpecialButton.onTouchUpInside += OnGreenButton;
-		// The kick button fires onKickButton through OnPinkButton; the pin button is never
+		mSpecialButton.onTouchUpInside += OnSpecialPressed;
+		// The kick button fires onKickButton through OnKickPressed; the pin button is never
 		// created, so OnPinButton is not wired here.
-		mKickButton.onTouchUpInside += OnPinkButton;
+		mKickButton.onTouchUpInside += OnKickPressed;
 		
 		mLeftJoystick = UIJoystick.create(mToolkit,"dPad.png",new Rect(0,0,512,512),0,0);
 		// Dead zone and travel scale with hdMultiplier so the pad feels the same on HD sprite
@@ -116,7 +116,7 @@ public class XArmButtonControls : XArmUIObject
 	protected void FightButtonAnimation(UIButton sender)
 	{
 		// A 0.2-second press shrink to 0.9 that autoreverses back to the button's normal scale.
-		UIAnimation anim = (UIAnimation)sender.scaleFromTo(.2f,new Vector3(mScaleOffset,mScaleOffset,mScaleOffset),new Vector3(0.9f,0.9f,1),Sinusoidal.easeInOut);				
+		UIAnimation anim = sender.scaleFromTo(.2f,new Vector3(mScaleOffset,mScaleOffset,mScaleOffset),new Vector3(0.9f,0.9f,1),Sinusoidal.easeInOut);				
 		anim.autoreverse = true;
 	}
 	
@@ -230,16 +230,16 @@ public class XArmButtonControls : XArmUIObject
 	}
 
 	
-	public void OnGreenButton(UIButton u)
+	public void OnSpecialPressed(UIButton u)
 	{
-		if(onGreenButton != null)
+		if(onSpecialButton != null)
 		{
-			onGreenButton();
+			onSpecialButton();
 		}
 		FightButtonAnimation(u);	
 	}
 	
-	public void OnPinkButton(UIButton u)
+	public void OnKickPressed(UIButton u)
 	{
 		if(onKickButton != null)
 		{
@@ -393,8 +393,8 @@ public class XArmButtonControls : XArmUIObject
 		base.DestroyObject ();
 		mWrestleButton.onTouchUpInside -= OnWrestlePressed;
 		mPunchButton.onTouchUpInside -= OnPunchPressed;
-		mSpecialButton.onTouchUpInside -= OnGreenButton;
-		mKickButton.onTouchUpInside -= OnPinkButton;
+		mSpecialButton.onTouchUpInside -= OnSpecialPressed;
+		mKickButton.onTouchUpInside -= OnKickPressed;
 		UIAnimation.stopAllAnimationsForObject(mWrestleButton);
 		UIAnimation.stopAllAnimationsForObject(mKickButton);
 		UIAnimation.stopAllAnimationsForObject(mSpecialButton);

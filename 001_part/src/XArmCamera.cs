@@ -76,40 +76,40 @@ public class XArmCamera : UpdateableBehaviour {
     /// Builds and enters a scripted-move state and returns it so the caller can adjust it.
     /// </summary>
     public virtual CameraState_Animate AnimateCamera(string aAnimationName) {
-        CameraState_Animate aState = ScriptableObject.CreateInstance<CameraState_Animate>();
-        Hashtable aAttributes = new Hashtable();
-        aAttributes.Add("camera", mCamera);
-        aAttributes.Add("cameraTarget", cameraTarget);
-        aAttributes.Add("actionsController", mActionsController);
-        aAttributes.Add("animation", aAnimationName);
-        aState.Constructor(aAttributes);
+        CameraState_Animate state = ScriptableObject.CreateInstance<CameraState_Animate>();
+        state.Constructor(new Hashtable() {
+            {"camera", mCamera},
+            {"cameraTarget", cameraTarget},
+            {"actionsController", mActionsController},
+            {"animation", aAnimationName}
+        });
 
-        ChangeState(aState);
-        return aState;
+        ChangeState(state);
+        return state;
     }
 
     /// <summary>
     /// The follow state starts at zoom 30 and speeds 0.2; tune the returned state after this call.
     /// </summary>
     public virtual CameraState_FollowTarget TargetCamera(Transform aTarget, Vector3 aOffset) {
-        CameraState_FollowTarget aState = ScriptableObject.CreateInstance<CameraState_FollowTarget>();
-        Hashtable aAttributes = new Hashtable();
-        aAttributes.Add("camera", mCamera);
-        aAttributes.Add("cameraTarget", cameraTarget);
-        aAttributes.Add("actionsController", mActionsController);
-        aAttributes.Add("target", aTarget);
-        aAttributes.Add("offset", aOffset);
-        aState.Constructor(aAttributes);
+        CameraState_FollowTarget state = ScriptableObject.CreateInstance<CameraState_FollowTarget>();
+        state.Constructor(new Hashtable() {
+            {"camera", mCamera},
+            {"cameraTarget", cameraTarget},
+            {"actionsController", mActionsController},
+            {"target", aTarget},
+            {"offset", aOffset}
+        });
 
-        ChangeState(aState);
-        return aState;
+        ChangeState(state);
+        return state;
     }
 
-    protected virtual void ChangeState(BasicState mNextState) {
+    protected virtual void ChangeState(BasicState aNextState) {
         // Resetting here means every state's Execute receives steps counted from its own entry,
         // which the follow blend factors rely on.
         mStateSteps = 0;
-        mStateController.ChangeState(mNextState);
+        mStateController.ChangeState(aNextState);
     }
 
     public virtual void OnAnimationComplete() {

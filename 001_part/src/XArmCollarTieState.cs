@@ -59,7 +59,7 @@ public class XArmCollarTieState : XArmAttackState
 		
 		for(i = 0; i < mAttackFrame1; i++)
 		{
-			mFrameData[i] = (XArmFrame_AttackStartup)XArmFrame_AttackStartup.ATTACKSTARTUP;
+			mFrameData[i] = XArmFrame_AttackStartup.ATTACKSTARTUP;
 		}
 		
 		mAttackFrameData = ScriptableObject.CreateInstance<XArmFrame_AttackStandard>();
@@ -97,21 +97,21 @@ public class XArmCollarTieState : XArmAttackState
 		
 		for(i = mAttackFrame1 + 1; i < mAttackFrame2; i++)
 		{
-			mFrameData[i] = (XArmFrame_AttackStartup)XArmFrame_AttackStartup.ATTACKSTARTUP;
+			mFrameData[i] = XArmFrame_AttackStartup.ATTACKSTARTUP;
 		}	
 		
 		mFrameData[mAttackFrame2] = attack2;
 		
 		for(i = mAttackFrame2 + 1; i < mAttackFrame3; i++)
 		{
-			mFrameData[i] = (XArmFrame_AttackRecover)XArmFrame_AttackRecover.ATTACKRECOVER;
+			mFrameData[i] = XArmFrame_AttackRecover.ATTACKRECOVER;
 		}
 		
 		mFrameData[mAttackFrame3] = attack3;
 		
 		for(i = mAttackFrame3 +1; i <= mStateAnimationLength; i++)
 		{
-			mFrameData[i] = (XArmFrame_AttackRecover)XArmFrame_AttackRecover.ATTACKRECOVER;
+			mFrameData[i] = XArmFrame_AttackRecover.ATTACKRECOVER;
 		}
 		
 		// Only a hit by the first attack switches to the offensive animation; the second and third

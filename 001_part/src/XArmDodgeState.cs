@@ -33,7 +33,7 @@ public class XArmDodgeState : XArmPuppetState
 	{
 		base.Constructor(aObject);
 		
-		blockFrame = (Frame_Block)ScriptableObject.CreateInstance<Frame_Block>();
+		blockFrame = ScriptableObject.CreateInstance<Frame_Block>();
 		
 		// Integer division: a 25-frame dodge allows cancels from frame 13 on.
 		mAttackEnabledFrame = mStateAnimationLength/2;

@@ -25,13 +25,13 @@ public class XArmDoubleAttackState : XArmAttackState
 		mFrameData = new FrameData[mStateAnimationLength + 1];
 		
 		int i = 0;
-		int temAttackFrame1 = (int)aObject["attackFrame"];
+		int tempAttackFrame1 = (int)aObject["attackFrame"];
 		// Must be greater than attackFrame; if it is not, the second hit overwrites slots and
 		// startup is skipped.
 		int tempAttackFrame2 = (int)aObject["attackFrame2"];
-		for(i = 0; i < temAttackFrame1; i++)
+		for(i = 0; i < tempAttackFrame1; i++)
 		{
-			mFrameData[i] = (XArmFrame_AttackStartup)XArmFrame_AttackStartup.ATTACKSTARTUP;
+			mFrameData[i] = XArmFrame_AttackStartup.ATTACKSTARTUP;
 		}
 		
 		mAttackFrameData = ScriptableObject.CreateInstance<XArmFrame_AttackStandard>();
@@ -54,12 +54,12 @@ public class XArmDoubleAttackState : XArmAttackState
 			{"direction", (int)aObject["direction2"]}
 		});
 		
-		mFrameData[temAttackFrame1] = mAttackFrameData;
+		mFrameData[tempAttackFrame1] = mAttackFrameData;
 		
 		// Frames between the two hits count as startup again, not recovery.
-		for(i = temAttackFrame1 + 1; i < tempAttackFrame2; i++)
+		for(i = tempAttackFrame1 + 1; i < tempAttackFrame2; i++)
 		{
-			mFrameData[i] = (XArmFrame_AttackStartup)XArmFrame_AttackStartup.ATTACKSTARTUP;
+			mFrameData[i] = XArmFrame_AttackStartup.ATTACKSTARTUP;
 		}	
 		
 		mFrameData[tempAttackFrame2] = attack2;
@@ -67,7 +67,7 @@ public class XArmDoubleAttackState : XArmAttackState
 		// Recovery runs through the last index, which is mStateAnimationLength itself.
 		for(i = tempAttackFrame2 + 1; i <= mStateAnimationLength; i++)
 		{
-			mFrameData[i] = (XArmFrame_AttackRecover)XArmFrame_AttackRecover.ATTACKRECOVER;
+			mFrameData[i] = XArmFrame_AttackRecover.ATTACKRECOVER;
 		}
 	}
 	

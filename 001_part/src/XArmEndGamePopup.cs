@@ -192,7 +192,7 @@ public class XArmEndGamePopup : XArmPopup
 		mRightRoundName.destroy();
 	}
 	
-	public virtual void ChangePopupMessage(string aTextBlizzy)
+	public virtual void ChangePopupMessage(string aText)
 	{}
 		
 }

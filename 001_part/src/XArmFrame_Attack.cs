@@ -73,7 +73,7 @@ public class XArmFrame_Attack : FrameData
 	/// Subscribers run before mHasHit is set, so during the event they still see the frame's
 	/// attacking value.
 	/// </summary>
-	public virtual void ProcessHit(Puppet attackingPuppet, Puppet recievingPuppet)
+	public virtual void ProcessHit(Puppet attackingPuppet, Puppet receivingPuppet)
 	{
 		if(onProcessHit != null)
 		{
@@ -83,7 +83,7 @@ public class XArmFrame_Attack : FrameData
 		mHasHit = true;
 	}
 	
-	public virtual void ProcessBlock(Puppet attackingPuppet, Puppet recievingPuppet)
+	public virtual void ProcessBlock(Puppet attackingPuppet, Puppet receivingPuppet)
 	{
 		if(onProcessBlock != null)
 		{

@@ -223,15 +223,10 @@ public class XArmGameHud : UpdateableObject
 	/// </summary>
 	protected void SizeBar(UIProgressBar aBar, float aEnd)
 	{
-		SizeUIProgressBar a = ScriptableObject.CreateInstance<SizeUIProgressBar>();
-		Hashtable q = new Hashtable();
-		q.Add("bar", aBar);
-		q.Add("start", aBar.value);
-		q.Add("end", aEnd/100.0f);
-		q.Add("speed", 0.1f);
-		a.Constructor(q);
+		SizeUIProgressBar sizeAction = ScriptableObject.CreateInstance<SizeUIProgressBar>();
+		sizeAction.Constructor(new Hashtable{ {"bar", aBar}, {"start", aBar.value}, {"end", aEnd/100.0f}, {"speed", 0.1f} });
 
-		mActionsController.AddAction(a, true);
+		mActionsController.AddAction(sizeAction, true);
 	}
 	
 	

@@ -81,22 +81,22 @@ public class XArmGameplaySoundManager : UpdateableBehaviour {
     /// </summary>
     public static void SOUND_PLAYFROMIDANDCATEGORY(int aId, string aCategory) {
         AudioClip[] aClips = new AudioClip[0];
-        int aType = 0;
+        int aType = SOUND_SOURCETYPE_EFFECT;
 
         switch(aCategory) {
             case SOUND_CATEGORY_HITS:
                 aClips = mInstance.hitSounds;
                 break;
             case SOUND_CATEGORY_ATTACKS:
-                aType = 1;
+                aType = SOUND_SOURCETYPE_VO;
                 aClips = mInstance.attackClips;
                 break;
             case SOUND_CATEGORY_PINS:
-                aType = 1;
+                aType = SOUND_SOURCETYPE_VO;
                 aClips = mInstance.pinClips;
                 break;
             case SOUND_CATEGORY_HOLDS:
-                aType = 1;
+                aType = SOUND_SOURCETYPE_VO;
                 aClips = mInstance.holdClips;
                 break;
             case SOUND_CATEGORY_STARTS:
@@ -106,15 +106,15 @@ public class XArmGameplaySoundManager : UpdateableBehaviour {
                 aClips = mInstance.roundWinSounds;
                 break;
             case SOUND_CATEGORY_COMBOS:
-                aType = 1;
+                aType = SOUND_SOURCETYPE_VO;
                 aClips = mInstance.comboSounds;
                 break;
             case SOUND_CATEGORY_KOS:
-                aType = 1;
+                aType = SOUND_SOURCETYPE_VO;
                 aClips = mInstance.koSounds;
                 break;
             case SOUND_CATEGORY_TKOS:
-                aType = 1;
+                aType = SOUND_SOURCETYPE_VO;
                 aClips = mInstance.tkoSounds;
                 break;
         }
@@ -132,105 +132,105 @@ public class XArmGameplaySoundManager : UpdateableBehaviour {
     }
 
     public static void SOUND_PLAYRANDOMHITSOUND() {
-        AudioSource aSource = SOUND_GETFREESOURCE(0);
+        AudioSource aSource = SOUND_GETFREESOURCE(SOUND_SOURCETYPE_EFFECT);
 
         if (aSource == null)
             return;
 
-        aSource.clip = (AudioClip)mInstance.hitSounds[UnityEngine.Random.Range(0, mInstance.hitSounds.Length)];
+        aSource.clip = mInstance.hitSounds[UnityEngine.Random.Range(0, mInstance.hitSounds.Length)];
         aSource.Play();
     }
     public static void SOUND_PLAYRANDOMHEAVYHITSOUND() {
-        AudioSource aSource = SOUND_GETFREESOURCE(0);
+        AudioSource aSource = SOUND_GETFREESOURCE(SOUND_SOURCETYPE_EFFECT);
 
         if (aSource == null)
             return;
 
         // Heavy hits always use hit clips 1 or 2, since the upper bound of an int Random.Range is
         // excluded; hitSounds needs at least 3 entries.
-        aSource.clip = (AudioClip)mInstance.hitSounds[UnityEngine.Random.Range(1, 3)];
+        aSource.clip = mInstance.hitSounds[UnityEngine.Random.Range(1, 3)];
         aSource.Play();
     }
     public static void SOUND_PLAYRANDOMLIGHTHITSOUND() {
     }
 
     public static void SOUND_PLAYRANDOMROUNDOVERSOUND() {
-        AudioSource aSource = SOUND_GETFREESOURCE(0);
+        AudioSource aSource = SOUND_GETFREESOURCE(SOUND_SOURCETYPE_EFFECT);
 
         if (aSource == null)
             return;
 
-        aSource.clip = (AudioClip)mInstance.roundWinSounds[UnityEngine.Random.Range(0, mInstance.roundWinSounds.Length)];
+        aSource.clip = mInstance.roundWinSounds[UnityEngine.Random.Range(0, mInstance.roundWinSounds.Length)];
         aSource.Play();
     }
 
 
     public static void SOUND_PLAYRANDOMREVERSALSOUND() {
-        AudioSource aSource = SOUND_GETFREESOURCE(0);
+        AudioSource aSource = SOUND_GETFREESOURCE(SOUND_SOURCETYPE_EFFECT);
 
         if (aSource == null)
             return;
 
-        aSource.clip = (AudioClip)mInstance.reversalClips[UnityEngine.Random.Range(0, mInstance.reversalClips.Length)];
+        aSource.clip = mInstance.reversalClips[UnityEngine.Random.Range(0, mInstance.reversalClips.Length)];
         aSource.Play();
     }
     public static void SOUND_PLAYRANDOMPINNINGSOUND() {
-        AudioSource aSource = SOUND_GETFREESOURCE(1);
+        AudioSource aSource = SOUND_GETFREESOURCE(SOUND_SOURCETYPE_VO);
 
         if (aSource == null)
             return;
 
-        aSource.clip = (AudioClip)mInstance.pinClips[UnityEngine.Random.Range(0, mInstance.pinClips.Length)];
+        aSource.clip = mInstance.pinClips[UnityEngine.Random.Range(0, mInstance.pinClips.Length)];
         aSource.Play();
     }
     public static void SOUND_PLAYRANDOMPINNEDSOUND() {
-        AudioSource aSource = SOUND_GETFREESOURCE(1);
+        AudioSource aSource = SOUND_GETFREESOURCE(SOUND_SOURCETYPE_VO);
 
         if (aSource == null)
             return;
 
-        aSource.clip = (AudioClip)mInstance.pinnedClips[UnityEngine.Random.Range(0, mInstance.pinnedClips.Length)];
+        aSource.clip = mInstance.pinnedClips[UnityEngine.Random.Range(0, mInstance.pinnedClips.Length)];
         aSource.Play();
     }
 
     public static void SOUND_PLAYRANDOMKOSOUND() {
-        AudioSource aSource = SOUND_GETFREESOURCE(0);
+        AudioSource aSource = SOUND_GETFREESOURCE(SOUND_SOURCETYPE_EFFECT);
 
         if (aSource == null)
             return;
 
-        aSource.clip = (AudioClip)mInstance.koSounds[UnityEngine.Random.Range(0, mInstance.koSounds.Length)];
+        aSource.clip = mInstance.koSounds[UnityEngine.Random.Range(0, mInstance.koSounds.Length)];
         aSource.Play();
     }
 
     public static void SOUND_PLAYRANDOMBLOCKEDSOUND() {
-        AudioSource aSource = SOUND_GETFREESOURCE(0);
+        AudioSource aSource = SOUND_GETFREESOURCE(SOUND_SOURCETYPE_EFFECT);
 
         if (aSource == null)
             return;
 
         // Blocked sounds always use the first hit clip and never pick at random.
-        aSource.clip = (AudioClip)mInstance.hitSounds[0];
+        aSource.clip = mInstance.hitSounds[0];
         aSource.Play();
     }
 
     public static void SOUND_PLAYRANDOMTKOSOUND() {
-        AudioSource aSource = SOUND_GETFREESOURCE(0);
+        AudioSource aSource = SOUND_GETFREESOURCE(SOUND_SOURCETYPE_EFFECT);
 
         if (aSource == null)
             return;
 
-        aSource.clip = (AudioClip)mInstance.tkoSounds[UnityEngine.Random.Range(0, mInstance.tkoSounds.Length)];
+        aSource.clip = mInstance.tkoSounds[UnityEngine.Random.Range(0, mInstance.tkoSounds.Length)];
         aSource.Play();
     }
 
     public static void SOUND_PLAYRANDOMCOMBOSOUND() {
-        AudioSource aSource = SOUND_GETFREESOURCE(1);
+        AudioSource aSource = SOUND_GETFREESOURCE(SOUND_SOURCETYPE_VO);
 
         if (aSource == null)
             return;
 
-        aSource.clip = (AudioClip)mInstance.comboSounds[UnityEngine.Random.Range(0, mInstance.comboSounds.Length)];
+        aSource.clip = mInstance.comboSounds[UnityEngine.Random.Range(0, mInstance.comboSounds.Length)];
 
         aSource.Play();
     }
@@ -250,7 +250,7 @@ public class XArmGameplaySoundManager : UpdateableBehaviour {
     public static AudioSource SOUND_GETFREESOURCE(int srcType) {
         AudioSource aSource = null;
 
-        if(srcType==0) {
+        if(srcType==SOUND_SOURCETYPE_EFFECT) {
 
 
             for (int i = 0; i < mAudioSources.Length -1; i++) {

@@ -37,7 +37,7 @@ public class XArmGameplayWorld:XArmGuiWorld{
 	protected GameplayWorldGameplayState mGameplayState;
 	protected GameplayWorldShowRoundMessageState mShowRoundMessageState;
 	protected GameplayWorldShowFightersState mShowFightersState;
-	protected GameplayWorldShowStageState mShowStageStage;
+	protected GameplayWorldShowStageState mShowStageState;
 	protected GameplayWorldShowRoundEndMessageState mShowRoundEndMessageState;
 	protected GameplayWorldRoundDecisionState mRoundDecisionState;
 	protected GameplayWorldShowResultsMessageState mResultsMessageState;
@@ -105,7 +105,7 @@ public class XArmGameplayWorld:XArmGuiWorld{
 		// Round numbers start at 0, so rounds 0, 1 and 2 are played and reaching 3 ends the match.
 		mCurrentRound = mMatchInfo.CreateNewRound(mCurrentRoundNumber);
 		
-		XArmMusic.CHANGETRACK(2);
+		XArmMusic.CHANGETRACK(XArmMusic.TRACK_THEME5);
 		
 		mPausedSprite = UIButton.create(GetToolkitByFilename("Paused.png"),"Paused.png","Paused.png",0,-5);
 		mPausedSprite.centerize();
@@ -156,10 +156,10 @@ public class XArmGameplayWorld:XArmGuiWorld{
 	
 	protected virtual void OnShowStage()
 	{
-        mShowStageStage = GetShowStageState();
-        mShowStageStage.Constructor(new Hashtable() { { "leftPuppet", mLeftPuppet }, { "rightPuppet", mRightPuppet }, { "actionsController", mActionsController }, { "animationName", cameraStageAnimationName }, { "toolkits", mToolkits }, { "camera", mainCamera } });
-        mStateController.ChangeState(mShowStageStage);
-        mShowStageStage.onAnimationComplete += new GameplayWorldShowStageState.VoidDelegate(OnShowStageComplete);
+        mShowStageState = GetShowStageState();
+        mShowStageState.Constructor(new Hashtable() { { "leftPuppet", mLeftPuppet }, { "rightPuppet", mRightPuppet }, { "actionsController", mActionsController }, { "animationName", cameraStageAnimationName }, { "toolkits", mToolkits }, { "camera", mainCamera } });
+        mStateController.ChangeState(mShowStageState);
+        mShowStageState.onAnimationComplete += OnShowStageComplete;
 	}
 	
 	protected virtual void OnShowStageComplete()
@@ -190,7 +190,7 @@ public class XArmGameplayWorld:XArmGuiWorld{
         {
             // A new delegate instance removes the handler because delegates compare by target and
             // method.
-            mShowStageStage.onAnimationComplete -= new GameplayWorldShowStageState.VoidDelegate(OnShowStageComplete);
+            mShowStageState.onAnimationComplete -= OnShowStageComplete;
             OnShowFighters();
         }
 	}
@@ -386,9 +386,9 @@ public class XArmGameplayWorld:XArmGuiWorld{
 		
 		// The round object is created before this check, so after the third round a fourth,
 		// unplayed round exists in the match info.
-		if(mCurrentRoundNumber == 3)
+		if(mCurrentRoundNumber == XArmMatchInfo.TOTAL_ROUNDS)
 		{
-			mMatchInfo.decision = "Decision";
+			mMatchInfo.decision = XArmMatchInfo.MATCHDECISION_DECISION;
 			Globals.XARM_MATCHINFO = mMatchInfo;
 			OnThreeRoundsComplete();
             return;

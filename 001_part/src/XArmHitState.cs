@@ -61,7 +61,7 @@ public class XArmHitState : XArmPuppetState
 	{
 		base.Constructor(aObject);
 		
-		hitFrame = (Frame_Hit)ScriptableObject.CreateInstance<Frame_Hit>();	
+		hitFrame = ScriptableObject.CreateInstance<Frame_Hit>();	
 		
 		mStopFrame = (int)aObject["stopFrame"];
 	}

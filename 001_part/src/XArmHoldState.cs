@@ -51,7 +51,7 @@ public class XArmHoldState : XArmPuppetState
 	{
 		base.Constructor(aObject);
 		
-		pinFrame = (Frame_Pin)ScriptableObject.CreateInstance<Frame_Pin>();
+		pinFrame = ScriptableObject.CreateInstance<Frame_Pin>();
 		
 		// Needs mPuppet and the animation name already set by the base constructor.
 		mTotalTime = mPuppet.animation[mStateAnimationName].length - 0.1f;

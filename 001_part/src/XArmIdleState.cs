@@ -18,7 +18,7 @@ public class XArmIdleState : XArmPuppetState
 		base.Constructor(aObject);
 		
 		// One instance made per state and reused for every frame.
-		idleFrame = (Frame_Idle)ScriptableObject.CreateInstance<Frame_Idle>();	
+		idleFrame = ScriptableObject.CreateInstance<Frame_Idle>();	
 	}
 	
 	// CURRENT FRAME DATA

@@ -22,7 +22,7 @@ public class XArmIntroIdleState : XArmPuppetState
 	{
 		base.Constructor(aObject);
 		
-		idleFrame = (Frame_Idle)ScriptableObject.CreateInstance<Frame_Idle>();	
+		idleFrame = ScriptableObject.CreateInstance<Frame_Idle>();	
 		
 		mIdleLoop = (string)aObject["idleLoop"];
 		mIdleIntro = (string)aObject["idleIntro"];

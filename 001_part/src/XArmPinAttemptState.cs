@@ -17,7 +17,7 @@ public class XArmPinAttemptState : XArmPuppetState
 	{
 		base.Constructor(aObject);
 		// A single idle frame shared by every step of this state.
-		idleFrame = (Frame_Idle)ScriptableObject.CreateInstance<Frame_Idle>();	
+		idleFrame = ScriptableObject.CreateInstance<Frame_Idle>();	
 	}
 	#endregion
 	

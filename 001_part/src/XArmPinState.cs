@@ -49,7 +49,7 @@ public class XArmPinState : XArmPuppetState
 	{
 		base.Constructor(aObject);
 		
-		pinFrame = (Frame_Pin)ScriptableObject.CreateInstance<Frame_Pin>();
+		pinFrame = ScriptableObject.CreateInstance<Frame_Pin>();
 		
 		mTotalTime = mPuppet.animation[mStateAnimationName].length - 0.1f;
 	}

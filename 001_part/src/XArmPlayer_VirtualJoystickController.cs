@@ -78,10 +78,10 @@ public class XArmPlayer_VirtualJoystickController : XArmController
 		// not retrigger.
 		if(mTilted == false)
 		{
-			if(mPuppet.currentState.stateType == 0 && Mathf.Abs(curTilt) > 0.4f)
+			if(mPuppet.currentState.stateType == XArmPuppetState.STATE_IDLE && Mathf.Abs(curTilt) > 0.4f)
 			{
 				mTilted = true;
-				if(mOpponent.stateStep < mWhatFrameToDoDodge && mOpponent.currentState.stateType == 2 )
+				if(mOpponent.stateStep < mWhatFrameToDoDodge && mOpponent.currentState.stateType == XArmPuppetState.STATE_ATTACKING )
 				{
 					XArmAttackState attackState = (XArmAttackState) mOpponent.currentState;
 					if(attackState.direction == XArmFrame_Attack.DIRECTION_BACKHAND)
@@ -129,7 +129,7 @@ public class XArmPlayer_VirtualJoystickController : XArmController
 		
 		int directionIn = mInput.joystickDirection4;
 		// Direction 5 means block, and it wins over any button pressed at the same time.
-		if(directionIn == 5 )
+		if(directionIn == XArmButtonControls.DIRECTION_LEFT )
 		{
 			SendCommand("block");
 			AddPressToCommandList(BLANK);
@@ -139,7 +139,7 @@ public class XArmPlayer_VirtualJoystickController : XArmController
 		{						
 			switch(directionIn)
 			{
-				case 0: 
+				case XArmButtonControls.DIRECTION_ZERO: 
 					if(mInput.punch)
 					{
 						SendCommand("jab");
@@ -161,7 +161,7 @@ public class XArmPlayer_VirtualJoystickController : XArmController
 						AddPressToCommandList(BUTTON_KICK);
 					}
 					break;
-				case 1: 
+				case XArmButtonControls.DIRECTION_RIGHT: 
 					if(mInput.punch)
 					{
 						SendCommand("knifeHand");
@@ -182,7 +182,7 @@ public class XArmPlayer_VirtualJoystickController : XArmController
 						AddPressToCommandList(BUTTON_KICK);
 					}
 					break;
-				case 3: 
+				case XArmButtonControls.DIRECTION_UP: 
 					if(mInput.punch)
 					{
 						SendCommand("upperCut");
@@ -203,7 +203,7 @@ public class XArmPlayer_VirtualJoystickController : XArmController
 						AddPressToCommandList(BUTTON_KICK);
 					}
 					break;
-				case 7: 
+				case XArmButtonControls.DIRECTION_DOWN: 
 					if(mInput.punch)
 					{
 						SendCommand("forearmSmash");

@@ -137,7 +137,7 @@ public class XArmPuppet : Puppet
 		}
 	}
 	//__________________________________________________________________________________________________________
-	public XArmFrame_Attack lastRecievedAttack{ get { return mLastAttack; } }
+	public XArmFrame_Attack lastReceivedAttack{ get { return mLastAttack; } }
 	//__________________________________________________________________________________________________________
 
 	public XArmPlayersFighter fighterInformation
@@ -601,7 +601,7 @@ public class XArmPuppet : Puppet
 						 	{ "overridable", false},			// Can another state overide this state?
 							{ "puppet", this},
 							{ "attackFrame", 09 },
-							{ "priority", 9 },
+							{ "priority", XArmFrame_Attack.PRIORITY_HIGH },
 						 	{ "damage", 3f + punchingBonus },
 							{ "direction", XArmPuppet.ATTACK_DIRECTION_HIGH }
 						 });	
@@ -618,7 +618,7 @@ public class XArmPuppet : Puppet
 						 	{ "overridable", false},			// Can another state overide this state?
 							{ "puppet", this},
 							{ "attackFrame", 13 },
-							{ "priority", 9 },
+							{ "priority", XArmFrame_Attack.PRIORITY_HIGH },
 						 	{ "damage", 3f + punchingBonus + 1},
 							{ "direction", XArmPuppet.ATTACK_DIRECTION_HIGH }
 						 });											 
@@ -637,7 +637,7 @@ public class XArmPuppet : Puppet
 						 	{ "overridable", false},			// Can another state overide this state?
 							{ "puppet", this},
 							{ "attackFrame", 35 },
-							{ "priority", 9 },
+							{ "priority", XArmFrame_Attack.PRIORITY_HIGH },
 						 	{ "damage", 9f + punchingBonus},
 							{ "direction", XArmPuppet.ATTACK_DIRECTION_MID }
 						 });			
@@ -654,14 +654,14 @@ public class XArmPuppet : Puppet
 						 	{ "overridable", false},			// Can another state overide this state?
 							{ "puppet", this},
 							{ "attackFrame", 8 },
-							{ "priority", 3},
+							{ "priority", XArmFrame_Attack.PRIORITY_LOW },
 						 	{ "damage", 3f + punchingBonus},
 							{ "direction", XArmPuppet.ATTACK_DIRECTION_MID },
 							{ "joint", rightFist },
 							{ "attackFrame2", 21 },
-							{ "priority2", 9 },
+							{ "priority2", XArmFrame_Attack.PRIORITY_HIGH },
 						 	{ "damage2", 5f + punchingBonus},
-							{ "direction2", 2 },
+							{ "direction2", XArmFrame_Attack.DIRECTION_BACKHAND },
 							{ "joint2", rightElbow }
 						 });			
 					
@@ -678,14 +678,14 @@ public class XArmPuppet : Puppet
 						 	{ "overridable", false},			// Can another state overide this state?
 							{ "puppet", this},
 							{ "attackFrame", 8 },
-							{ "priority", 3},
+							{ "priority", XArmFrame_Attack.PRIORITY_LOW },
 						 	{ "damage", 3f + punchingBonus},
 							{ "direction", XArmPuppet.ATTACK_DIRECTION_MID },
 							{ "joint", rightFist },
 							{ "attackFrame2", 22 },
-							{ "priority2", 9 },
+							{ "priority2", XArmFrame_Attack.PRIORITY_HIGH },
 						 	{ "damage2", 3f + punchingBonus},
-							{ "direction2", 2 },
+							{ "direction2", XArmFrame_Attack.DIRECTION_BACKHAND },
 							{ "joint2", rightElbow }
 						 });																
 						 
@@ -701,7 +701,7 @@ public class XArmPuppet : Puppet
 						 	{ "overridable", false},			// Can another state overide this state?
 							{ "puppet", this},
 							{ "attackFrame", 20 },
-							{ "priority", 9 },
+							{ "priority", XArmFrame_Attack.PRIORITY_HIGH },
 						 	{ "damage", 7f + punchingBonus},
 							{ "direction", XArmPuppet.ATTACK_DIRECTION_MID },
 						 });
@@ -718,7 +718,7 @@ public class XArmPuppet : Puppet
 						 	{ "overridable", false},			// Can another state overide this state?
 							{ "puppet", this},
 							{ "attackFrame", 17 },
-							{ "priority", 3 },
+							{ "priority", XArmFrame_Attack.PRIORITY_LOW },
 						 	{ "damage", 7f + punchingBonus },
 							{ "direction", XArmPuppet.ATTACK_DIRECTION_MID }
 						 });	
@@ -737,16 +737,16 @@ public class XArmPuppet : Puppet
 						 	{ "overridable", false},			// Can another state overide this state?
 							{ "puppet", this},
 							{ "attackFrame", 17 },
-							{ "priority", 3 },
+							{ "priority", XArmFrame_Attack.PRIORITY_LOW },
 						 	{ "damage", 1.5f + punchingBonus/2},
-							{ "direction", 11 },
+							{ "direction", XArmFrame_Attack.DIRECTION_COLLARTIE },
 							{ "attackFrame2", 31 },
-							{ "priority2", 3 },
+							{ "priority2", XArmFrame_Attack.PRIORITY_LOW },
 						 	{ "damage2", 3.5f + punchingBonus/2},
 							{ "direction2", XArmPuppet.ATTACK_DIRECTION_HIGH },
 							{ "joint2", rightFist },
 							{ "attackFrame3", 85 },
-							{ "priority3", 3},
+							{ "priority3", XArmFrame_Attack.PRIORITY_LOW },
 						 	{ "damage3", 7f + punchingBonus},
 							{ "direction3", XArmPuppet.ATTACK_DIRECTION_HIGH },
 							{ "joint3", leftKnee }
@@ -764,9 +764,9 @@ public class XArmPuppet : Puppet
 						 	{ "overridable", false},			// Can another state overide this state?
 							{ "puppet", this},
 							{ "attackFrame", 06 },
-							{ "priority", 9 },
+							{ "priority", XArmFrame_Attack.PRIORITY_HIGH },
 						 	{ "damage", 3f + punchingBonus + 2},
-							{ "direction", 2 }
+							{ "direction", XArmFrame_Attack.DIRECTION_BACKHAND }
 						 });						 
 		
 		mPuppetState_hammerFist = ScriptableObject.CreateInstance<XArmSingleAttackState>();
@@ -781,7 +781,7 @@ public class XArmPuppet : Puppet
 						 	{ "overridable", false},			// Can another state overide this state?
 							{ "puppet", this},
 							{ "attackFrame", 13 },
-							{ "priority", 9 },
+							{ "priority", XArmFrame_Attack.PRIORITY_HIGH },
 						 	{ "damage", 9f + punchingBonus},
 							{ "direction", XArmPuppet.ATTACK_DIRECTION_SUPERHIGH }
 						 });		
@@ -798,7 +798,7 @@ public class XArmPuppet : Puppet
 						 	{ "overridable", false},			// Can another state overide this state?
 							{ "puppet", this},
 							{ "attackFrame", 13 },
-							{ "priority", 9 },
+							{ "priority", XArmFrame_Attack.PRIORITY_HIGH },
 						 	{ "damage", 1f + punchingBonus/3},
 							{ "direction", XArmPuppet.ATTACK_DIRECTION_HIGH }
 						 });		
@@ -815,7 +815,7 @@ public class XArmPuppet : Puppet
 						 	{ "overridable", false},			// Can another state overide this state?
 							{ "puppet", this},
 							{ "attackFrame", 27 },
-							{ "priority", 9 },
+							{ "priority", XArmFrame_Attack.PRIORITY_HIGH },
 						 	{ "damage", 8f + punchingBonus},
 							{ "direction", XArmPuppet.ATTACK_DIRECTION_MID }
 						 });	
@@ -832,7 +832,7 @@ public class XArmPuppet : Puppet
 						 	{ "overridable", false},			// Can another state overide this state?
 							{ "puppet", this},
 							{ "attackFrame", 40 },
-							{ "priority", 9 },
+							{ "priority", XArmFrame_Attack.PRIORITY_HIGH },
 						 	{ "damage", 40f},
 							{ "direction", XArmPuppet.ATTACK_DIRECTION_SUPERHIGH }
 						 });		
@@ -849,7 +849,7 @@ public class XArmPuppet : Puppet
 						 	{ "overridable", false},			// Can another state overide this state?
 							{ "puppet", this},
 							{ "attackFrame", 16 },
-							{ "priority", 9 },
+							{ "priority", XArmFrame_Attack.PRIORITY_HIGH },
 						 	{ "damage", 9f + punchingBonus},
 							{ "direction", XArmPuppet.ATTACK_DIRECTION_HIGH }
 						 });		
@@ -866,9 +866,9 @@ public class XArmPuppet : Puppet
 						 	{ "overridable", false},			// Can another state overide this state?
 							{ "puppet", this},
 							{ "attackFrame", 17 },
-							{ "priority", 9 },
+							{ "priority", XArmFrame_Attack.PRIORITY_HIGH },
 						 	{ "damage", 7f + kickingBonus},
-							{ "direction", 2 }
+							{ "direction", XArmFrame_Attack.DIRECTION_BACKHAND }
 						 });	
 						 
 		mPuppetState_footThrust = ScriptableObject.CreateInstance<XArmSingleAttackState>();
@@ -883,7 +883,7 @@ public class XArmPuppet : Puppet
 						 	{ "overridable", false},			// Can another state overide this state?
 							{ "puppet", this},
 							{ "attackFrame", 17 },
-							{ "priority", 9 },
+							{ "priority", XArmFrame_Attack.PRIORITY_HIGH },
 						 	{ "damage", 7f + kickingBonus},
 							{ "direction", XArmPuppet.ATTACK_DIRECTION_HIGH },
 						 });		
@@ -900,9 +900,9 @@ public class XArmPuppet : Puppet
 						 	{ "overridable", false},			// Can another state overide this state?
 							{ "puppet", this},
 							{ "attackFrame", 19 },
-							{ "priority", 9 },
+							{ "priority", XArmFrame_Attack.PRIORITY_HIGH },
 						 	{ "damage", 9f + kickingBonus},
-							{ "direction", 2 }
+							{ "direction", XArmFrame_Attack.DIRECTION_BACKHAND }
 						 });			
 						 
 		mPuppetState_kneeStrike = ScriptableObject.CreateInstance<XArmSingleAttackState>();
@@ -918,7 +918,7 @@ public class XArmPuppet : Puppet
 							{ "puppet", this},
 							{ "attackFrame", 04 },
 							{ "crossFadeTime", 0.224f },
-							{ "priority", 9 },
+							{ "priority", XArmFrame_Attack.PRIORITY_HIGH },
 						 	{ "damage", 7f + kickingBonus},
 							{ "direction", XArmPuppet.ATTACK_DIRECTION_UPPERTRIM }
 						 });	
@@ -1589,7 +1589,7 @@ public class XArmPuppet : Puppet
 					if( HasStamina ( mPuppetState_collarTieAttempt ) )
 					{
 						ChangeState( mPuppetState_collarTieAttempt );
-						PlayMoveSound( 2 );
+						PlayMoveSound( XArmGameplaySoundManager.SOUND_ATTACK_COLLARTIE );
 					}
 				}
 				break;
@@ -1623,7 +1623,7 @@ public class XArmPuppet : Puppet
 					if( HasStamina(mPuppetState_reverseElbowSmash)) 
 					{
 						ChangeState( mPuppetState_reverseElbowSmash );
-						PlayMoveSound( 6 );
+						PlayMoveSound( XArmGameplaySoundManager.SOUND_ATTACK_REVERSEELBOWSMASH );
 					}
 				}
 				else if( HasStamina(mPuppetState_jab))
@@ -1650,7 +1650,7 @@ public class XArmPuppet : Puppet
 					if( HasStamina(mPuppetState_cobraStrike))
 					{
 						ChangeState( mPuppetState_cobraStrike );
-						PlayMoveSound( 1 );
+						PlayMoveSound( XArmGameplaySoundManager.SOUND_ATTACK_COBRASTRIKE );
 					}
 				}
 				else if( HasStamina(mPuppetState_jab))
@@ -1666,7 +1666,7 @@ public class XArmPuppet : Puppet
 					if( HasStamina(mPuppetState_skyScraper))
 					{
 						ChangeState( mPuppetState_skyScraper );
-						PlayMoveSound( 8 );
+						PlayMoveSound( XArmGameplaySoundManager.SOUND_ATTACK_SKYSCRAPER );
 					}
 						
 				}
@@ -1713,7 +1713,7 @@ public class XArmPuppet : Puppet
 					if( HasStamina(mPuppetState_knifeHand) )
 					{
 						ChangeState( mPuppetState_knifeHand );
-						PlayMoveSound( 5 );
+						PlayMoveSound( XArmGameplaySoundManager.SOUND_ATTACK_KNIFEHAND );
 					}
 				}
 				else if( HasStamina(mPuppetState_jab))
@@ -1729,7 +1729,7 @@ public class XArmPuppet : Puppet
 					if( HasStamina(mPuppetState_hammerFist) )
 					{
 						ChangeState( mPuppetState_hammerFist );
-						PlayMoveSound( 3 );
+						PlayMoveSound( XArmGameplaySoundManager.SOUND_ATTACK_HAMMERFIST );
 					}
 				}
 				else if( HasStamina(mPuppetState_jab))
@@ -1924,7 +1924,7 @@ public class XArmPuppet : Puppet
 					if( HasStamina(mPuppetState_shinStrike))
 					{
 						ChangeState( mPuppetState_shinStrike );
-						PlayMoveSound( 7 );
+						PlayMoveSound( XArmGameplaySoundManager.SOUND_ATTACK_SHINSTRIKE );
 					}
 				}
 				else if(HasStamina(mPuppetState_footThrust))
@@ -1938,7 +1938,7 @@ public class XArmPuppet : Puppet
 					if( HasStamina(mPuppetState_kneeStrike) )
 					{
 						ChangeState( mPuppetState_kneeStrike );
-						PlayMoveSound( 4 );
+						PlayMoveSound( XArmGameplaySoundManager.SOUND_ATTACK_KNEESTRIKE );
 					}
 				}
 				else if( HasStamina(mPuppetState_footThrust))
@@ -1955,7 +1955,7 @@ public class XArmPuppet : Puppet
 					if( HasStamina(mPuppetState_footThrust) )
 					{
 						ChangeState( mPuppetState_footThrust );
-						PlayMoveSound( 9 );
+						PlayMoveSound( XArmGameplaySoundManager.SOUND_ATTACK_THRUSTKICK );
 					}
 				 
 				}
@@ -1984,8 +1984,8 @@ public class XArmPuppet : Puppet
 		
 		// The cast throws rather than yielding null when newState is not an XArmPuppetState, so
 		// this check only guards against a null state.
-		if( (XArmPuppetState)((XArmPuppetState)newState ) != null )
-		 	ChangeAnimationMode( ((XArmPuppetState)((XArmPuppetState)newState )).mode );
+		if( (XArmPuppetState)newState != null )
+		 	ChangeAnimationMode( ((XArmPuppetState)newState).mode );
 		
 		// Stamina is charged here, after base.ChangeState, so every path into an ATTACK state
 		// pays, including command paths that skip HasStamina. The stamina setter clamps the result
@@ -1994,7 +1994,7 @@ public class XArmPuppet : Puppet
 		{
 			// This assumes every ATTACK-typed state is an XArmAttackState; the direct cast throws
 			// otherwise.
-			XArmAttackState attackState =  (XArmAttackState)((XArmAttackState)newState);
+			XArmAttackState attackState =  (XArmAttackState)newState;
 			stamina -= attackState.staminaAmount;
 		}
 	}
@@ -2011,7 +2011,7 @@ public class XArmPuppet : Puppet
 		{
 			// Direction 11 is the value the collar tie's first strike uses; while flinching from
 			// it, further hits drain stamina but do not restart the flinch.
-			if( mPuppetState_hitState.hitDirection == 11 )
+			if( mPuppetState_hitState.hitDirection == XArmFrame_Attack.DIRECTION_COLLARTIE )
 			{
 				return;
 			}
@@ -2036,7 +2036,7 @@ public class XArmPuppet : Puppet
 	 */
 	public override bool WillHit( XArmFrame_Attack attack )
 	{
-		// Recorded before any early return, so lastRecievedAttack holds every attack tested,
+		// Recorded before any early return, so lastReceivedAttack holds every attack tested,
 		// including ones that then miss.
 		mLastAttack = attack;
 		

@@ -24,7 +24,7 @@ public class XArmSingleAttackState : XArmAttackState
 		int tempAttackFrame =(int)aObject["attackFrame"];
 		for(i = 0; i < tempAttackFrame; i++)
 		{
-			mFrameData[i] = (XArmFrame_AttackStartup)XArmFrame_AttackStartup.ATTACKSTARTUP;
+			mFrameData[i] = XArmFrame_AttackStartup.ATTACKSTARTUP;
 		}
 		
 		// Each state owns its own attack instance; the startup and recovery entries are shared
@@ -43,7 +43,7 @@ public class XArmSingleAttackState : XArmAttackState
 		
 		for(i = tempAttackFrame + 1; i <= mStateAnimationLength; i++)
 		{
-			mFrameData[i] = (XArmFrame_AttackRecover)XArmFrame_AttackRecover.ATTACKRECOVER;
+			mFrameData[i] = XArmFrame_AttackRecover.ATTACKRECOVER;
 		}
 	}
 	

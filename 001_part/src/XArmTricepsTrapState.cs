@@ -32,7 +32,7 @@ public class XArmTricepsTrapState : XArmAttackState
 		int tempAttackFrame =(int)aObject["attackFrame"];
 		for(i = 0; i < tempAttackFrame; i++)
 		{
-			mFrameData[i] = (XArmFrame_AttackStartup)XArmFrame_AttackStartup.ATTACKSTARTUP;
+			mFrameData[i] = XArmFrame_AttackStartup.ATTACKSTARTUP;
 		}
 		
 		// Overwrites the startup entries from frame 4 on; if the attack frame is 4 or less this
@@ -46,7 +46,7 @@ public class XArmTricepsTrapState : XArmAttackState
 		
 		for(i = tempAttackFrame + 1; i <= mStateAnimationLength; i++)
 		{
-			mFrameData[i] = (XArmFrame_AttackRecover)XArmFrame_AttackRecover.ATTACKRECOVER;
+			mFrameData[i] = XArmFrame_AttackRecover.ATTACKRECOVER;
 		}
 	}
 	

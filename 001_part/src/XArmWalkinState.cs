@@ -17,7 +17,7 @@ public class XArmWalkinState : XArmPuppetState
 	{
 		base.Constructor(aObject);
 		
-		idleFrame = (Frame_Idle)ScriptableObject.CreateInstance<Frame_Idle>();	
+		idleFrame = ScriptableObject.CreateInstance<Frame_Idle>();	
 	}
 	
 	// CURRENT FRAME DATA

@@ -18,7 +18,7 @@ public class XArmWinOrLoseState : XArmPuppetState
 	{
 		base.Constructor(aObject);
 		
-		idleFrame = (Frame_Idle)ScriptableObject.CreateInstance<Frame_Idle>();
+		idleFrame = ScriptableObject.CreateInstance<Frame_Idle>();
 		
 		mIdleAnimationName = (string)aObject["idleAnimationName"];
 	}
