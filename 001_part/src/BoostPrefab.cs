@@ -16,19 +16,19 @@ public class BoostPrefab : BackNextSettable {
 
 	protected GameObject mDynamicGameObject;
 
-	public override void SetupFromXmlNode (XMLNode aBroNode) {
+	public override void SetupFromXmlNode (XMLNode aNode) {
 		
-		nameText.text = aBroNode.GetUnescapedValue("@boost_name");
+		nameText.text = aNode.GetUnescapedValue("@boost_name");
 		
-		string descriptionString = Toolchest.CONVERTBRSTOLINEBREAKS(aBroNode.GetUnescapedValue("@boost_description"));
+		string descriptionString = Toolchest.CONVERTBRSTOLINEBREAKS(aNode.GetUnescapedValue("@boost_description"));
 		
 		// Every stat attribute must hold an integer, or int.Parse throws and the pane stays half
 		// filled.
-		int statminaValue = int.Parse(aBroNode.GetUnescapedValue("@boost_stamina"));
-		int strengthValue = int.Parse(aBroNode.GetUnescapedValue("@boost_strength"));
-		int punchingValue = int.Parse(aBroNode.GetUnescapedValue("@boost_punching"));
-		int kickingValue = int.Parse(aBroNode.GetUnescapedValue("@boost_kicking"));
-		int pinningValue = int.Parse(aBroNode.GetUnescapedValue("@boost_mental"));
+		int staminaValue = int.Parse(aNode.GetUnescapedValue("@boost_stamina"));
+		int strengthValue = int.Parse(aNode.GetUnescapedValue("@boost_strength"));
+		int punchingValue = int.Parse(aNode.GetUnescapedValue("@boost_punching"));
+		int kickingValue = int.Parse(aNode.GetUnescapedValue("@boost_kicking"));
+		int pinningValue = int.Parse(aNode.GetUnescapedValue("@boost_mental"));
 
 		descriptionText.text = descriptionString;
 			
@@ -36,8 +36,8 @@ public class BoostPrefab : BackNextSettable {
 		// all zeros shows just the cost.
 		descriptionString = string.Empty;
 						
-		if(statminaValue > 0) {
-			descriptionString +=  "\n + " + statminaValue + " Stamina ";
+		if(staminaValue > 0) {
+			descriptionString +=  "\n + " + staminaValue + " Stamina ";
 		}
 		if(strengthValue > 0) {
 			descriptionString +=  "\n + " + strengthValue + " Strength ";
@@ -55,11 +55,11 @@ public class BoostPrefab : BackNextSettable {
 		
 		// Example: stamina 2 and punching 3 at cost 50 gives "+ 2 Stamina", "+ 3 Punching", a
 		// blank line, then "Cost: 50".
-		descriptionString += "\n\nCost: " + aBroNode.GetUnescapedValue("@boost_cost"); 
+		descriptionString += "\n\nCost: " + aNode.GetUnescapedValue("@boost_cost"); 
 		
 		increaseAndCostText.text = descriptionString;
 
-		GameObject dynamicPrefab = (GameObject)Resources.Load("XArmWorlds/XArmBoostsWorld/Prefabs/" + aBroNode.GetUnescapedValue("@boost_slug"));
+		GameObject dynamicPrefab = (GameObject)Resources.Load("XArmWorlds/XArmBoostsWorld/Prefabs/" + aNode.GetUnescapedValue("@boost_slug"));
 
 
 

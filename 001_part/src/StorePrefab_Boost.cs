@@ -14,18 +14,18 @@ public class StorePrefab_Boost : BackNextSettable
     {
     }
     
-    public override void SetupFromXmlNode(XMLNode aBroNode)
+    public override void SetupFromXmlNode(XMLNode aNode)
     {
-        UnityEngine.Object obj = Resources.Load("XArmWorlds/XArmBoostsWorld/Prefabs/" + aBroNode.GetUnescapedValue("@boost_slug"));
+        UnityEngine.Object dynamicPrefab = Resources.Load("XArmWorlds/XArmBoostsWorld/Prefabs/" + aNode.GetUnescapedValue("@boost_slug"));
         // No model is shown when no prefab exists for the slug; the page stays empty rather than
         // failing.
-        if(obj)
+        if(dynamicPrefab)
         {
-            mDynamicGameObject = (GameObject)UnityEngine.Object.Instantiate(obj, ((GameObject)obj ).transform.position, ((GameObject)obj ).transform.rotation);
+            mDynamicGameObject = (GameObject)UnityEngine.Object.Instantiate(dynamicPrefab, ((GameObject)dynamicPrefab ).transform.position, ((GameObject)dynamicPrefab ).transform.rotation);
             mDynamicGameObject.transform.parent = base.transform;
             // The prefab's own position, shifted by a fixed offset, becomes the local position
             // under this page, so each boost prefab's placement carries over.
-            mDynamicGameObject.transform.localPosition = ((GameObject)obj ).transform.position - new Vector3( 1.7f, .22f, -1.7f);
+            mDynamicGameObject.transform.localPosition = ((GameObject)dynamicPrefab ).transform.position - new Vector3( 1.7f, .22f, -1.7f);
         }
         
     }

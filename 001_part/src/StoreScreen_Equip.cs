@@ -234,15 +234,15 @@ public class StoreScreen_Equip : StoreScreen
 		}
 	}	
 
-	public void SetItemByItemId(int aNum)
+	public void SetItemByItemId(int aItemId)
 	{
 		for (int i = 0; i < mCurrentClothingList.Count; i++)
 		{
 			XMLNode currentItemXMLNode = (XMLNode) mCurrentClothingList[i];
 			if ( currentItemXMLNode.GetValue("@clothing_id") != null)
 			{
-				int num = int.Parse(currentItemXMLNode.GetValue("@clothing_id"));
-				if (num == aNum)
+				int clothingId = int.Parse(currentItemXMLNode.GetValue("@clothing_id"));
+				if (clothingId == aItemId)
 				{
 					mCurrentClothingItemNumber = i;
 					break;

@@ -80,9 +80,9 @@ public class StoreScreen_Skills : StoreScreen
 	/// Only sets whether the Buy button accepts touches. Visibility is controlled by BuyMode and
 	/// WatchMode.
 	/// </summary>
-	public void BuyButtonEnabled(bool aBOOOooooooOooOOl)
+	public void BuyButtonEnabled(bool aEnabled)
 	{
-		mBuyNowButton.touchEnabled = aBOOOooooooOooOOl;
+		mBuyNowButton.touchEnabled = aEnabled;
 	}
 
 	public XArmBackNextSelector selector

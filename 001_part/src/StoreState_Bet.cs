@@ -23,12 +23,12 @@ public class StoreState_Bet : StoreState
 		mBetScreen.selector.onNext += OnNextPressed;
 		mBetScreen.selector.onBack += OnPreviousPressed;
 		mBetScreen.onBuy += OnCheckPlayerCreds;
-		mBetScreen.ChangeState(0);
+		mBetScreen.ChangeState(StoreScreen_Bet.STATE_SELECT);
 		mBetScreen.onWatch += OnWatchVideoAgain;
 		// The tutorial popup appears once; the call both checks the flag and marks it as shown.
 		if(!XArmAppSettings.POPUP_HASSHOWNPOPUP_MARKASSHOWN(XArmAppSettings.POPUP_STATUPGRADE))
 		{
-			ShowInformationPopup("Watch real fight videos to study the\nsport and earn stat upgrades.\nPick the winner for an\neven bigger boost.");
+			ShowInformationPopup(XArmAppSettings.POPUPMESSAGE_STATUPGRADE);
 		}
 	}
 	public override void Exit()
@@ -95,7 +95,7 @@ public class StoreState_Bet : StoreState
 		// Base completion re-enabled every button, so input is disabled again here while the bet
 		// is being placed.
 		mTitleBar.HideSelectors();
-		mBetScreen.ChangeState(1);
+		mBetScreen.ChangeState(StoreScreen_Bet.STATE_BET);
 		mBetScreen.HideSelectors();
 		mStatVideo = ScriptableObject.CreateInstance<XArmStatVideo>();
 		// The video is built from the current item before SelectNone clears the selection.

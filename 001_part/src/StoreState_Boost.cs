@@ -22,7 +22,7 @@ public class StoreState_Boost : StoreState
 		
 		if( !XArmAppSettings.POPUP_HASSHOWNPOPUP_MARKASSHOWN(XArmAppSettings.POPUP_BOOST) )
 		{
-			ShowInformationPopup(" Purchase boosts to get a quick\nstats pick-up before a fight!");
+			ShowInformationPopup(XArmAppSettings.POPUPMESSAGE_BOOST);
 		}
 		
 		if( mCenterObjectList.currentItemInfo != null )
@@ -69,15 +69,15 @@ public class StoreState_Boost : StoreState
 		mCenterObjectList.PreviousItem();
 	}
 	
-	private void OnNewItem( XMLNode aBroNode )
+	private void OnNewItem( XMLNode aNode )
 	{
 		Globals.FLURRY_LOGFLURRYCALL("Boost - View Item");
 		
-		int stamina = int.Parse( aBroNode.GetUnescapedValue("@boost_stamina") );
-		int strength = int.Parse( aBroNode.GetUnescapedValue("@boost_strength") );
-		int punching = int.Parse( aBroNode.GetUnescapedValue("@boost_punching") );
-		int kicking = int.Parse( aBroNode.GetUnescapedValue("@boost_kicking") );
-		int mental = int.Parse( aBroNode.GetUnescapedValue("@boost_mental") );
+		int stamina = int.Parse( aNode.GetUnescapedValue("@boost_stamina") );
+		int strength = int.Parse( aNode.GetUnescapedValue("@boost_strength") );
+		int punching = int.Parse( aNode.GetUnescapedValue("@boost_punching") );
+		int kicking = int.Parse( aNode.GetUnescapedValue("@boost_kicking") );
+		int mental = int.Parse( aNode.GetUnescapedValue("@boost_mental") );
 		
 		mBoostScreen.SetBoostCost( mCenterObjectList.currentItemInfo.GetValue("@boost_cost") + "" );
 		mBoostScreen.SetBoostName( mCenterObjectList.currentItemInfo.GetUnescapedValue("@boost_name") + "" );

@@ -45,7 +45,7 @@ public class StoreState_Equip : StoreState
 		
 		if( !XArmAppSettings.POPUP_HASSHOWNPOPUP_MARKASSHOWN(XArmAppSettings.POPUP_CUSTOMIZE) )
 		{
-			ShowInformationPopup("A top-notch fighter needs a\nkiller look.  Upgrade your\nclothing and appearance here");
+			ShowInformationPopup(XArmAppSettings.POPUPMESSAGE_CUSTOMIZE);
 		}
 	}
 	
@@ -73,7 +73,7 @@ public class StoreState_Equip : StoreState
 		
 		XArmApiRequest updateApiCall = new XArmApiRequest();
 		
-		Hashtable earmcall_params = new Hashtable()
+		Hashtable updateApiCallParams = new Hashtable()
 		{
 			{"link", "http://game.example/admin/project/xarmrequests/xarmapi_user_SyncPlayersFighter.php"},
 			{"sync",true},
@@ -81,7 +81,7 @@ public class StoreState_Equip : StoreState
 			{"syncValues",updatePlayerSyncValues}
 		};
 		
-		updateApiCall.Constructor(earmcall_params);
+		updateApiCall.Constructor(updateApiCallParams);
 		
 		Globals.XARM_PLAYER.SaveToCache();
 		Globals.XARM_PLAYERSFIGHTER.SaveToCache();
@@ -140,20 +140,20 @@ public class StoreState_Equip : StoreState
 		
 		switch( aNode.GetValue("@category_slug") )
 		{
-			case "boots":
+			case XArmCustomizer.CATEGORY_BOOTS:
 				mEquipScreen.SetItemByItemId( boots );
 				newPosition = mBootsTransform.position;
 			break;
-			case "gloves":
+			case XArmCustomizer.CATEGORY_GLOVES:
 				mEquipScreen.SetItemByItemId( gloves );
 				newPosition = mGlovesTransform.position;
 			break;
-			case "shirt":
+			case XArmCustomizer.CATEGORY_SHIRT:
 				Debug.Log("SHIRT _ " + shirt);
 				mEquipScreen.SetItemByItemId( shirt );
 				newPosition = mShirtTransform.position;
 			break;
-			case "shorts":
+			case XArmCustomizer.CATEGORY_SHORTS:
 				mEquipScreen.SetItemByItemId( shorts );
 				newPosition = mShortsTransform.position;
 			break;

@@ -22,7 +22,7 @@ public class StoreState_Skills : StoreState
 		
 		if( !XArmAppSettings.POPUP_HASSHOWNPOPUP_MARKASSHOWN(XArmAppSettings.POPUP_SKILLUPGRADE) )
 		{
-			ShowInformationPopup("You can't be a top fighter without\nknowing all the techniques.\nUse your fight winnings to\npurchase new moves");
+			ShowInformationPopup(XArmAppSettings.POPUPMESSAGE_SKILLUPGRADE);
 		}
 	}
 	
@@ -46,11 +46,11 @@ public class StoreState_Skills : StoreState
 		mCenterObjectList.PreviousItem();
 	}
 	
-	protected virtual void OnListChanged( XMLNode aBroNode )
+	protected virtual void OnListChanged( XMLNode aNode )
 	{
 		Globals.FLURRY_LOGFLURRYCALL("Skills - View Item");
 		
-		int id = int.Parse( aBroNode.GetValue("@video_id") );
+		int id = int.Parse( aNode.GetValue("@video_id") );
 		
 		if( Globals.XARM_PLAYER.OwnsSkillVideo( id ) )
 		{
@@ -59,7 +59,7 @@ public class StoreState_Skills : StoreState
 		else
 		{
 			mSkillScreen.BuyMode();
-			int lvl = int.Parse(aBroNode.GetValue("@unlockable_requiredlevel"));
+			int lvl = int.Parse(aNode.GetValue("@unlockable_requiredlevel"));
 			if( lvl > Globals.XARM_PLAYERSFIGHTER.level )
 			{
 				mSkillScreen.BuyButtonEnabled( false );

@@ -21,7 +21,7 @@ public class StoreState_Trade : StoreState
 		
 		if( !XArmAppSettings.POPUP_HASSHOWNPOPUP_MARKASSHOWN(XArmAppSettings.POPUP_PURCHASEFIGHTER) )
 		{
-			ShowInformationPopup("To get your career started,\nPurchase a fighter!\nEach fighter has his own \nstrengths and weaknesses.");
+			ShowInformationPopup(XArmAppSettings.POPUPMESSAGE_PURCHASEFIGHTER);
 		}
 		mCenterObjectList.SelectItem(0);
 	}
@@ -58,16 +58,16 @@ public class StoreState_Trade : StoreState
 		mCenterObjectList.PreviousItem();
 	}
 	
-	private void OnNewFighter( XMLNode aBroNode )
+	private void OnNewFighter( XMLNode aNode )
 	{
 		
-		mTradeScreen.stamina = int.Parse( aBroNode.GetValue("@base_fighter_stamina") );
-		mTradeScreen.strength = int.Parse( aBroNode.GetValue("@base_fighter_strength") );
-		mTradeScreen.punching = int.Parse( aBroNode.GetValue("@base_fighter_punching") );
-		mTradeScreen.kicking = int.Parse( aBroNode.GetValue("@base_fighter_kicking") );
-		mTradeScreen.mental = int.Parse( aBroNode.GetValue("@base_fighter_mental") );
+		mTradeScreen.stamina = int.Parse( aNode.GetValue("@base_fighter_stamina") );
+		mTradeScreen.strength = int.Parse( aNode.GetValue("@base_fighter_strength") );
+		mTradeScreen.punching = int.Parse( aNode.GetValue("@base_fighter_punching") );
+		mTradeScreen.kicking = int.Parse( aNode.GetValue("@base_fighter_kicking") );
+		mTradeScreen.mental = int.Parse( aNode.GetValue("@base_fighter_mental") );
 		
-		mTradeScreen.SetFighterName(aBroNode.GetValue("@base_fighter_firstname") + " " + aBroNode.GetValue("@base_fighter_lastname"));
+		mTradeScreen.SetFighterName(aNode.GetValue("@base_fighter_firstname") + " " + aNode.GetValue("@base_fighter_lastname"));
 		mTradeScreen.SetFighterCost( int.Parse(mCenterObjectList.currentItemInfo.GetValue("@base_fighter_cost") ) - 675);
 		
 	}

@@ -12,7 +12,7 @@ public class XArmClothingTester : MonoBehaviour {
 		mCustomizer.SetShorts(11);
 		mCustomizer.SetBoots(14);	
 		mCustomizer.SetShirt(18);	
-		mCustomizer.SetTatoo(1);
+		mCustomizer.SetTattoo(1);
 		
 	}
 }

@@ -40,7 +40,7 @@ public class XArmCustomizer : UpdateableBehaviour
 	protected Dictionary<int, string> mBootsDictionary;
 	protected Dictionary<int, string> mGlovesDictionary;
 	
-	protected Texture2D mOriginalLegsTexure;
+	protected Texture2D mOriginalLegsTexture;
 	protected Texture2D mOriginalTattooTexture;
 	protected Texture2D mOriginalShirtTexture;
 	protected Texture2D mOriginalGlovesTexture;
@@ -73,7 +73,7 @@ public class XArmCustomizer : UpdateableBehaviour
 		mGlovesMaterial = mBodyRenderer.materials[MATERIALNUMBER_HANDS];
 		
 		// save the original textures off
-		mOriginalLegsTexure = (Texture2D) mLegsMaterial.GetTexture("_MainTex");
+		mOriginalLegsTexture = (Texture2D) mLegsMaterial.GetTexture("_MainTex");
 		mOriginalShirtTexture = (Texture2D) mShirtMaterial.GetTexture("_ShirtTex");
 		mOriginalGlovesTexture = (Texture2D) mGlovesMaterial.GetTexture("_ShirtTex");
 		mOriginalBootsTexture = (Texture2D) mBootsMaterial.GetTexture("_ShirtTex");
@@ -134,7 +134,7 @@ public class XArmCustomizer : UpdateableBehaviour
 		mShirtMaterial = null;
 		mGlovesMaterial = null;
 		
-		mOriginalLegsTexure = null;
+		mOriginalLegsTexture = null;
 		mOriginalShirtTexture = null;
 		mOriginalShortsTexture = null;
 		mOriginalTattooTexture = null;
@@ -158,7 +158,7 @@ public class XArmCustomizer : UpdateableBehaviour
 		}
 		else
 		{
-			mShortsMaterial.mainTexture = (Texture2D) mOriginalShortsTexture;
+			mShortsMaterial.mainTexture = mOriginalShortsTexture;
 		}
 	}
 	public void SetBoots(int aBootNumber)
@@ -200,12 +200,12 @@ public class XArmCustomizer : UpdateableBehaviour
 	/// int.Parse throws on a non-numeric field. The items run in order shirt, boots, gloves,
 	/// shorts, so a throw leaves the later ones unchanged.
 	/// </summary>
-	public void SetFromPlayersFighter( XArmPlayersFighter p )
+	public void SetFromPlayersFighter( XArmPlayersFighter aFighter )
 	{
-		SetShirt( int.Parse(p.shirt));
-		SetBoots( int.Parse(p.boots));
-		SetGloves( int.Parse(p.gloves));
-		SetShorts( int.Parse(p.shorts));
+		SetShirt( int.Parse(aFighter.shirt));
+		SetBoots( int.Parse(aFighter.boots));
+		SetGloves( int.Parse(aFighter.gloves));
+		SetShorts( int.Parse(aFighter.shorts));
 	}
 	
 	/// <summary>
@@ -223,7 +223,7 @@ public class XArmCustomizer : UpdateableBehaviour
 	}
 	
 	
-	public void SetTatoo(int aTattooNumber)
+	public void SetTattoo(int aTattooNumber)
 	{
 	}
 	#endregion

@@ -508,15 +508,14 @@ public class XArmFiveBarView : XArmUIObject
 			mStaminaAmountText.client.GetComponent<TextMesh>().text = mStamina + string.Empty;
 		
 			//Update the size of the bar
-			SizeUIProgressBar _zoomAction = ScriptableObject.CreateInstance<SizeUIProgressBar>() ;
-			Hashtable _mObj = new  Hashtable();
-			_mObj.Add("bar", mStaminaBar);
-			_mObj.Add("start", mStaminaBar.value);
-			_mObj.Add("end", mStamina/100f);
-			_mObj.Add("speed", mBarSizeSpeed);
-			
-			_zoomAction.Constructor(_mObj);
-			mActionsController.AddAction(_zoomAction,true);
+			SizeUIProgressBar sizeAction = ScriptableObject.CreateInstance<SizeUIProgressBar>() ;
+			sizeAction.Constructor(new Hashtable(){
+				{"bar", mStaminaBar},
+				{"start", mStaminaBar.value},
+				{"end", mStamina/100f},
+				{"speed", mBarSizeSpeed}
+			});
+			mActionsController.AddAction(sizeAction,true);
 			
 			UpdateTotals();
 		}
@@ -533,15 +532,14 @@ public class XArmFiveBarView : XArmUIObject
 			mStrengthAmountText.client.GetComponent<TextMesh>().text = mStrength + string.Empty;
 		
 			//Update the size of the bar
-			SizeUIProgressBar _zoomAction = ScriptableObject.CreateInstance<SizeUIProgressBar>() ;
-			Hashtable _mObj = new  Hashtable();
-			_mObj.Add("bar", mStrengthBar);
-			_mObj.Add("start", mStrengthBar.value);
-			_mObj.Add("end", mStrength/100f);
-			_mObj.Add("speed", mBarSizeSpeed);
-			
-			_zoomAction.Constructor(_mObj);
-			mActionsController.AddAction(_zoomAction,true);
+			SizeUIProgressBar sizeAction = ScriptableObject.CreateInstance<SizeUIProgressBar>() ;
+			sizeAction.Constructor(new Hashtable(){
+				{"bar", mStrengthBar},
+				{"start", mStrengthBar.value},
+				{"end", mStrength/100f},
+				{"speed", mBarSizeSpeed}
+			});
+			mActionsController.AddAction(sizeAction,true);
 			
 			UpdateTotals();
 		}
@@ -558,15 +556,14 @@ public class XArmFiveBarView : XArmUIObject
 			mPunchingAmountText.client.GetComponent<TextMesh>().text = mPunching + string.Empty;
 		
 			//Update the size of the bar
-			SizeUIProgressBar _zoomAction = ScriptableObject.CreateInstance<SizeUIProgressBar>() ;
-			Hashtable _mObj = new  Hashtable();
-			_mObj.Add("bar", mPunchingBar);
-			_mObj.Add("start", mPunchingBar.value);
-			_mObj.Add("end", mPunching/100f);
-			_mObj.Add("speed", mBarSizeSpeed);
-			
-			_zoomAction.Constructor(_mObj);
-			mActionsController.AddAction(_zoomAction,true);
+			SizeUIProgressBar sizeAction = ScriptableObject.CreateInstance<SizeUIProgressBar>() ;
+			sizeAction.Constructor(new Hashtable(){
+				{"bar", mPunchingBar},
+				{"start", mPunchingBar.value},
+				{"end", mPunching/100f},
+				{"speed", mBarSizeSpeed}
+			});
+			mActionsController.AddAction(sizeAction,true);
 			
 			UpdateTotals();
 		}
@@ -583,15 +580,14 @@ public class XArmFiveBarView : XArmUIObject
 			mKickingAmountText.client.GetComponent<TextMesh>().text = mKicking + string.Empty;
 		
 			//Update the size of the bar
-			SizeUIProgressBar _zoomAction = ScriptableObject.CreateInstance<SizeUIProgressBar>() ;
-			Hashtable _mObj = new  Hashtable();
-			_mObj.Add("bar", mKickingBar);
-			_mObj.Add("start", mKickingBar.value);
-			_mObj.Add("end", mKicking/100f);
-			_mObj.Add("speed", mBarSizeSpeed);
-			
-			_zoomAction.Constructor(_mObj);
-			mActionsController.AddAction(_zoomAction,true);
+			SizeUIProgressBar sizeAction = ScriptableObject.CreateInstance<SizeUIProgressBar>() ;
+			sizeAction.Constructor(new Hashtable(){
+				{"bar", mKickingBar},
+				{"start", mKickingBar.value},
+				{"end", mKicking/100f},
+				{"speed", mBarSizeSpeed}
+			});
+			mActionsController.AddAction(sizeAction,true);
 			
 			UpdateTotals();
 		}
@@ -608,15 +604,14 @@ public class XArmFiveBarView : XArmUIObject
 			mMentalAmountText.client.GetComponent<TextMesh>().text = mMental + string.Empty;
 		
 			//Update the size of the bar
-			SizeUIProgressBar _zoomAction = ScriptableObject.CreateInstance<SizeUIProgressBar>() ;
-			Hashtable _mObj = new  Hashtable();
-			_mObj.Add("bar", mMentalBar);
-			_mObj.Add("start", mMentalBar.value);
-			_mObj.Add("end", mMental/100f);
-			_mObj.Add("speed", mBarSizeSpeed);
-			
-			_zoomAction.Constructor(_mObj);
-			mActionsController.AddAction(_zoomAction,true);
+			SizeUIProgressBar sizeAction = ScriptableObject.CreateInstance<SizeUIProgressBar>() ;
+			sizeAction.Constructor(new Hashtable(){
+				{"bar", mMentalBar},
+				{"start", mMentalBar.value},
+				{"end", mMental/100f},
+				{"speed", mBarSizeSpeed}
+			});
+			mActionsController.AddAction(sizeAction,true);
 			
 			UpdateTotals();
 		}

@@ -47,7 +47,7 @@ public class XArmIteratingList : BaseScriptable
 	/// <summary>
 	/// Raises onChange again for the current item without moving, so late subscribers can catch up.
 	/// </summary>
-	public virtual void ResentSelectItem()
+	public virtual void ResendSelectItem()
 	{
 		if(onChange != null)
 			onChange((XMLNode)mListOfStuff[mCurrentItem]);

@@ -21,8 +21,8 @@ public class XArmPopupWithText : XArmPopup {
 		mStatusText.localPosition = new Vector3 (0, 0, -1);
 	}
 
-	public virtual void ChangePopupMessage( string aTextBlizzy ){
+	public virtual void ChangePopupMessage( string aText ){
 		TextMesh pTextMesh = mStatusText.client.GetComponent<TextMesh> ();
-		pTextMesh.text = aTextBlizzy;
+		pTextMesh.text = aText;
 	}
 }

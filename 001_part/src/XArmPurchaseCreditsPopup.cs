@@ -223,7 +223,7 @@ public class XArmPurchaseCreditsPopup : XArmPopupWithText {
 	}
 
 
-	void OnClosePressed(UIButton senders) {
+	void OnClosePressed(UIButton sender) {
 		if (onClose != null) { onClose(); }
 		HidePopupMessage ();
 	}

@@ -25,7 +25,7 @@ public class LoadBaseFightersState : ChooseFighterBaseState {
 	public delegate void BaseFightersDelegate(XMLNodeList aBaseFighters);
 	public event BaseFightersDelegate onFightersLoaded;
 	protected XMLNodeList mBaseFighters;
-	public XMLNodeList baseFighers {
+	public XMLNodeList baseFighters {
 		get { return mBaseFighters; }
 	}
 	
@@ -51,7 +51,7 @@ public class LoadBaseFightersState : ChooseFighterBaseState {
 		WWW baseFightersFromDB = new WWW("http://game-api.example/admin/project/requests/api_request_LoadBaseFighters.php");
 		
 		
-		WaitForWWWAction waitForFighters = (WaitForWWWAction)ScriptableObject.CreateInstance<WaitForWWWAction>();
+		WaitForWWWAction waitForFighters = ScriptableObject.CreateInstance<WaitForWWWAction>();
 		waitForFighters.Constructor(new Hashtable() {
 			{"WWW",baseFightersFromDB}
 		});
@@ -128,15 +128,15 @@ public class ChooseFighterState : ChooseFighterBaseState {
 		mBaseFightersList.PreviousItem();
 	}
 	
-	private void OnNewFighter(XMLNode aBroNode)
+	private void OnNewFighter(XMLNode aNode)
 	{
-		mScreen.stamina = int.Parse(aBroNode.GetValue ("@base_fighter_stamina"));
-		mScreen.strength = int.Parse(aBroNode.GetValue ("@base_fighter_strength"));
-		mScreen.punching = int.Parse(aBroNode.GetValue ("@base_fighter_punching"));
-		mScreen.kicking = int.Parse(aBroNode.GetValue ("@base_fighter_kicking"));
-		mScreen.mental = int.Parse(aBroNode.GetValue ("@base_fighter_mental"));
-		mScreen.costCredits = int.Parse(aBroNode.GetValue ("@base_fighter_cost"));
-		mScreen.SetFighterName(aBroNode.GetValue("@base_fighter_firstname") + " " + aBroNode.GetValue("@base_fighter_lastname"));				
+		mScreen.stamina = int.Parse(aNode.GetValue ("@base_fighter_stamina"));
+		mScreen.strength = int.Parse(aNode.GetValue ("@base_fighter_strength"));
+		mScreen.punching = int.Parse(aNode.GetValue ("@base_fighter_punching"));
+		mScreen.kicking = int.Parse(aNode.GetValue ("@base_fighter_kicking"));
+		mScreen.mental = int.Parse(aNode.GetValue ("@base_fighter_mental"));
+		mScreen.costCredits = int.Parse(aNode.GetValue ("@base_fighter_cost"));
+		mScreen.SetFighterName(aNode.GetValue("@base_fighter_firstname") + " " + aNode.GetValue("@base_fighter_lastname"));				
 	}
 
 	private void OnNeedMoreCreds()

@@ -17,28 +17,28 @@ public class XArmPurchaseFighterWorld : XArmGuiWorld {
 		base.OnStart ();
 		Globals.FLURRY_LOGFLURRYCALL("Screen - Purchase Fighter");
 		
-		mPopup = (XArmPopupWithText)ScriptableObject.CreateInstance<XArmPopupWithText>();
+		mPopup = ScriptableObject.CreateInstance<XArmPopupWithText>();
 		mPopup.Constructor(new Hashtable() {
 			{"popupToolkit",messageToolkit}
 		});
 		
-		mLoadBaseFightersState = (LoadBaseFightersState)ScriptableObject.CreateInstance<LoadBaseFightersState>();
+		mLoadBaseFightersState = ScriptableObject.CreateInstance<LoadBaseFightersState>();
 		mLoadBaseFightersState.Constructor(new Hashtable() {
 			{"actionsController",mActionsController},
 			{"popup",mPopup}
 		});
 		
-		mBuyMoreCreditsPopup = (XArmPurchaseCreditsPopup)ScriptableObject.CreateInstance<XArmPurchaseCreditsPopup>();
+		mBuyMoreCreditsPopup = ScriptableObject.CreateInstance<XArmPurchaseCreditsPopup>();
 		mBuyMoreCreditsPopup.Constructor(new Hashtable() {
 			{"popupToolkit",messageToolkit}
 		});
 		
-		mInformationPopup = (XArmPopupWithTextAndCloseButton)ScriptableObject.CreateInstance<XArmPopupWithTextAndCloseButton>();
+		mInformationPopup = ScriptableObject.CreateInstance<XArmPopupWithTextAndCloseButton>();
 		mInformationPopup.Constructor(new Hashtable() {
 			{"popupToolkit",messageToolkit}
 		});
 		
-		mInformationPopup.ChangePopupMessage ("To get your career started,\nPurchase a fighter!\nEach fighter has his own \nstrengths and weaknesses.");
+		mInformationPopup.ChangePopupMessage (XArmAppSettings.POPUPMESSAGE_PURCHASEFIGHTER);
 			
 		mLoadBaseFightersState.onFightersLoaded+=OnFightersLoaded;		
 		mStateController.ChangeState(mLoadBaseFightersState);
@@ -54,12 +54,12 @@ public class XArmPurchaseFighterWorld : XArmGuiWorld {
 		mLoadBaseFightersState.onFightersLoaded-=OnFightersLoaded;
 				
 		
-		mScreen = (ChooseFighterScreen)ScriptableObject.CreateInstance<ChooseFighterScreen>();
+		mScreen = ScriptableObject.CreateInstance<ChooseFighterScreen>();
 		mScreen.Constructor(new Hashtable() {
 			{"toolkits",mToolkits}
 		});
 		
-		mBaseFightersList = (XArmCenterObjectList)ScriptableObject.CreateInstance<XArmCenterObjectList>();
+		mBaseFightersList = ScriptableObject.CreateInstance<XArmCenterObjectList>();
 		mBaseFightersList.Constructor(new Hashtable() {
 			{"prefab",fighterPrefab},
 			{"list",aFightersList},
@@ -68,7 +68,7 @@ public class XArmPurchaseFighterWorld : XArmGuiWorld {
 			{"exit",exit}
 		});
 				
-		mChooseFighterState = (ChooseFighterState)ScriptableObject.CreateInstance<ChooseFighterState>();
+		mChooseFighterState = ScriptableObject.CreateInstance<ChooseFighterState>();
 		mChooseFighterState.Constructor(new Hashtable() {
 			{"informationPopup",mInformationPopup},
 			{"screen",mScreen},
@@ -95,7 +95,7 @@ public class XArmPurchaseFighterWorld : XArmGuiWorld {
 		Globals.FLURRY_LOGFLURRYCALL("Purchase Fighter - Chosen");
 		mChooseFighterState.onFighterChosen-=OnFighterChosen;
 		
-		mBuyFighterState = (BuyFighterState)ScriptableObject.CreateInstance<BuyFighterState>();
+		mBuyFighterState = ScriptableObject.CreateInstance<BuyFighterState>();
 		mBuyFighterState.Constructor(new Hashtable() {
 			{"screen",mScreen},
 			{"actionsController",mActionsController},

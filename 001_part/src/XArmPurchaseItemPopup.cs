@@ -13,7 +13,7 @@ public class XArmPurchaseItemPopup : XArmPopupWithText {
 	protected Hashtable mApiHashtable;
 	protected Hashtable mSyncHashtable;
 
-	public delegate Hashtable OnHashtableDelegate( Hashtable H );
+	public delegate Hashtable OnHashtableDelegate( Hashtable aHashtable );
 
 	public delegate void OnPopupAction ();
 
@@ -165,7 +165,7 @@ public class XArmPurchaseItemPopup : XArmPopupWithText {
 	}
 
 
-	void OnClosePressed(UIButton senders) {
+	void OnClosePressed(UIButton sender) {
 		if (onClose != null) { onClose(); }
 		HidePopupMessage ();
 	}

@@ -58,8 +58,8 @@ public class XArmStoreWorld : XArmGuiWorld {
         mBuyMoreCreditsPopup.Constructor(new Hashtable(){
             {"popupToolkit", messageToolkit}
         });
-        mBuyMoreCreditsPopup.onBuyCredits+=new XArmPurchaseCreditsPopup.OnPopupAction(OnRefreshCredits);
-        mBuyMoreCreditsPopup.onClose+=new XArmPurchaseCreditsPopup.OnPopupAction(OnRefreshCredits);
+        mBuyMoreCreditsPopup.onBuyCredits+=OnRefreshCredits;
+        mBuyMoreCreditsPopup.onClose+=OnRefreshCredits;
 
 
         mPurchasePopup = ScriptableObject.CreateInstance<XArmPurchaseItemPopup>();
@@ -77,7 +77,7 @@ public class XArmStoreWorld : XArmGuiWorld {
         mInformationPopup.Constructor(new Hashtable(){
             {"popupToolkit", messageToolkit}
         });
-        mInformationPopup.ChangePopupMessage(" Purchase boosts to get a quick\nstats pick-up before a fight!");
+        mInformationPopup.ChangePopupMessage(XArmAppSettings.POPUPMESSAGE_BOOST);
 
         // A cached catalogue skips the network; otherwise the title bar only appears after the
         // download succeeds.
@@ -97,15 +97,15 @@ public class XArmStoreWorld : XArmGuiWorld {
         mTitleBar.Constructor(new Hashtable(){
             {"toolkits", mToolkits}
         });
-        mTitleBar.onBet+=new TitleBar.VoidDelegate(OnEnterBet);
-        mTitleBar.onBoost+=new TitleBar.VoidDelegate(OnEnterBoosts);
-        mTitleBar.onBuyCredits+=new TitleBar.VoidDelegate(OnBuyCredits);
-        mTitleBar.onEquip+=new TitleBar.VoidDelegate(OnEnterEquipment);
-        mTitleBar.onFight+=new TitleBar.VoidDelegate(OnFight);
-        mTitleBar.onMoves+=new TitleBar.VoidDelegate(OnEnterMoves);
-        mTitleBar.onTrade+=new TitleBar.VoidDelegate(OnEnterTrade);
-        mTitleBar.onBack+=new TitleBar.VoidDelegate(OnBack);
-        mTitleBar.onMoreGames+=new TitleBar.VoidDelegate(OnMoreGames);
+        mTitleBar.onBet+=OnEnterBet;
+        mTitleBar.onBoost+=OnEnterBoosts;
+        mTitleBar.onBuyCredits+=OnBuyCredits;
+        mTitleBar.onEquip+=OnEnterEquipment;
+        mTitleBar.onFight+=OnFight;
+        mTitleBar.onMoves+=OnEnterMoves;
+        mTitleBar.onTrade+=OnEnterTrade;
+        mTitleBar.onBack+=OnBack;
+        mTitleBar.onMoreGames+=OnMoreGames;
         mCredits = mTitleBar.credits;
         mCredits.credits = Globals.XARM_PLAYER.credits;
 
@@ -141,7 +141,7 @@ public class XArmStoreWorld : XArmGuiWorld {
         
         if(mState){
             // Unhooked before destroying so a dying state cannot call OnSwitchLevels.
-            mState.onTransitionLevel-=new StoreState.StoreStateTransitionDelegate(OnSwitchLevels);
+            mState.onTransitionLevel-=OnSwitchLevels;
             mState.DestroyObject();
         }
         
@@ -168,7 +168,7 @@ public class XArmStoreWorld : XArmGuiWorld {
     /// </summary>
     private void OnSwitchLevels(string aNewLevel){
         OnCleanupState();
-        mState.onTransitionLevel-=new StoreState.StoreStateTransitionDelegate(OnSwitchLevels);
+        mState.onTransitionLevel-=OnSwitchLevels;
         TransitionToWorld(aNewLevel);
     }
 
@@ -204,7 +204,7 @@ public class XArmStoreWorld : XArmGuiWorld {
             {"screen", mScreen},
             {"centerObjectList", mCenterObjectList},
         });
-        mState.onTransitionLevel+=new StoreState.StoreStateTransitionDelegate(OnSwitchLevels);
+        mState.onTransitionLevel+=OnSwitchLevels;
         mStateController.ChangeState(mState);
     }
 
@@ -239,7 +239,7 @@ public class XArmStoreWorld : XArmGuiWorld {
             {"popup", mPopup},
             {"centerObjectList", mCenterObjectList},
         });
-        mState.onTransitionLevel+=new StoreState.StoreStateTransitionDelegate(OnSwitchLevels);
+        mState.onTransitionLevel+=OnSwitchLevels;
         mStateController.ChangeState(mState);
         mCenterObjectList.SelectItem(0);
     }
@@ -275,7 +275,7 @@ public class XArmStoreWorld : XArmGuiWorld {
             {"popup", mPopup},
             {"centerObjectList", mCenterObjectList},
         });
-        mState.onTransitionLevel+=new StoreState.StoreStateTransitionDelegate(OnSwitchLevels);
+        mState.onTransitionLevel+=OnSwitchLevels;
         mStateController.ChangeState(mState);
         mCenterObjectList.SelectItem(0);
     }
@@ -311,7 +311,7 @@ public class XArmStoreWorld : XArmGuiWorld {
             {"popup", mPopup},
             {"centerObjectList", mCenterObjectList},
         });
-        mState.onTransitionLevel+=new StoreState.StoreStateTransitionDelegate(OnSwitchLevels);
+        mState.onTransitionLevel+=OnSwitchLevels;
         mStateController.ChangeState(mState);
         mCenterObjectList.SelectItem(0);
 
@@ -325,7 +325,7 @@ public class XArmStoreWorld : XArmGuiWorld {
         Globals.FLURRY_LOGFLURRYCALL("Store - Equipment");
         OnCleanupState();
         mTitleBar.PauseEquip(true);
-        mPlayersFighterGameObject = (GameObject)Instantiate((UnityEngine.Object)XArmPlayersFighter.GETBASEFIGHTER(Globals.XARM_PLAYERSFIGHTER.basemodel));
+        mPlayersFighterGameObject = (GameObject)Instantiate(XArmPlayersFighter.GETBASEFIGHTER(Globals.XARM_PLAYERSFIGHTER.basemodel));
         mPlayersFighterGameObject.transform.parent = playerCenter;
         // Puts the fighter 1.15 units forward of playerCenter, facing the way playerCenter faces.
         mPlayersFighterGameObject.transform.localPosition = new Vector3(0, 0, 1.15f);
@@ -363,7 +363,7 @@ public class XArmStoreWorld : XArmGuiWorld {
             {"popup", mPopup},
             {"actionsController", mActionsController},
         });
-        mState.onTransitionLevel+=new StoreState.StoreStateTransitionDelegate(OnSwitchLevels);
+        mState.onTransitionLevel+=OnSwitchLevels;
         mStateController.ChangeState(mState);
     }
 
@@ -384,7 +384,7 @@ public class XArmStoreWorld : XArmGuiWorld {
         taskWaitForStore.Constructor(new Hashtable(){
             {"WWW", mSchemaLoader}
         });
-        taskWaitForStore.onExit+=new UpdateableObject.UpdateableEvent(OnLoadStoreXml);
+        taskWaitForStore.onExit+=OnLoadStoreXml;
         mActionsController.AddAction(taskWaitForStore, true);
     }
 
@@ -412,13 +412,13 @@ public class XArmStoreWorld : XArmGuiWorld {
     private void SetupStore(string data) {
         mPopup.ChangePopupMessage("Store Loaded");
         XMLParser parser = new XMLParser();
-        XMLNode noded = parser.Parse(data);
+        XMLNode storeNode = parser.Parse(data);
 
-        mBoostsXml = noded.GetNodeList("boosts>0>schema>0>field");
-        mClothingXml = noded.GetNodeList("clothes>0>schema>0>field");
-        mSkillVideosXml = noded.GetNodeList("skillvideos>0>schema>0>field");
-        mFightersXml = noded.GetNodeList("fighters>0>schema>0>field");
-        mStatVideosXml = noded.GetNodeList("statvideo>0>schema>0>field");
+        mBoostsXml = storeNode.GetNodeList("boosts>0>schema>0>field");
+        mClothingXml = storeNode.GetNodeList("clothes>0>schema>0>field");
+        mSkillVideosXml = storeNode.GetNodeList("skillvideos>0>schema>0>field");
+        mFightersXml = storeNode.GetNodeList("fighters>0>schema>0>field");
+        mStatVideosXml = storeNode.GetNodeList("statvideo>0>schema>0>field");
 
         ArrayList categoryList = new ArrayList();
 
@@ -430,15 +430,15 @@ public class XArmStoreWorld : XArmGuiWorld {
 
         // First pass: each distinct category name, in first-seen order, gets one entry in
         // mCategoriesList (its first item) and a list starting with one empty node.
-        for(int i = 0; i < (mClothingXml as ArrayList).Count; i++){
-            node = (XMLNode)(mClothingXml as ArrayList)[i];
+        for(int i = 0; i < mClothingXml.Count; i++){
+            node = (XMLNode)mClothingXml[i];
             value = node.GetValue("@category_name");
             if(!categoryList.Contains(value)) {
                 categoryList.Add(value);
-                (mCategoriesList as ArrayList).Add(node);
-                XMLNodeList newnoded = new XMLNodeList();
-                (newnoded as ArrayList).Add(new XMLNode());
-                mItemsByCategory.Add(value, newnoded);
+                mCategoriesList.Add(node);
+                XMLNodeList categoryItems = new XMLNodeList();
+                categoryItems.Add(new XMLNode());
+                mItemsByCategory.Add(value, categoryItems);
             }
         }
 
@@ -447,10 +447,10 @@ public class XArmStoreWorld : XArmGuiWorld {
         for(int i = 0; i < categoryList.Count; i++) {
             value = (string)categoryList[i];
             XMLNodeList items = (XMLNodeList)mItemsByCategory[(string)categoryList[i]];
-            for(int j = 0; j < (mClothingXml as ArrayList).Count; j++) {
-                node = (XMLNode)(mClothingXml as ArrayList)[j];
+            for(int j = 0; j < mClothingXml.Count; j++) {
+                node = (XMLNode)mClothingXml[j];
                 if(value == node.GetValue("@category_name")){
-                    (items as ArrayList).Add(node);
+                    items.Add(node);
                     Debug.Log("Adding -> " + node.GetValue("@clothing_name") + " to " + value);
                 }
             }
@@ -467,13 +467,13 @@ public class XArmStoreWorld : XArmGuiWorld {
         Debug.Log("OnPurchaseMoreCredits");
         mBuyMoreCreditsPopup.ChangePopupMessage("Purchase X Credits?\n1000 Credits = $.99");
         mBuyMoreCreditsPopup.ShowPopupMessage();
-        mBuyMoreCreditsPopup.onClose+=new XArmPurchaseCreditsPopup.OnPopupAction(OnStoreStateCloseCredits);
-        mBuyMoreCreditsPopup.onBuyCredits+=new XArmPurchaseCreditsPopup.OnPopupAction(OnStoreStateBuyCreditsComplete);
+        mBuyMoreCreditsPopup.onClose+=OnStoreStateCloseCredits;
+        mBuyMoreCreditsPopup.onBuyCredits+=OnStoreStateBuyCreditsComplete;
         PauseAllButtons(true);
     }
     protected void OnStoreStateBuyCreditsComplete() {
-        mBuyMoreCreditsPopup.onClose-=new XArmPurchaseCreditsPopup.OnPopupAction(OnStoreStateCloseCredits);
-        mBuyMoreCreditsPopup.onBuyCredits-=new XArmPurchaseCreditsPopup.OnPopupAction(OnStoreStateBuyCreditsComplete);
+        mBuyMoreCreditsPopup.onClose-=OnStoreStateCloseCredits;
+        mBuyMoreCreditsPopup.onBuyCredits-=OnStoreStateBuyCreditsComplete;
         mBuyMoreCreditsPopup.HidePopupMessage();
 
         mCredits.credits = Globals.XARM_PLAYER.credits;
@@ -481,8 +481,8 @@ public class XArmStoreWorld : XArmGuiWorld {
     }
     protected void OnStoreStateCloseCredits() {
         PauseAllButtons(false);
-        mBuyMoreCreditsPopup.onClose-=new XArmPurchaseCreditsPopup.OnPopupAction(OnStoreStateCloseCredits);
-        mBuyMoreCreditsPopup.onBuyCredits-=new XArmPurchaseCreditsPopup.OnPopupAction(OnStoreStateBuyCreditsComplete);
+        mBuyMoreCreditsPopup.onClose-=OnStoreStateCloseCredits;
+        mBuyMoreCreditsPopup.onBuyCredits-=OnStoreStateBuyCreditsComplete;
     }
 
     /// <summary>
