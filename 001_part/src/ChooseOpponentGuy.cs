@@ -22,19 +22,19 @@ public class ChooseOpponentGuy : BackNextSettable
 	/// The node must hold the base model name and integer indexes for shorts, shirt, boots and
 	/// gloves; int.Parse throws on a missing or non-numeric value.
 	/// </summary>
-	public override void SetupFromXmlNode (XMLNode aBroNode)
+	public override void SetupFromXmlNode (XMLNode aNode)
 	{
-		mPuppet = (GameObject)GameObject.Instantiate(XArmPlayersFighter.GETBASEFIGHTER(aBroNode.GetUnescapedValue("@fighter_basemodel")));
+		mPuppet = (GameObject)GameObject.Instantiate(XArmPlayersFighter.GETBASEFIGHTER(aNode.GetUnescapedValue("@fighter_basemodel")));
 		// Rotation, scale and position are set after parenting, so they are local to this object.
 		mPuppet.transform.parent = transform;
 		mPuppet.transform.localRotation = Quaternion.Euler(new Vector3(0,345.7636f,0));
 		mPuppet.transform.localScale = new Vector3(0.9f,0.9f,0.9f);
 		mPuppet.transform.localPosition = new Vector3(-0.31f,0.54f,0.5f);
 		mCustomizer = mPuppet.GetComponent<XArmCustomizer>();
-		mCustomizer.SetShorts(int.Parse(aBroNode.GetValue("@fighter_shorts")));
-		mCustomizer.SetShirt(int.Parse(aBroNode.GetValue("@fighter_shirt")));
-		mCustomizer.SetBoots(int.Parse(aBroNode.GetValue("@fighter_boots")));
-		mCustomizer.SetGloves(int.Parse(aBroNode.GetValue("@fighter_gloves")));
+		mCustomizer.SetShorts(int.Parse(aNode.GetValue("@fighter_shorts")));
+		mCustomizer.SetShirt(int.Parse(aNode.GetValue("@fighter_shirt")));
+		mCustomizer.SetBoots(int.Parse(aNode.GetValue("@fighter_boots")));
+		mCustomizer.SetGloves(int.Parse(aNode.GetValue("@fighter_gloves")));
 		
 		// Unless instantAnimate is set, the first animation starts half a second late.
 		if(!instantAnimate)

@@ -309,36 +309,36 @@ public class ChooseOpponentScreen : XArmScreen
 		Debug.Log(mElementScale);
 	}
 	
-	public void SetRightInformationByFighterInfo(XArmPlayersFighter userNode)
+	public void SetRightInformationByFighterInfo(XArmPlayersFighter aFighter)
 	{
-		mRightWins.client.GetComponent<TextMesh>().text = userNode.wins;
-		mRightLosses.client.GetComponent<TextMesh>().text = userNode.losses;
-		mRightStrength.client.GetComponent<TextMesh>().text = userNode.strength;
-		mRightPunching.client.GetComponent<TextMesh>().text = userNode.punching;
-		mRightKicking.client.GetComponent<TextMesh>().text = userNode.kicking;
-		mRightMental.client.GetComponent<TextMesh>().text = userNode.mental;
-		mRightStamina.client.GetComponent<TextMesh>().text = userNode.stamina;
+		mRightWins.client.GetComponent<TextMesh>().text = aFighter.wins;
+		mRightLosses.client.GetComponent<TextMesh>().text = aFighter.losses;
+		mRightStrength.client.GetComponent<TextMesh>().text = aFighter.strength;
+		mRightPunching.client.GetComponent<TextMesh>().text = aFighter.punching;
+		mRightKicking.client.GetComponent<TextMesh>().text = aFighter.kicking;
+		mRightMental.client.GetComponent<TextMesh>().text = aFighter.mental;
+		mRightStamina.client.GetComponent<TextMesh>().text = aFighter.stamina;
 		// Totals are shown out of 500. For example, 320 reads "320/500".
-		mRightStatCount.client.GetComponent<TextMesh>().text = userNode.totals+"/500";
-		mRightLevel.client.GetComponent<TextMesh>().text = userNode.level+"";
-		mRightXP.client.GetComponent<TextMesh>().text = userNode.xp+"";
+		mRightStatCount.client.GetComponent<TextMesh>().text = aFighter.totals+"/500";
+		mRightLevel.client.GetComponent<TextMesh>().text = aFighter.level+"";
+		mRightXP.client.GetComponent<TextMesh>().text = aFighter.xp+"";
 	}
 	
 	/// <summary>
 	/// Same as the right side, filling the left column instead.
 	/// </summary>
-	public void SetLeftnformationByFighterInfo(XArmPlayersFighter userNode)
+	public void SetLeftInformationByFighterInfo(XArmPlayersFighter aFighter)
 	{
-		mLeftWins.client.GetComponent<TextMesh>().text = userNode.wins;
-		mLeftLosses.client.GetComponent<TextMesh>().text = userNode.losses;
-		mLeftStrength.client.GetComponent<TextMesh>().text = userNode.strength;
-		mLeftPunching.client.GetComponent<TextMesh>().text = userNode.punching;
-		mLeftKicking.client.GetComponent<TextMesh>().text = userNode.kicking;
-		mLeftMental.client.GetComponent<TextMesh>().text = userNode.mental;
-		mLeftStamina.client.GetComponent<TextMesh>().text = userNode.stamina;
-		mLeftStatCount.client.GetComponent<TextMesh>().text = userNode.totals+"/500";
-		mLeftLevel.client.GetComponent<TextMesh>().text = userNode.level+"";
-		mLeftXP.client.GetComponent<TextMesh>().text = userNode.xp+"";
+		mLeftWins.client.GetComponent<TextMesh>().text = aFighter.wins;
+		mLeftLosses.client.GetComponent<TextMesh>().text = aFighter.losses;
+		mLeftStrength.client.GetComponent<TextMesh>().text = aFighter.strength;
+		mLeftPunching.client.GetComponent<TextMesh>().text = aFighter.punching;
+		mLeftKicking.client.GetComponent<TextMesh>().text = aFighter.kicking;
+		mLeftMental.client.GetComponent<TextMesh>().text = aFighter.mental;
+		mLeftStamina.client.GetComponent<TextMesh>().text = aFighter.stamina;
+		mLeftStatCount.client.GetComponent<TextMesh>().text = aFighter.totals+"/500";
+		mLeftLevel.client.GetComponent<TextMesh>().text = aFighter.level+"";
+		mLeftXP.client.GetComponent<TextMesh>().text = aFighter.xp+"";
 	}
 	
 	private void OnChoose(UIButton u)

@@ -24,7 +24,7 @@ public class ChooseOpponentState : ChooseOpponentBaseState {
 		mScreen.onChoose += OnChooseFighter;
 		
 		mScreen.leftName= Globals.XARM_PLAYERSFIGHTER.fighterFullName;
-		mScreen.SetLeftnformationByFighterInfo(Globals.XARM_PLAYERSFIGHTER);
+		mScreen.SetLeftInformationByFighterInfo(Globals.XARM_PLAYERSFIGHTER);
 		
 		// Selecting the first item fires onChange, so the right-hand panel is filled before the
 		// player touches anything.
@@ -56,9 +56,9 @@ public class ChooseOpponentState : ChooseOpponentBaseState {
 		mBaseFightersList.PreviousItem();
 	}
 	
-	private void OnNewFighter(XMLNode aBroNode) {
-		string firstName = aBroNode.GetUnescapedValue("@fighter_firstname");
-		string lastName = aBroNode.GetUnescapedValue("@fighter_lastname");
+	private void OnNewFighter(XMLNode aNode) {
+		string firstName = aNode.GetUnescapedValue("@fighter_firstname");
+		string lastName = aNode.GetUnescapedValue("@fighter_lastname");
 		
 		string shortFirstName = firstName;
 		// Each name part is cut to 8 characters, so the label is at most 17 characters, space
@@ -74,7 +74,7 @@ public class ChooseOpponentState : ChooseOpponentBaseState {
 		
 		XArmPlayersFighter fighter = ScriptableObject.CreateInstance<XArmPlayersFighter>();
 		fighter.Constructor(new Hashtable(){
-			{"playerNode", aBroNode},
+			{"playerNode", aNode},
 		});
 		
 		// Only a higher-level rival adds a bonus, because a negative difference is clamped to

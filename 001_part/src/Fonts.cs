@@ -16,8 +16,8 @@ public class Fonts {
 		// For example, FONT_SQUAREROM at size 14 loads "TextBlocks/sqrRoman@14". A prefab must
 		// exist for every font and size pair used. Resources.Load returns null when the path is
 		// missing.
-		string field = "TextBlocks/" + aFontName + "@" + aSize;
-		GameObject o = (GameObject)Resources.Load(field);
+		string path = "TextBlocks/" + aFontName + "@" + aSize;
+		GameObject o = (GameObject)Resources.Load(path);
 		UIGameObject go = aToolkit.addGameObjectSprite(o, 0, 0, 0);
 		// The prefab's object must carry a TextMesh.
 		TextMesh t = go.client.GetComponent<TextMesh>();

@@ -47,7 +47,7 @@ public class Globals
     public const string XARMAPI_REQUEST_LOADSKILLUPGRADEVIDEOS = XARMAPI_LOCATION + "xarmapi_request_LoadSkillUpgradeVideos.php";
     public const string XARMAPI_REQUEST_LOADSTATUPGRADEVIDEOS = XARMAPI_LOCATION + "xarmapi_request_LoadStatUpgradeVideos.php";
     public const string XARMAPI_REQUEST_LOADOPPONENTS = XARMAPI_LOCATION + "xarmapi_request_LoadOpponents.php";
-    public const string XARMAPI_REQUEST_LOADOBOOSTS = XARMAPI_LOCATION + "xarmapi_request_LoadBoosts.php";
+    public const string XARMAPI_REQUEST_LOADBOOSTS = XARMAPI_LOCATION + "xarmapi_request_LoadBoosts.php";
     public const string XARMAPI_REQUEST_LOADCLOTHING = XARMAPI_LOCATION + "xarmapi_request_LoadClothing.php";
 	public const string XARMAPI_REQUEST_LOADSTORE = XARMAPI_LOCATION + "xarmapi_request_LoadStore.php";
 	
@@ -91,7 +91,7 @@ public class Globals
 	public const string TAPJOY_APPID_ANDROID = "YOUR_TAPJOY_APP_ID_ANDROID";
 	public const string TAPJOY_SECRET_ANDROID = "YOUR_TAPJOY_SECRET_ANDROID";
 	
-	public const string TAPJOY_ACTION_CREATFIGHTER = "YOUR_TAPJOY_ACTION_ID_CREATEFIGHTER";
+	public const string TAPJOY_ACTION_CREATEFIGHTER = "YOUR_TAPJOY_ACTION_ID_CREATEFIGHTER";
 	public const string TAPJOY_ACTION_FINISHFIGHT = "YOUR_TAPJOY_ACTION_ID_FINISHFIGHT";
 
     public const string GAMEPLAYMODE_ONLINE = "online";
@@ -103,7 +103,7 @@ public class Globals
     public static bool BILLINGSUPPORTED = false;
 
 	public static List<GameCenterLeaderboard> GAMECENTER_LEADERBOARDS;
-	public static List<GameCenterAchievementMetadata> GAMECENTER_ACHIEVMENTMETADATA;
+	public static List<GameCenterAchievementMetadata> GAMECENTER_ACHIEVEMENTMETADATA;
 	
 	protected static XArmMatchInfo mXARM_MATCHINFO;
     protected static XArmPlayer mXARM_PLAYER;

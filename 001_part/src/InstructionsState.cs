@@ -32,7 +32,7 @@ public class InstructionsState : InstructionsBaseState
 		}
 	}
 	
-	protected virtual void OnListChanged( XMLNode aBroNode )
+	protected virtual void OnListChanged( XMLNode aNode )
 	{	
 	}
 	

@@ -28,7 +28,7 @@ public class LoadOpponentsState : ChooseOpponentBaseState {
 		// Any mode other than "offline" or "online" loads nothing, and onFightersLoaded never
 		// fires.
 		switch (Globals.GAMEPLAYMODE){
-		case "offline" :
+		case Globals.GAMEPLAYMODE_OFFLINE :
 			// In offline mode the popup stays up until a 60-step timer ends, and only then are the
 			// rivals generated.
 			TimerAction timer = TimerAction.GETTIMER(60, mActionsController);
@@ -36,7 +36,7 @@ public class LoadOpponentsState : ChooseOpponentBaseState {
 			mPopup.ChangePopupMessage("Generating Fighters");
 			mPopup.ShowPopupMessage();
 		break;
-		case "online" :
+		case Globals.GAMEPLAYMODE_ONLINE :
 		LoadFromInternetz();
 		break;
 

@@ -33,8 +33,8 @@ public class LoginUDIDBaseState : BasicState
 	/// <summary>
 	/// Replaces the popup text; it does not show the popup.
 	/// </summary>
-	protected void ChangePopupMessage( string aTextBlizzy )
+	protected void ChangePopupMessage( string aText )
 	{
-		mPopup.ChangePopupMessage( aTextBlizzy );
+		mPopup.ChangePopupMessage( aText );
 	}
 }

@@ -42,7 +42,7 @@ public class LoginUDIDState : LoginUDIDBaseState {
 		ChangePopupMessage("Logging In");
 		
 		if(InternetConnectivity.IsConnected()){
-			Globals.GAMEPLAYMODE = "online";
+			Globals.GAMEPLAYMODE = Globals.GAMEPLAYMODE_ONLINE;
 			
 			XArmPlayer mrPlayersInfo = XArmPlayer.LoadFromCache();
 

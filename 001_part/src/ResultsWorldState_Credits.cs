@@ -56,7 +56,7 @@ public class ResultsWorldState_Credits : BasicState {
 		mScreen.nextLevel = Globals.XARM_PLAYERSFIGHTER.level + 1;
 		
 		switch (Globals.GAMEPLAYMODE) {
-		case "online":
+		case Globals.GAMEPLAYMODE_ONLINE:
 			addedXp = Globals.XARMAPI_XPEARNEDPERMATCH;
 			addedCredits = 2;
 			if (Globals.XARM_MATCHINFO.winner == Globals.XARM_PLAYERSFIGHTER) {
@@ -77,7 +77,7 @@ public class ResultsWorldState_Credits : BasicState {
 				mScreen.fighterPointsRight = Globals.XARM_MATCHINFO.winnerPoints + "";
 			}
 			break;
-		case "offline":
+		case Globals.GAMEPLAYMODE_OFFLINE:
 			addedXp = 0;
 			addedCredits = 0;
 			break;

@@ -91,7 +91,7 @@ public class ResultsWorldState_Results : BasicState
 				lCalc+=2;
 			}
 			
-			if(mXArmMatchInfo.decision == "Decision")
+			if(mXArmMatchInfo.decision == XArmMatchInfo.MATCHDECISION_DECISION)
 			{
 				lCalc+=5;
 			}
@@ -124,7 +124,7 @@ public class ResultsWorldState_Results : BasicState
 				lCalc+=8;
 			}
 			
-			if(mXArmMatchInfo.decision == "Tko")
+			if(mXArmMatchInfo.decision == XArmMatchInfo.MATCHDECISION_KO)
 			{
 				Debug.Log("You got knocked OUT!");
 				lCalc+=15;
@@ -201,29 +201,29 @@ public class ResultsWorldState_Results : BasicState
 		modelValues.Add("xarm_player_id", Globals.XARM_PLAYER.playerid);
 		modelValues.Add("xarm_player_xarmcredits", Globals.XARM_PLAYER.credits+"");
 		
-		Hashtable aValues = new Hashtable();
-		aValues.Add("xarm_player_id", Globals.XARM_PLAYER.playerid);
-		aValues.Add("xarm_opponent_id", Globals.XARM_OPPONENTFIGHTER.ownerId);
-		aValues.Add("xarm_player_score", lPlayerScore+"");	
-		aValues.Add("xarm_opponent_score", lOppoScore+"");	
-		aValues.Add("xarm_decision", mXArmMatchInfo.decisionAsDatabaseInt+"");	
-		aValues.Add("xarm_winner_id", mXArmMatchInfo.winner.ownerId+"");	
-		aValues.Add("salt", XArmSecurity.SECURITY_GETSALT());
-		aValues.Add("fighter_id", Globals.XARM_PLAYERSFIGHTER.fighterId);
-		aValues.Add("fighter_wins", Globals.XARM_PLAYERSFIGHTER.wins);
-		aValues.Add("fighter_losses", Globals.XARM_PLAYERSFIGHTER.losses);
-		aValues.Add("fighter_stamina", Globals.XARM_PLAYERSFIGHTER.stamina);
-		aValues.Add("fighter_strength", Globals.XARM_PLAYERSFIGHTER.strength);
-		aValues.Add("fighter_punching", Globals.XARM_PLAYERSFIGHTER.punching);
-		aValues.Add("fighter_kicking", Globals.XARM_PLAYERSFIGHTER.kicking);
-		aValues.Add("fighter_mental", Globals.XARM_PLAYERSFIGHTER.mental);
-		aValues.Add("fighter_xp", Globals.XARM_PLAYERSFIGHTER.xp+"");
+		Hashtable apiValues = new Hashtable();
+		apiValues.Add("xarm_player_id", Globals.XARM_PLAYER.playerid);
+		apiValues.Add("xarm_opponent_id", Globals.XARM_OPPONENTFIGHTER.ownerId);
+		apiValues.Add("xarm_player_score", lPlayerScore+"");	
+		apiValues.Add("xarm_opponent_score", lOppoScore+"");	
+		apiValues.Add("xarm_decision", mXArmMatchInfo.decisionAsDatabaseInt+"");	
+		apiValues.Add("xarm_winner_id", mXArmMatchInfo.winner.ownerId+"");	
+		apiValues.Add("salt", XArmSecurity.SECURITY_GETSALT());
+		apiValues.Add("fighter_id", Globals.XARM_PLAYERSFIGHTER.fighterId);
+		apiValues.Add("fighter_wins", Globals.XARM_PLAYERSFIGHTER.wins);
+		apiValues.Add("fighter_losses", Globals.XARM_PLAYERSFIGHTER.losses);
+		apiValues.Add("fighter_stamina", Globals.XARM_PLAYERSFIGHTER.stamina);
+		apiValues.Add("fighter_strength", Globals.XARM_PLAYERSFIGHTER.strength);
+		apiValues.Add("fighter_punching", Globals.XARM_PLAYERSFIGHTER.punching);
+		apiValues.Add("fighter_kicking", Globals.XARM_PLAYERSFIGHTER.kicking);
+		apiValues.Add("fighter_mental", Globals.XARM_PLAYERSFIGHTER.mental);
+		apiValues.Add("fighter_xp", Globals.XARM_PLAYERSFIGHTER.xp+"");
 
 		api = ScriptableObject.CreateInstance<XArmApiRequest>();
 		Hashtable hash = new Hashtable();
 		hash.Add("link", "http://game.example/admin/project/xarmrequests/xarmapi_request_AddBout.php");
 		hash.Add("sync", true);
-		hash.Add("apiValues",aValues);
+		hash.Add("apiValues",apiValues);
 		hash.Add("syncValues",modelValues);
 		api.Constructor(hash);
 		api.onRequestComplete += OnRequestComplete;

@@ -43,19 +43,19 @@ public class SyncPlayerState : BasicState
     
     void Sync()
     {
-		Hashtable h = new Hashtable();
-		h.Add("fighter_id",Globals.XARM_PLAYERSFIGHTER.fighterId);
-		h.Add("fighter_stamina",Globals.XARM_PLAYERSFIGHTER.stamina);
-		h.Add("fighter_strength",Globals.XARM_PLAYERSFIGHTER.strength);
-		h.Add("fighter_punching",Globals.XARM_PLAYERSFIGHTER.punching);
-		h.Add("fighter_kicking",Globals.XARM_PLAYERSFIGHTER.kicking);
-		h.Add("fighter_mental",Globals.XARM_PLAYERSFIGHTER.mental);
+		Hashtable fighterValues = new Hashtable();
+		fighterValues.Add("fighter_id",Globals.XARM_PLAYERSFIGHTER.fighterId);
+		fighterValues.Add("fighter_stamina",Globals.XARM_PLAYERSFIGHTER.stamina);
+		fighterValues.Add("fighter_strength",Globals.XARM_PLAYERSFIGHTER.strength);
+		fighterValues.Add("fighter_punching",Globals.XARM_PLAYERSFIGHTER.punching);
+		fighterValues.Add("fighter_kicking",Globals.XARM_PLAYERSFIGHTER.kicking);
+		fighterValues.Add("fighter_mental",Globals.XARM_PLAYERSFIGHTER.mental);
     	
 		api = ScriptableObject.CreateInstance<XArmApiRequest>();
 		api.Constructor(new Hashtable(){
 				{"link","http://game-server.example/admin/project/xarmrequests/xarmapi_user_SyncPlayersFighter.php"},
 				{"sync",false},
-				{"apiValues",h}
+				{"apiValues",fighterValues}
 				});
 		
 		api.onRequestComplete += OnRequestComplete;

@@ -116,13 +116,13 @@ public class TitleWorldState : BasicState {
     public override void Constructor(Hashtable aObject) {
         base.Constructor(aObject);
         mScreen = (TitleWorldScreen)aObject["screen"];
-        mScreen.onFight+=new TitleWorldScreen.VoidDelegate(OnFightButton);
-        mScreen.onManage+=new TitleWorldScreen.VoidDelegate(OnManageButton);
-        mScreen.onSettings+=new TitleWorldScreen.VoidDelegate(OnSettingsButton);
-        mScreen.onHelp+=new TitleWorldScreen.VoidDelegate(OnHelpButton);
-        mScreen.onBoost+=new TitleWorldScreen.VoidDelegate(OnBoost);
-        mScreen.onBack+=new TitleWorldScreen.VoidDelegate(OnBack);
-        mScreen.onShowMoreGames+=new TitleWorldScreen.VoidDelegate(OnShowMoreGames);
+        mScreen.onFight+=OnFightButton;
+        mScreen.onManage+=OnManageButton;
+        mScreen.onSettings+=OnSettingsButton;
+        mScreen.onHelp+=OnHelpButton;
+        mScreen.onBoost+=OnBoost;
+        mScreen.onBack+=OnBack;
+        mScreen.onShowMoreGames+=OnShowMoreGames;
     }
 
     /// <summary>

@@ -184,16 +184,16 @@ public class XArmApiRequest : UpdateableObject
 	 **/
 	protected WWWForm ConvertDictionaryToForm(Hashtable aDictionary)
 	{
-		WWWForm aForm = new WWWForm();
+		WWWForm form = new WWWForm();
 
 		foreach(DictionaryEntry de in aDictionary)
 		{			
 			Debug.Log("Sending KEY " + (string) de.Key);
 			
-			aForm.AddField((string) de.Key, (string) de.Value);
+			form.AddField((string) de.Key, (string) de.Value);
 		}
 		
-		return aForm;
+		return form;
 	}
 	
 	/**

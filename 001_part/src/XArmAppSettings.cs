@@ -33,7 +33,7 @@ public class XArmAppSettings
 	public static string POPUP_GAMESTART = "PlayerSettings_Popup_GameStart";
 	public static string POPUP_RESULTS = "PlayerSettings_Popup_Results";
 	
-	public const string TIP_VARYATTACS = "Hint: Vary your attacks\nwith some kicks to\navoid getting triceps trapped!";
+	public const string TIP_VARYATTACKS = "Hint: Vary your attacks\nwith some kicks to\navoid getting triceps trapped!";
 	public const string TIP_BLOCK1 = "Hint: Block when you are tired\nto get a second wind.\nBlocking recharges your stamina!";
 	public const string TIP_BLOCK2 = "Hint: Don't block too long or you'll get pinned!";
 	public const string TIP_PIN1 = "Hint: Pin your opponent when\ntheir health or stamina is low!";
@@ -65,7 +65,7 @@ public class XArmAppSettings
 		if(TIPSARRAY == null){
 			TIPSARRAY = new ArrayList();
 			
-			TIPSARRAY.Add(TIP_VARYATTACS);
+			TIPSARRAY.Add(TIP_VARYATTACKS);
 			TIPSARRAY.Add(TIP_BLOCK1);
 			TIPSARRAY.Add(TIP_BLOCK2);
 			TIPSARRAY.Add(TIP_PIN1);

@@ -70,13 +70,13 @@ public class XArmChooseOpponentWorld : XArmGuiWorld {
 		
 		mStateController.ChangeState(mLoadOpponentsState);
 		
-		XArmMusic.CHANGETRACK(0);
+		XArmMusic.CHANGETRACK(XArmMusic.TRACK_THEME2);
 		
 		mInformationPopup = ScriptableObject.CreateInstance<XArmPopupWithTextAndCloseButton>();
 		mInformationPopup.Constructor(new Hashtable(){
 			{"popupToolkit", messageToolkit},
 		});
-		mInformationPopup.ChangePopupMessage("Make sure you read your opponent's stats\nbefore you take him on.  Tough fighters\nhit harder, but earn you more X-Credits.");
+		mInformationPopup.ChangePopupMessage(XArmAppSettings.POPUPMESSAGE_CHOOSEOPPONENT);
 	}
 
 
@@ -101,15 +101,15 @@ public class XArmChooseOpponentWorld : XArmGuiWorld {
 		//PUT IN YOUR FIGHTER ONSTAGE
 		
 		
-		ArrayList mIdleAnimations= new ArrayList();
-		mIdleAnimations.Add("standingIdle");
-		mIdleAnimations.Add("standingIdle2");
-		mIdleAnimations.Add("standingIdle3");
+		ArrayList idleAnimations= new ArrayList();
+		idleAnimations.Add("standingIdle");
+		idleAnimations.Add("standingIdle2");
+		idleAnimations.Add("standingIdle3");
 		
 	
-		int randomInt =Random.Range(0, mIdleAnimations.Count);
+		int randomInt =Random.Range(0, idleAnimations.Count);
 		
-		string idleNamePicked= (string)mIdleAnimations[randomInt];
+		string idleNamePicked= (string)idleAnimations[randomInt];
 		
 		
 		// The fighter is spawned 5 units left of its mark and is then moved onto it.
@@ -126,17 +126,17 @@ public class XArmChooseOpponentWorld : XArmGuiWorld {
 		
 		
 		//Move it onstage
-		Move3dObjectToVectorAction mPlayerFighterMoveInAction = ScriptableObject.CreateInstance<Move3dObjectToVectorAction>();
+		Move3dObjectToVectorAction playerFighterMoveInAction = ScriptableObject.CreateInstance<Move3dObjectToVectorAction>();
 		
 		
-		mPlayerFighterMoveInAction.Constructor(new Hashtable(){
+		playerFighterMoveInAction.Constructor(new Hashtable(){
 			{"transform", mLeftFighter.transform},
 			{"start", mLeftFighter.transform.position},
 			{"end", leftFighterCenter.position},
 			{"speed", 0.1f}
 		});
 		
-		mActionsController.AddAction(mPlayerFighterMoveInAction);
+		mActionsController.AddAction(playerFighterMoveInAction);
 		
 		
 		
@@ -183,16 +183,16 @@ public class XArmChooseOpponentWorld : XArmGuiWorld {
 		// move.
 		if(mLeftFighter)
 		{
-			Move3dObjectToVectorAction mPlayerFighterMoveOutAction = ScriptableObject.CreateInstance<Move3dObjectToVectorAction>();
+			Move3dObjectToVectorAction playerFighterMoveOutAction = ScriptableObject.CreateInstance<Move3dObjectToVectorAction>();
 			
 			
-			mPlayerFighterMoveOutAction.Constructor( new Hashtable(){
+			playerFighterMoveOutAction.Constructor( new Hashtable(){
 				{"transform", mLeftFighter.transform},
 				{"start", mLeftFighter.transform.position},
 				{"end", leftFighterCenter.position + new Vector3(-5,0,0)},
 				{"speed", 0.1f}
 			});
-			mActionsController.AddAction(mPlayerFighterMoveOutAction);
+			mActionsController.AddAction(playerFighterMoveOutAction);
 		}
 		
 		

@@ -4,7 +4,7 @@ using System.Collections;
 
 public class XArmCreditsWorld : XArmGuiWorld {
 	
-	protected CreditsState mHelpWorldState;
+	protected CreditsState mCreditsState;
 	protected CreditsScreen mScreen;
 	
 	public XArmCreditsWorld() {
@@ -26,20 +26,20 @@ public class XArmCreditsWorld : XArmGuiWorld {
 		});	
 			
 		
-		mHelpWorldState = ScriptableObject.CreateInstance<CreditsState>();
-		mHelpWorldState.Constructor(new Hashtable(){
+		mCreditsState = ScriptableObject.CreateInstance<CreditsState>();
+		mCreditsState.Constructor(new Hashtable(){
 			{"screen", mScreen},
 		});
-		mHelpWorldState.onBack += OnBack;
+		mCreditsState.onBack += OnBack;
 		
-		mStateController.ChangeState(mHelpWorldState);
+		mStateController.ChangeState(mCreditsState);
 	}
 	
 	/// <summary>
 	/// Detach before hiding so that a late back press cannot start a second transition.
 	/// </summary>
 	protected override void ClearStage() {
-		mHelpWorldState.onBack -=OnBack;
+		mCreditsState.onBack -=OnBack;
 		mScreen.Hide();
 	}
 	

@@ -41,7 +41,7 @@ public class XArmLoginUDIDWorld : XArmGuiWorld {
 
         XArmAppSettings.LOADAPPSETTINGS();
         XArmMusic.VOLUME = XArmAppSettings.SOUND_MUSICVOLUME;
-        XArmMusic.CHANGETRACK(0);
+        XArmMusic.CHANGETRACK(XArmMusic.TRACK_THEME2);
         XArmAppSettings.SOUND_VOLUMELEVEL = XArmAppSettings.SOUND_VOLUME;
 
         //////////////////////////////////

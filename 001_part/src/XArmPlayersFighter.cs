@@ -75,20 +75,20 @@ public class XArmPlayersFighter:BaseScriptable {
 
         // Each name part is cut to its first 8 characters, so "Christopher Montgomery" becomes
         // "Christop Montgome". A null first or last name throws here.
-        string aFightNameLegacy_owner = firstname;
+        string shortFirstName = firstname;
 
-       		if(aFightNameLegacy_owner.Length>8){
+       		if(shortFirstName.Length>8){
 
-       			aFightNameLegacy_owner = aFightNameLegacy_owner.Substring(0,8);
+       			shortFirstName = shortFirstName.Substring(0,8);
 
        		}
-       		string aFightNameLegacy_opponent = lastname;
-       		if(aFightNameLegacy_opponent.Length>8){
+       		string shortLastName = lastname;
+       		if(shortLastName.Length>8){
 
-       			aFightNameLegacy_opponent = aFightNameLegacy_opponent.Substring(0,8);
+       			shortLastName = shortLastName.Substring(0,8);
        		}
 
-            return aFightNameLegacy_owner + " "+ aFightNameLegacy_opponent;
+            return shortFirstName + " "+ shortLastName;
 
     }
     }

@@ -19,7 +19,7 @@ public class XArmResultsWorld : XArmGuiWorld
 	{
 		base.OnStart();
 		
-		XArmMusic.CHANGETRACK(1);
+		XArmMusic.CHANGETRACK(XArmMusic.TRACK_THEME4);
 		
 		mInformationPopup = ScriptableObject.CreateInstance<XArmPopupWithTextAndCloseButton>();
 		mInformationPopup.Constructor(new Hashtable() { { "popupToolkit" , messageToolkit } });
@@ -66,11 +66,11 @@ public class XArmResultsWorld : XArmGuiWorld
 			{"matchInfo", Globals.XARM_MATCHINFO}
 			
 		});
-		mCreditsState.onNext += OnResultsCredtsComplete;
+		mCreditsState.onNext += OnResultsCreditsComplete;
 		mStateController.ChangeState(mCreditsState);
 	}
 	
-	private void OnResultsCredtsComplete()
+	private void OnResultsCreditsComplete()
 	{
 		mScreen_credits.Hide();
 		OnResultsResults();
