@@ -1872,7 +1872,7 @@ public class XArmPuppet : Puppet
 			// Triceps Trap
 			//--------------
 			case "tricepsTrapChokeAttempt":
-				// The triceps trap has type COUNTER_HOLD_ATTEMPT, not ATTACK, so ChangeState
+				// The triceps trap has type STATE_TRAP, not STATE_ATTACKING, so ChangeState
 				// charges no stamina for it.
 				if( OwnsMove(aCommand) )
 					ChangeState( mPuppetState_tricepsTrap_Attempt );
